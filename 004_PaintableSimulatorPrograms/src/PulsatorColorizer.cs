@@ -1,0 +1,26 @@
+using PaintableSimulator.Engine;
+using PaintableSimulator.Engine.PaintableComputers.OperatingSystem;
+using System.Drawing;
+
+namespace PaintableSimulator.Programs
+{
+    /// <summary>
+    /// Shows a pulsator node with the round color it currently displays.
+    /// </summary>
+    public class PulsatorColorizer : HomepageColorizer
+    {
+        public override Color Colorize(Homepage homepage)
+        {
+            for (int i = 0; i < homepage.Count; i++)
+            {
+                if (homepage.KeyList[i] == Pulsator.PulsatorFingerprint
+                    && homepage.DataList[i].Count > 0)
+                {
+                    // Index 4 is the current round color slot, matching CURRENT_ROUND_COLOR_KEY.
+                    return (Color)homepage.DataList[i][4];
+                }
+            }
+            return Color.WhiteSmoke;
+        }
+    }
+}
