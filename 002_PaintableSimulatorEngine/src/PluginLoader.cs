@@ -21,6 +21,11 @@ namespace PaintableSimulator.Engine
         /// </summary>
         const string PluginsDirectory = "\\Plugins";
 
+        /// <summary>
+        /// The engine's own logger, shared in name with the remote simulator's.
+        /// </summary>
+        static readonly log4net.ILog EngineLog = log4net.LogManager.GetLogger("Engine");
+
         private List<FriendlyType> validProcessFragments;
         private List<FriendlyType> validEnvironmentDataFeeders;
         private List<FriendlyType> validSensors;

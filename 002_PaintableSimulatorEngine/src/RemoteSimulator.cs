@@ -24,6 +24,10 @@ namespace PaintableSimulator.Engine
 	public class RemoteSimulator : SimulatorBase
 	{
 		/// <summary>
+		/// The engine's own logger, shared in name with the plug-in loader's.
+		/// </summary>
+		private static readonly log4net.ILog EngineLog = log4net.LogManager.GetLogger("Engine");
+		/// <summary>
 		/// Dictionary of Registered Environment Data feeders and corresponding PaintableComputers
 		/// </summary>
 		private IndexedDictionary<EnvironmentDataFeeder, List<int>> environment;

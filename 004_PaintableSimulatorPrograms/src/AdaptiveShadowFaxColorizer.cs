@@ -7,6 +7,14 @@ namespace PaintableSimulator.Programs
     {
         public override System.Drawing.Color Colorize(Homepage homepage)
         {
+            return Colorize(homepage, 0x54AD0EFB);
+        }
+
+        /// <summary>
+        /// The state colour that a Shadowfax kind of program posts at index 15 of its own id.
+        /// </summary>
+        internal static System.Drawing.Color Colorize(Homepage homepage, uint processFragmentId)
+        {
             System.Drawing.Color colorFromProgram = System.Drawing.Color.WhiteSmoke;
 
             // Any failure, such as a bad cast, is swallowed and the colour found so far is kept.
@@ -16,7 +24,7 @@ namespace PaintableSimulator.Programs
                 {
                     // Only entries with at least 16 items are read, and the colour is taken from
                     // index 15; the last matching entry wins.
-                    if (homepage.KeyList[i] == 0x54AD0EFB &&
+                    if (homepage.KeyList[i] == processFragmentId &&
                         ((ArrayList)homepage.DataList[i]).Count >= 16)
                     {
                         colorFromProgram = (System.Drawing.Color)((ArrayList)homepage.DataList[i])[15];

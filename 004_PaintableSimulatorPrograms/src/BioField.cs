@@ -8,7 +8,7 @@ namespace PaintableSimulator.Programs
     [Serializable]
     [FriendlyName("BioField")]
     [FriendlyDescription("Forms a Bio Field")]
-    [PaintableComputers.DefaultHomepageColorizer(typeof(BioFieldColorizer))]
+    [Engine.PaintableComputers.DefaultHomepageColorizer(typeof(BioFieldColorizer))]
     public sealed class BioField : ProcessFragmentBase
     {
         private bool prvoUcitavanje = true;

@@ -5,7 +5,6 @@ using System.Security;
 using System.Security.Permissions;
 
 using PaintableSimulator.Engine.PaintableComputers.OperatingSystem;
-using PaintableSimulator.Engine.MaterialStuff;
 
 namespace PaintableSimulator.Engine.PaintableComputers
 {

@@ -159,7 +159,7 @@ namespace PaintableSimulator.Engine.Resources {
         }
         
         /// <summary>
-        ///   Looks up a localized string similar to Computer {0} has {1} neighbours..
+        ///   Looks up a localized string similar to The computers have {0} neighbours..
         /// </summary>
         internal static string SimulatorNeighbourCount {
             get {
