@@ -340,7 +340,7 @@ namespace PaintableSimulator.Engine
 					{
 						i6 = simulationSettings.MaximumNeighbourCount;
 					}
-					for (int i7 = 0; i7 < (int)i6 - 1; i7++)
+					for (int i7 = 0; i7 < (int)i6; i7++)
 					{
 						pc2.NeighboursIndices.Add(pc2.CompleteNeighboursIndices[i7]);
 					}

@@ -492,7 +492,13 @@ namespace PaintableSimulator.Engine.PaintableComputers
 								currentProcessFragment = epfd;
 								currentProcessFragment.ProcessFragment.Install();
 								currentProcessFragment = null;
-								installedProcessFragments.Add( epfd );								    
+								// A copy that queues its own uninstall while installing refuses this
+								// computer: it is not installed, and its Uninstall is not run, which
+								// would clear the posts of the copy already here.
+								if( !epfd.QueuedForUninstall )
+								{
+									installedProcessFragments.Add( epfd );
+								}								    
 							}
 							catch(SecurityException e)
 							{
@@ -632,6 +638,10 @@ namespace PaintableSimulator.Engine.PaintableComputers
 			{
 				// note: there is no way for a pf to determine, if a transfer was successful
 				currentProcessFragment = uninstallQueue.Pop();
+				if( !installedProcessFragments.Contains( currentProcessFragment ) )
+				{
+					continue;
+				}
 				try
 				{
 					currentProcessFragment.ProcessFragment.Uninstall( 0 );

@@ -1,0 +1,149 @@
+using System;
+using System.Collections.Generic;
+using System.Drawing;
+using System.Reflection;
+using PaintableSimulator.Engine;
+using PaintableSimulator.Engine.PaintableComputers;
+using PaintableSimulator.Engine.PaintableComputers.OperatingSystem;
+using Xunit;
+
+namespace PaintableSimulator.Tests
+{
+    /// <summary>
+    /// The rules under the engine's jobs: the order of the radio and uninstall queues, the checks
+    /// a program must pass to load, and neighbourhood at the wireless radius.
+    /// </summary>
+    public class EngineRulesTests
+    {
+        [Fact]
+        public void PriorityQueueHandsOutHighestFirstAndEqualsInArrivalOrder()
+        {
+            PriorityQueue<byte, string> queue = new PriorityQueue<byte, string>(PriorityTarget.MaximumFirts);
+            queue.Push(0, "fragment");
+            queue.Push(255, "homepage 1");
+            queue.Push(7, "urgent fragment");
+            queue.Push(255, "homepage 2");
+
+            Assert.Equal("homepage 1", queue.Peek());
+            List<string> order = new List<string>();
+            while (queue.Count > 0)
+            {
+                order.Add(queue.Pop());
+            }
+            Assert.Equal(new[] { "homepage 1", "homepage 2", "urgent fragment", "fragment" }, order);
+            Assert.Throws<InvalidOperationException>(() => queue.Pop());
+
+            PriorityQueue<byte, string> lowest = new PriorityQueue<byte, string>(PriorityTarget.MinimumFirst);
+            lowest.Push(9, "late");
+            lowest.Push(1, "early");
+            Assert.Equal("early", lowest.Pop());
+        }
+
+        [Theory]
+        [InlineData(typeof(ValidFragment), true)]
+        [InlineData(typeof(UnsealedFragment), false)]
+        [InlineData(typeof(UnserializableFragment), false)]
+        [InlineData(typeof(FragmentWithInterface), false)]
+        [InlineData(typeof(FragmentWithEvent), false)]
+        [InlineData(typeof(FragmentWithoutDefaultConstructor), false)]
+        [InlineData(typeof(FragmentOfFragment), false)]
+        public void PluginLoaderAcceptsOnlySealedSerializablePlainFragments(Type fragment, bool accepted)
+        {
+            MethodInfo check = typeof(PluginLoader).GetMethod("CheckProcessFragmentValidity", BindingFlags.NonPublic | BindingFlags.Instance);
+            Assert.Equal(accepted, (bool)check.Invoke(new PluginLoader(), new object[] { fragment }));
+        }
+
+        [Fact]
+        public void ComputersExactlyAtTheWirelessRadiusAreNeighboursAndOneFurtherAreNot()
+        {
+            EngineSettings settings = Wall.Settings(2);
+            settings.SpaceBetweenPaintableComputers = 200;
+            settings.WirelessRadius = 30;
+            RemoteSimulator remote = Wall.Remote(settings, typeof(GenericPaintableComputer));
+            int first = remote.ComputerList.Count;
+            remote.AddComputers(typeof(GenericPaintableComputer), new[] { new Point(20, 20), new Point(50, 20), new Point(20, 51) });
+
+            for (int pass = 0; pass < 2; pass++)
+            {
+                Assert.Equal(new[] { first + 1 }, remote.ComputerList[first].NeighboursIndices);
+                Assert.Equal(new[] { first }, remote.ComputerList[first + 1].NeighboursIndices);
+                Assert.Empty(remote.ComputerList[first + 2].NeighboursIndices);
+                // The ring scan over the wall must find the same neighbourhoods.
+                remote.CalculateNeighbours(remote.SimulatorStatus.Environment.WallSize);
+            }
+        }
+    }
+
+    [Serializable]
+    public sealed class ValidFragment : ProcessFragmentBase
+    {
+        public override uint ProcessFragmentId { get { return 1; } }
+        public override void Install() { }
+        public override void Uninstall(byte remainingTimeslots) { }
+        public override void TransferGranted(ref ProcessFragmentBase copy) { }
+        public override void TransferRefused() { }
+        public override void Update(byte remainingTimeslots) { }
+    }
+
+    [Serializable]
+    public class UnsealedFragment : ProcessFragmentBase
+    {
+        public override uint ProcessFragmentId { get { return 2; } }
+        public override void Install() { }
+        public override void Uninstall(byte remainingTimeslots) { }
+        public override void TransferGranted(ref ProcessFragmentBase copy) { }
+        public override void TransferRefused() { }
+        public override void Update(byte remainingTimeslots) { }
+    }
+
+    public sealed class UnserializableFragment : ProcessFragmentBase
+    {
+        public override uint ProcessFragmentId { get { return 3; } }
+        public override void Install() { }
+        public override void Uninstall(byte remainingTimeslots) { }
+        public override void TransferGranted(ref ProcessFragmentBase copy) { }
+        public override void TransferRefused() { }
+        public override void Update(byte remainingTimeslots) { }
+    }
+
+    [Serializable]
+    public sealed class FragmentWithInterface : ProcessFragmentBase, IDisposable
+    {
+        public override uint ProcessFragmentId { get { return 4; } }
+        public void Dispose() { }
+        public override void Install() { }
+        public override void Uninstall(byte remainingTimeslots) { }
+        public override void TransferGranted(ref ProcessFragmentBase copy) { }
+        public override void TransferRefused() { }
+        public override void Update(byte remainingTimeslots) { }
+    }
+
+    [Serializable]
+    public sealed class FragmentWithEvent : ProcessFragmentBase
+    {
+        public event EventHandler Changed;
+        public override uint ProcessFragmentId { get { return 5; } }
+        public override void Install() { }
+        public override void Uninstall(byte remainingTimeslots) { }
+        public override void TransferGranted(ref ProcessFragmentBase copy) { }
+        public override void TransferRefused() { }
+        public override void Update(byte remainingTimeslots) { }
+    }
+
+    [Serializable]
+    public sealed class FragmentWithoutDefaultConstructor : ProcessFragmentBase
+    {
+        public FragmentWithoutDefaultConstructor(int id) { }
+        public override uint ProcessFragmentId { get { return 6; } }
+        public override void Install() { }
+        public override void Uninstall(byte remainingTimeslots) { }
+        public override void TransferGranted(ref ProcessFragmentBase copy) { }
+        public override void TransferRefused() { }
+        public override void Update(byte remainingTimeslots) { }
+    }
+
+    [Serializable]
+    public sealed class FragmentOfFragment : UnsealedFragment
+    {
+    }
+}

@@ -1,0 +1,113 @@
+using System;
+using System.Collections.Generic;
+using System.Drawing;
+using System.Threading;
+using PaintableSimulator.Engine;
+using PaintableSimulator.Engine.PaintableComputers;
+using PaintableSimulator.Engine.PaintableComputers.OperatingSystem;
+
+namespace PaintableSimulator.Tests
+{
+    /// <summary>
+    /// Small walls built the way the windows build them: a new simulator, its settings, then
+    /// InitializeSimulator with a computer type from its plug-ins.
+    /// </summary>
+    static class Wall
+    {
+        public static EngineSettings Settings(uint computers)
+        {
+            EngineSettings settings = new EngineSettings();
+            settings.MaximumComputerCount = computers;
+            settings.MaximumNeighbourCount = 40;
+            settings.SimulatorCycle = 10;
+            settings.SimulatorCycleDeviation = 2;
+            settings.RadioLinkDelay = 3;
+            settings.RadioLinkFailurePercent = 0;
+            settings.PaintableComputerFailureTime = 1000000;
+            return settings;
+        }
+
+        public static RemoteSimulator Remote(uint computers)
+        {
+            return Remote(Settings(computers), typeof(GenericPaintableComputer));
+        }
+
+        public static RemoteSimulator Remote(EngineSettings settings, Type computerType)
+        {
+            RemoteSimulator simulator = new RemoteSimulator();
+            simulator.SimulationSettings = settings;
+            simulator.InitializeSimulator(Plugin(simulator.Plugins.ValidPaintableComputers, computerType.Name));
+            return simulator;
+        }
+
+        public static GenericSimulator Generic(uint computers)
+        {
+            GenericSimulator simulator = new GenericSimulator();
+            simulator.CommunicationEnabled = true;
+            simulator.SimulationSettings = Settings(computers);
+            simulator.InitializeSimulator(Plugin(simulator.Plugins.ValidPaintableComputers, "GenericPaintableComputer"));
+            return simulator;
+        }
+
+        public static FriendlyType Plugin(List<FriendlyType> plugins, string name)
+        {
+            FriendlyType found = plugins.Find(t => t.UserDefinedName == name);
+            if (found == null)
+            {
+                throw new ArgumentException("No plug-in named " + name);
+            }
+            return found;
+        }
+
+        /// <summary>
+        /// A new instance of a program from Plugins/, as the windows make it for InvadeComputer.
+        /// </summary>
+        public static ProcessFragmentBase Program(SimulatorBase simulator, string name)
+        {
+            return (ProcessFragmentBase)Activator.CreateInstance(Plugin(simulator.Plugins.ValidProcessFragments, name));
+        }
+
+        public static void Steps(SimulatorBase simulator, int steps)
+        {
+            for (int i = 0; i < steps; i++)
+            {
+                simulator.Step();
+            }
+        }
+
+        /// <summary>
+        /// The posts of one program on a homepage, empty when it has none.
+        /// </summary>
+        public static List<object> Posts(Homepage homepage, uint processFragmentId)
+        {
+            HomepagePostCollection posts = homepage[processFragmentId];
+            return posts == null ? new List<object>() : new List<object>(posts.ToArray());
+        }
+
+        /// <summary>
+        /// A public field of a program's post; the programs' types live in the plug-in DLL only.
+        /// </summary>
+        public static T Field<T>(object post, string name)
+        {
+            return (T)post.GetType().GetField(name).GetValue(post);
+        }
+
+        public static double Distance(Point a, Point b)
+        {
+            return Math.Sqrt(Math.Pow(a.X - b.X, 2) + Math.Pow(a.Y - b.Y, 2));
+        }
+
+        /// <summary>
+        /// Waits until the condition holds, for at most ten seconds.
+        /// </summary>
+        public static bool Until(Func<bool> condition)
+        {
+            DateTime end = DateTime.Now.AddSeconds(10);
+            while (!condition() && DateTime.Now < end)
+            {
+                Thread.Sleep(20);
+            }
+            return condition();
+        }
+    }
+}
