@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.Drawing;
+using System.Reflection;
 using System.Threading;
 using PaintableSimulator.Engine;
 using PaintableSimulator.Engine.PaintableComputers;
@@ -60,11 +61,19 @@ namespace PaintableSimulator.Tests
         }
 
         /// <summary>
-        /// A new instance of a program from Plugins/, as the windows make it for InvadeComputer.
+        /// A new instance of a program from Plugins/, as the windows make it for InvadeComputer,
+        /// with the properties that the property grid would set: name, value, name, value...
         /// </summary>
-        public static ProcessFragmentBase Program(SimulatorBase simulator, string name)
+        public static ProcessFragmentBase Program(SimulatorBase simulator, string name, params object[] properties)
         {
-            return (ProcessFragmentBase)Activator.CreateInstance(Plugin(simulator.Plugins.ValidProcessFragments, name));
+            ProcessFragmentBase program = (ProcessFragmentBase)Activator.CreateInstance(Plugin(simulator.Plugins.ValidProcessFragments, name));
+            for (int i = 0; i < properties.Length; i += 2)
+            {
+                PropertyInfo property = program.GetType().GetProperty((string)properties[i]);
+                object value = properties[i + 1];
+                property.SetValue(program, property.PropertyType.IsEnum ? Enum.Parse(property.PropertyType, (string)value) : value, null);
+            }
+            return program;
         }
 
         public static void Steps(SimulatorBase simulator, int steps)
