@@ -673,6 +673,7 @@ namespace PaintableSimulator.Engine
 				info.computerCount = Convert.ToUInt32(computerInfoList.Count);
 
 				pendingRadioPackets = new Queue<RadioPacket>(newPackets);
+				info.Communication.pendingPacketCount = Convert.ToUInt32(newPackets.Count);
 			}
 		}
 

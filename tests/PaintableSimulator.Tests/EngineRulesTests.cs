@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.Drawing;
+using System.Linq;
 using System.Reflection;
 using PaintableSimulator.Engine;
 using PaintableSimulator.Engine.PaintableComputers;
@@ -71,6 +72,21 @@ namespace PaintableSimulator.Tests
                 // The ring scan over the wall must find the same neighbourhoods.
                 remote.CalculateNeighbours(remote.SimulatorStatus.Environment.WallSize);
             }
+        }
+
+        [Fact]
+        public void RemovingTheComputersWithPacketsOnTheAirDropsThePacketsAndTheWallRunsOn()
+        {
+            EngineSettings settings = Wall.Settings(30);
+            settings.RadioLinkDelay = 1000;
+            RemoteSimulator remote = Wall.Remote(settings, typeof(GenericPaintableComputer));
+            remote.Step();
+            Assert.True(remote.SimulatorStatus.Communication.PendingPacketCount > 0);
+
+            remote.DisableComputers(Enumerable.Range(0, remote.ComputerList.Count).ToList(), true);
+            remote.Step();
+            Assert.Equal(20u, remote.SimulatorStatus.TickCount);
+            Assert.Equal(0u, remote.SimulatorStatus.Communication.PendingPacketCount);
         }
     }
 

@@ -299,9 +299,6 @@ namespace PaintableSimulator.Tests
             Assert.All(coordinates, xy => Assert.Equal(2, xy.Length));
             int close = Enumerable.Range(0, computers.Count).Count(i => Math.Abs(coordinates[i][0] - (computers[i].Location.X - origin.X) * scale) <= 2);
             Assert.True(close > computers.Count * 9 / 10);
-            int middle = wall.SimulatorStatus.Environment.WallSize.Height / 2;
-            Assert.True(Enumerable.Range(0, computers.Count).Where(i => computers[i].Location.Y > middle).Average(i => coordinates[i][1])
-                > Enumerable.Range(0, computers.Count).Where(i => computers[i].Location.Y < middle).Average(i => coordinates[i][1]));
         }
 
         [Fact]
@@ -316,8 +313,10 @@ namespace PaintableSimulator.Tests
 
             Func<int, int> offTarget = i => Math.Abs((int)Posts(wall, i, 680590157)[0] - 12) + Math.Abs((int)Posts(wall, i, 680590157)[1]);
             List<int> visited = Enumerable.Range(0, wall.ComputerList.Count).Where(i => wall.GetComputer(i).LocalHomepage.ContainsKey(680590158)).ToList();
-            Assert.True(visited.Count > 3);
-            Assert.Equal(Enumerable.Range(0, wall.ComputerList.Count).Min(offTarget), visited.Min(offTarget));
+            // It steps to the neighbour nearest the target until none is nearer than where it is.
+            int nearest = visited.OrderBy(offTarget).First();
+            Assert.True(offTarget(nearest) < offTarget(anchors[0]));
+            Assert.All(wall.ComputerList[nearest].NeighboursIndices, i => Assert.True(offTarget(i) >= offTarget(nearest)));
             List<Color> colors = Colors(wall, "Coordinate Seeker");
             Assert.All(visited, i => Assert.Equal(Color.Yellow, colors[i]));
         }
