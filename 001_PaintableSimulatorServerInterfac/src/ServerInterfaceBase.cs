@@ -1,4 +1,5 @@
 using System;
+using System.Net;
 using PaintableSimulator.Engine;
 
 namespace PaintableSimulator.ServerInterface
@@ -11,5 +12,11 @@ namespace PaintableSimulator.ServerInterface
         protected ServerInterfaceBase()
         {
         }
+
+        /// <summary>
+        /// Creates a simulator on the server for the client at the given address with the given id;
+        /// the client drives it by reference.
+        /// </summary>
+        public abstract RemoteSimulator CreateSimulator(IPAddress clientAddress, string clientId);
     }
 }

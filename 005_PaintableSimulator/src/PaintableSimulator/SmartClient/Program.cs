@@ -14,7 +14,6 @@ using System.Windows.Forms;
 
 using PaintableSimulator.Engine;
 using PaintableSimulator.ServerInterface;
-using PaintableSimulator.ServerInterface.EngineInterface;
 using PaintableSimulator.SmartClient.Resources;
 
 namespace PaintableSimulator.SmartClient

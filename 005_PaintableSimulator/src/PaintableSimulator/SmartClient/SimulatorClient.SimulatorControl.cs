@@ -259,8 +259,8 @@ namespace PaintableSimulator.SmartClient
                 // SimulatorStatus is read twice, which means two remote calls under remoting; the
                 // state can change between them.
                 return Program.simulator != null
-                    && Program.simulator.SimulatorStatus.SimulatorState != SimulatorStates.Initial
-                    && Program.simulator.SimulatorStatus.SimulatorState != SimulatorStates.Uninitialized;
+                    && Program.simulator.SimulatorStatus.SimulatorState != SimulatorStates.Created
+                    && Program.simulator.SimulatorStatus.SimulatorState != SimulatorStates.None;
             }
             catch (SocketException e)
             {
@@ -293,8 +293,8 @@ namespace PaintableSimulator.SmartClient
             {
                 return Program.simulator != null
                     && (Program.simulator.SimulatorStatus.SimulatorState == SimulatorStates.Stopped
-                        || Program.simulator.SimulatorStatus.SimulatorState == SimulatorStates.Initialized
-                        || Program.simulator.SimulatorStatus.SimulatorState == SimulatorStates.Paused);
+                        || Program.simulator.SimulatorStatus.SimulatorState == SimulatorStates.ReadyToRun
+                        || Program.simulator.SimulatorStatus.SimulatorState == SimulatorStates.Stopped);
             }
             catch (SocketException e)
             {
@@ -352,7 +352,7 @@ namespace PaintableSimulator.SmartClient
             try
             {
                 return Program.simulator != null
-                    && Program.simulator.SimulatorStatus.SimulatorState == SimulatorStates.Paused;
+                    && Program.simulator.SimulatorStatus.SimulatorState == SimulatorStates.Stopped;
             }
             catch (SocketException e)
             {

@@ -291,7 +291,7 @@ namespace PaintableSimulator.SmartClient
                     case HousekeepingAction.InitializeSimulator:
                         // Initialization is allowed once per created simulator, from the Initial
                         // state only.
-                        if (Program.simulator == null || Program.simulator.SimulatorStatus.SimulatorState != SimulatorStates.Initial)
+                        if (Program.simulator == null || Program.simulator.SimulatorStatus.SimulatorState != SimulatorStates.Created)
                         {
                             return;
                         }
