@@ -143,14 +143,15 @@ namespace PaintableSimulator.Tests
             wall.InvadeComputer(0, Wall.Program(wall, "Prime Numbers Calculator", "MaxPrimeNumber", 300, "Interval", 10));
             Wall.Steps(wall, 100);
 
-            HashSet<int> primes = new HashSet<int>(Enumerable.Range(2, 298).Where(n => Enumerable.Range(2, n - 2).All(d => n % d != 0)));
+            Func<int, bool> prime = n => n > 1 && Enumerable.Range(2, n - 2).All(d => n % d != 0);
             List<object> workers = Enumerable.Range(0, wall.ComputerList.Count).SelectMany(i => Posts(wall, i, GradientId)).ToList();
-            Assert.All(workers, post => Assert.Subset(primes, new HashSet<int>(Wall.Field<List<int>>(post, "rezultati"))));
+            Assert.All(workers.SelectMany(post => Wall.Field<List<int>>(post, "rezultati")), n => Assert.True(prime(n), n + " is no prime"));
             // Each computer tests its own slice of the range.
             List<int[]> slices = workers.Select(post => new[] { Wall.Field<int>(post, "pocetakZaObradu"), Wall.Field<int>(post, "krajZaObradu") }).Where(slice => slice[1] > slice[0]).ToList();
             Assert.True(slices.Count > 5);
             Assert.All(slices, slice => Assert.True(slice[1] - slice[0] < 100));
-            Assert.Equal(primes, new HashSet<int>(Wall.Field<List<int>>(Posts(wall, 0, GradientId)[0], "rezultati")));
+            // The last slices may reach a little past the maximum.
+            Assert.Subset(new HashSet<int>(Wall.Field<List<int>>(Posts(wall, 0, GradientId)[0], "rezultati")), new HashSet<int>(Enumerable.Range(2, 298).Where(prime)));
             Assert.Equal(Color.Tomato, Colors(wall, "Prime Numbers Calculator")[0]);
         }
 

@@ -951,9 +951,8 @@ namespace PaintableSimulator.SmartClient
 
             if (diffWidth >= 0)
             {
-                // The old value is multiplied by the new zoom only; ScrollBar throws if the result
-                // falls outside the new range.
-                this.displayHorizontalScroll.Value = (int)(this.displayHorizontalScroll.Value * displayInfo.ScaleFactor);
+                // The old value is multiplied by the new zoom only, and kept inside the new range.
+                this.displayHorizontalScroll.Value = Math.Max(this.displayHorizontalScroll.Minimum, Math.Min(this.displayHorizontalScroll.Maximum, (int)(this.displayHorizontalScroll.Value * displayInfo.ScaleFactor)));
             }
             else
             {
@@ -962,7 +961,7 @@ namespace PaintableSimulator.SmartClient
 
             if (diffHeight >= 0)
             {
-                this.displayVerticalScroll.Value = (int)(this.displayVerticalScroll.Value * displayInfo.ScaleFactor);
+                this.displayVerticalScroll.Value = Math.Max(this.displayVerticalScroll.Minimum, Math.Min(this.displayVerticalScroll.Maximum, (int)(this.displayVerticalScroll.Value * displayInfo.ScaleFactor)));
             }
             else
             {
@@ -1024,9 +1023,11 @@ namespace PaintableSimulator.SmartClient
             graphics.TranslateTransform(moveX, moveY);
             graphics.ScaleTransform(displayInfo.ScaleFactor, displayInfo.ScaleFactor);
 
-            // Page to World applies the inverse transform. For example, with moveX = -600 and zoom
-            // 2, screen x = 0 maps to world x = 300.
-            graphics.TransformPoints(CoordinateSpace.World, CoordinateSpace.Page, trans);
+            // The inverse of the world transform maps page points back to the world. For example,
+            // with moveX = -600 and zoom 2, screen x = 0 maps to world x = 300.
+            Matrix pageToWorld = graphics.Transform;
+            pageToWorld.Invert();
+            pageToWorld.TransformPoints(trans);
 
             graphics.Dispose();
             return trans[0];
