@@ -1,0 +1,253 @@
+using System;
+using System.Drawing;
+using System.IO;
+using System.Linq;
+using System.Net;
+using System.Net.Sockets;
+using System.Reflection;
+using System.Runtime.Remoting;
+using System.Runtime.Remoting.Channels;
+using System.Threading;
+using System.Windows.Forms;
+using PaintableSimulator.Engine;
+using PaintableSimulator.Engine.PaintableComputers;
+using PaintableSimulator.ServerInterface;
+using PaintableSimulator.SmartClient;
+using Xunit;
+
+namespace PaintableSimulator.Tests
+{
+    /// <summary>
+    /// The simulation server program, run in an application domain of its own on a free loopback
+    /// port, as it would run in a process of its own; unloading the domain stops it.
+    /// </summary>
+    sealed class Server : IDisposable
+    {
+        public readonly int Port = FreePort();
+        private static readonly string Folder = Path.GetDirectoryName(typeof(Server).Assembly.Location);
+        private readonly AppDomain domain = AppDomain.CreateDomain("server", null, new AppDomainSetup { ApplicationBase = Folder });
+
+        public Server()
+        {
+            string program = Path.Combine(Folder, "PaintableSimulatorServer.exe");
+            Thread serving = new Thread(delegate ()
+            {
+                try
+                {
+                    domain.ExecuteAssembly(program, new[] { Port.ToString() });
+                }
+                catch (AppDomainUnloadedException)
+                {
+                }
+                catch (ThreadAbortException)
+                {
+                }
+            });
+            serving.IsBackground = true;
+            serving.Start();
+            Assert.True(Wall.Until(delegate
+            {
+                try
+                {
+                    new TcpClient("127.0.0.1", Port).Close();
+                    return true;
+                }
+                catch (SocketException)
+                {
+                    return false;
+                }
+            }));
+        }
+
+        public string Url
+        {
+            get { return "tcp://127.0.0.1:" + Port + "/PaintableSimulatorServer"; }
+        }
+
+        public static int FreePort()
+        {
+            TcpListener listener = new TcpListener(IPAddress.Loopback, 0);
+            listener.Start();
+            int port = ((IPEndPoint)listener.LocalEndpoint).Port;
+            listener.Stop();
+            return port;
+        }
+
+        public void Dispose()
+        {
+            AppDomain.Unload(domain);
+        }
+    }
+
+    /// <summary>
+    /// Remote mode: the server program and the SmartClient started with /remote against it.
+    /// </summary>
+    [Collection("Windows")]
+    public class RemoteTests
+    {
+        static readonly Type Program = typeof(SimulatorClient).Assembly.GetType("PaintableSimulator.SmartClient.Program");
+
+        static RemoteSimulator Simulator
+        {
+            get { return (RemoteSimulator)Program.GetField("simulator").GetValue(null); }
+        }
+
+        static Button WizardButton(StartupWizard wizard, string button)
+        {
+            object steps = typeof(StartupWizard).GetField("wizard", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(wizard);
+            return (Button)steps.GetType().GetField(button, BindingFlags.Instance | BindingFlags.NonPublic).GetValue(steps);
+        }
+
+        /// <summary>
+        /// Starts the SmartClient with /remote, answers its wizard with this machine and the port,
+        /// and runs the test in its window; the test ends by closing the window.
+        /// </summary>
+        static void RemoteClient(int port, Action<Window> test)
+        {
+            Window.Answer<StartupWizard>(wizard =>
+            {
+                WizardButton(wizard, "next").PerformClick();
+                wizard.Controls.Find("Server address:", true)[0].Text = "127.0.0.1";
+                wizard.Controls.Find("Port:", true)[0].Text = port.ToString();
+                wizard.Controls.Find("Application name:", true)[0].Text = "PaintableSimulatorServer";
+                WizardButton(wizard, "next").PerformClick();
+            });
+            Exception failure = null;
+            Window.Answer<SimulatorClient>(client =>
+            {
+                try
+                {
+                    test(new Window(client));
+                }
+                catch (Exception e)
+                {
+                    failure = e;
+                }
+                client.Close();
+            });
+            DropClientChannel();
+            try
+            {
+                Program.GetMethod("Main", BindingFlags.Static | BindingFlags.NonPublic).Invoke(null, new object[] { new[] { "/remote" } });
+            }
+            finally
+            {
+                Program.GetField("EnableRemoting").SetValue(null, false);
+                DropClientChannel();
+            }
+            if (failure != null)
+            {
+                throw new TargetInvocationException(failure.Message, failure);
+            }
+        }
+
+        /// <summary>
+        /// Main registers the "tcp" channel of the client once per process, as the program runs once.
+        /// </summary>
+        static void DropClientChannel()
+        {
+            IChannel channel = ChannelServices.GetChannel("tcp");
+            if (channel != null)
+            {
+                ChannelServices.UnregisterChannel(channel);
+            }
+        }
+
+        [Fact]
+        public void TheServerCreatesSimulatorsForClientsAndStoppingItEndsThem()
+        {
+            System.Runtime.CompilerServices.RuntimeHelpers.RunClassConstructor(typeof(PluginLoader).TypeHandle);
+            ServerInterfaceBase factory;
+            using (Server server = new Server())
+            {
+                factory = (ServerInterfaceBase)Activator.GetObject(typeof(ServerInterfaceBase), server.Url);
+                RemoteSimulator simulator = factory.CreateSimulator(IPAddress.Parse("127.0.0.1"), "test");
+                Assert.True(RemotingServices.IsTransparentProxy(simulator));
+                simulator.SimulationSettings = Wall.Settings(60);
+                simulator.InitializeSimulator(typeof(GenericPaintableComputer));
+                Assert.Equal(52u, simulator.SimulatorStatus.ComputerCount);
+                simulator.InvadeComputer(0, Wall.Program(simulator, "Virus: Ebola Prototype"));
+                Wall.Steps(simulator, 40);
+                Assert.Equal(1, simulator.GetComputer(51).GetPostCount(0x3EB7353E));
+                Assert.Equal(Color.Red, simulator.ColorizeHomepages(Wall.Plugin(simulator.Plugins.ValidHomepageColorizers, "VirusColorizer"))[51]);
+            }
+            Assert.ThrowsAny<Exception>(() => factory.CreateSimulator(IPAddress.Parse("127.0.0.1"), "test"));
+        }
+
+        [Fact]
+        public void TheRemoteClientRunsItsSimulationOnTheServer()
+        {
+            Window.Run(delegate
+            {
+                using (Server server = new Server())
+                {
+                    RemoteClient(server.Port, window =>
+                    {
+                        window.Click("newSimulation");
+                        Assert.True(RemotingServices.IsTransparentProxy(Simulator));
+                        Assert.Equal(12, window.Get<TreeView>("processFragmentTree").Nodes[0].Nodes.Count);
+                        EngineSettings settings = (EngineSettings)window.Get<PropertyGrid>("simulatorProperties").SelectedObject;
+                        settings.MaximumComputerCount = 60;
+                        settings.SimulatorCycle = 10;
+                        settings.PaintableComputerFailureTime = 100000000;
+                        window.Click("initializeSimulation");
+                        Assert.Equal(SimulatorStates.ReadyToRun, Simulator.SimulatorStatus.SimulatorState);
+
+                        window.Get<TabControl>("simulationControlTabs").SelectedIndex = 1;
+                        TreeView tree = window.Get<TreeView>("processFragmentTree");
+                        tree.SelectedNode = tree.Nodes[0].Nodes.Cast<TreeNode>().First(node => node.Text == "Virus: Ebola Prototype");
+                        window.Click("loadProcessFragment");
+                        Point origin = (Point)window.Call("TransformCoordinatePageToWorld", Point.Empty);
+                        Point computer = Simulator.ComputerList[0].Location;
+                        Window.Mouse(window.Get<PictureBox>("simulatorDisplay"), "MouseClick", new Point(computer.X - origin.X, computer.Y - origin.Y));
+                        Assert.True(Simulator.ComputerList[0].IsPortal);
+
+                        window.Click("runSimulation");
+                        Assert.True(Window.Until(() => Simulator.SimulatorStatus.TickCount > 500));
+                        window.Click("pauseSimulation");
+                        Assert.Equal(SimulatorStates.Stopped, Simulator.SimulatorStatus.SimulatorState);
+                        uint ticks = 0;
+                        Assert.True(Window.Until(() => ticks == (ticks = Simulator.SimulatorStatus.TickCount)));
+                        window.Click("stepSimulation");
+                        Assert.Equal(ticks + 10, Simulator.SimulatorStatus.TickCount);
+                        Assert.Equal("VirusColorizer", window.Get<ToolStripComboBox>("homepageColorizers").SelectedItem.ToString());
+                        Assert.True(Window.Until(() => window.Get<System.Collections.Generic.List<Color>>("computerColors").Contains(Color.Red)));
+                    });
+                }
+            });
+        }
+
+        [Fact]
+        public void AClientWhoseServerIsNotThereReportsTheFailureAndEnds()
+        {
+            Window.Run(delegate
+            {
+                string reported = null;
+                SimulatorClient closed = null;
+                RemoteClient(Server.FreePort(), window =>
+                {
+                    System.Windows.Forms.Timer answer = new System.Windows.Forms.Timer();
+                    answer.Interval = 100;
+                    answer.Tick += delegate
+                    {
+                        Form message = Application.OpenForms.Cast<Form>().FirstOrDefault(form => form.GetType().Name == "MessageBoxForm");
+                        if (message != null)
+                        {
+                            answer.Stop();
+                            reported = window.Get<TextBox>("logLister").Text;
+                            message.DialogResult = DialogResult.Yes;
+                        }
+                    };
+                    answer.Start();
+                    // Without pumping afterwards: Yes ends the window's message loop.
+                    window.Get<ToolStripButton>("newSimulation").PerformClick();
+                    closed = (SimulatorClient)window.Form;
+                });
+                Assert.Contains("FATAL GUI - Remoting Failure", reported);
+                Assert.Null(Simulator);
+                Assert.True(closed.IsDisposed);
+                Program.GetField("handlingIrrecoverableError", BindingFlags.Static | BindingFlags.NonPublic).SetValue(null, false);
+            });
+        }
+    }
+}
