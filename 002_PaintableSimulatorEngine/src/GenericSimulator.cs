@@ -624,16 +624,20 @@ namespace PaintableSimulator.Engine
 				return;
 			}
 
-			for (int i = 0; i < Locations.Count; i++)
+			// The running simulation thread cycles the same lists.
+			lock (this.simulatorThreadSynchronization)
 			{
-				PConTheWall pc = new PConTheWall();
-				ISensor SensorPC = (ISensor)InsertCumputerInList(Locations[i], Senzors[i], ref pc); // senzor se inicijalizuje...
-			}
-			// New sensors have no neighbours and are not neighbours of others until the
-			// recalculation.
-			if (Locations.Count > 0)
-			{
-				this.CalculateNeighbours(this.info.Environment.wallSize);
+				for (int i = 0; i < Locations.Count; i++)
+				{
+					PConTheWall pc = new PConTheWall();
+					ISensor SensorPC = (ISensor)InsertCumputerInList(Locations[i], Senzors[i], ref pc); // senzor se inicijalizuje...
+				}
+				// New sensors have no neighbours and are not neighbours of others until the
+				// recalculation.
+				if (Locations.Count > 0)
+				{
+					this.CalculateNeighbours(this.info.Environment.wallSize);
+				}
 			}
 		}
 		#endregion

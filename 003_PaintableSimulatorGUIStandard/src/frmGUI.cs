@@ -11,9 +11,7 @@ using PaintableSimulator.GUI.Standard.Resources;
 using PaintableSimulator.Engine.PaintableComputers;
 using PaintableSimulator.Engine.PaintableComputers.Sensors;
 using PaintableSimulator.Engine.PaintableComputers.OperatingSystem;
-using PaintableSimulator.Engine.PaintableComputers.OperatingSystem.ESE;
 using System.Reflection;
-using PaintableSimulator.Engine.PaintableComputers.OperatingSystem.InterpreterLib;
 using System.Collections;
 using System.IO;
 
@@ -392,7 +390,7 @@ namespace PaintableSimulator.GUI.Standard
                         mnuCancelSimulation.Enabled = btnCancelSimulation.Enabled = tabOpcije.TabCount == 0;
                         mnuStartStop.Enabled = btnStartStop.Enabled = true;
                         // Single stepping is offered only while paused.
-                        mnuStep.Enabled = btnStep.Enabled = simulator.SimulatorStatus.SimulatorState == SimulatorStates.Paused;
+                        mnuStep.Enabled = btnStep.Enabled = simulator.SimulatorStatus.SimulatorState == SimulatorStates.Stopped;
                         mnuInvadePC.Enabled = btnInvadePC.Enabled = tabOpcije.TabCount == 0;
                         mnuInsertSenzor.Enabled = btnInsertSenzor.Enabled = tabOpcije.TabCount == 0;
                         mnuShowPCInfo.Enabled = btnShowPCInfo.Enabled = (tabOpcije.TabCount == 0) || mnuShowPCInfo.Checked;
@@ -512,7 +510,7 @@ namespace PaintableSimulator.GUI.Standard
             //Cancel simulation thread constructor
             if (simulator != null)
             {
-                if (simulator.SimulatorStatus.SimulatorState == SimulatorStates.Busy)
+                if (simulator.SimulatorStatus.SimulatorState == SimulatorStates.Running)
                 {
                     simulator.Terminate();    
                 }
@@ -594,11 +592,11 @@ namespace PaintableSimulator.GUI.Standard
         }
         private void mnuStartStop_Click(object sender, EventArgs e)
         {            
-            if (simulator.SimulatorStatus.SimulatorState == SimulatorStates.Busy)
+            if (simulator.SimulatorStatus.SimulatorState == SimulatorStates.Running)
             {                
                 simulator.Stop();
             }
-            else if ((simulator.SimulatorStatus.SimulatorState == SimulatorStates.Paused) || (simulator.SimulatorStatus.SimulatorState == SimulatorStates.Stopped))
+            else if ((simulator.SimulatorStatus.SimulatorState == SimulatorStates.ReadyToRun) || (simulator.SimulatorStatus.SimulatorState == SimulatorStates.Stopped))
             {                
                 simulator.Run();
             }
@@ -607,7 +605,7 @@ namespace PaintableSimulator.GUI.Standard
 
         private void mnuStep_Click(object sender, EventArgs e)
         {
-            if ((simulator.SimulatorStatus.SimulatorState == SimulatorStates.Busy) || (simulator.SimulatorStatus.SimulatorState == SimulatorStates.Paused))
+            if ((simulator.SimulatorStatus.SimulatorState == SimulatorStates.Running) || (simulator.SimulatorStatus.SimulatorState == SimulatorStates.Stopped))
             {
                 simulator.Step();
             }
@@ -765,6 +763,62 @@ namespace PaintableSimulator.GUI.Standard
                 result = false;
             }
             return result;
+        }
+        /// <summary>
+        /// Shows a computer in the PC info tab and marks it on the display; null clears both.
+        /// </summary>
+        private void DisplayPCInfo(PConTheWall pc)
+        {
+            if (display != null)
+            {
+                display.SetInfoPC(pc);
+            }
+            TreeNode local = new TreeNode();
+            TreeNode mirrored = new TreeNode();
+            if (pc == null)
+            {
+                lwPCInfo.Items["ID"].SubItems[1].Text = "0";
+                lwPCInfo.Items["Lokacija"].SubItems[1].Text = "(X:Y) = (?:?)";
+                lwPCInfo.Items["IsAlive"].SubItems[1].Text = "?";
+                lwPCInfo.Items["HomepageCount"].SubItems[1].Text = "?";
+            }
+            else
+            {
+                lwPCInfo.Items["ID"].SubItems[1].Text = pc.ID.ToString();
+                lwPCInfo.Items["Lokacija"].SubItems[1].Text = string.Format("(X:Y) = ({0}:{1})", pc.Location.X, pc.Location.Y);
+                lwPCInfo.Items["IsAlive"].SubItems[1].Text = pc.IsAlive.ToString();
+                lwPCInfo.Items["HomepageCount"].SubItems[1].Text = pc.PaintableComputer.LocalHomepage.Count.ToString();
+                FillNodes(local, pc.PaintableComputer.LocalHomepage);
+                List<Homepage> mirrors = pc.PaintableComputer.MirroredHomepages;
+                for (int i = 0; i < mirrors.Count; i++)
+                {
+                    FillNodes(mirrored.Nodes.Add("Mirror " + i), mirrors[i]);
+                }
+            }
+            ShowNodes(twPFragHomepages, local);
+            ShowNodes(twPFragMirroredHomepages, mirrored);
+        }
+        /// <summary>
+        /// Puts the children of nodes into the tree, unless the tree already shows the same texts.
+        /// </summary>
+        private void ShowNodes(TreeView tree, TreeNode nodes)
+        {
+            TreeNode shown = new TreeNode();
+            foreach (TreeNode node in tree.Nodes)
+            {
+                shown.Nodes.Add((TreeNode)node.Clone());
+            }
+            if (!MustreRedraw(shown, nodes))
+            {
+                tree.Nodes.Clear();
+                while (nodes.Nodes.Count > 0)
+                {
+                    TreeNode node = nodes.Nodes[0];
+                    node.Remove();
+                    tree.Nodes.Add(node);
+                }
+                tree.ExpandAll();
+            }
         }
         private void panDisplay_MouseMove(object sender, MouseEventArgs e)
         {
@@ -1111,7 +1165,9 @@ namespace PaintableSimulator.GUI.Standard
         }
         private void txtInvadeThisPC_TextChanged(object sender, EventArgs e)
         {
-            btnDisplayOptions.Enabled = txtInvadeThisPC.Text != "";
+            // A typed id finds its computer as a click on it does.
+            txtInvadeThisPC.Tag = simulator.CustomComputerList.FindIndex(pc => pc.ID.ToString() == txtInvadeThisPC.Text.Trim());
+            btnDisplayOptions.Enabled = (int)txtInvadeThisPC.Tag >= 0;
         }
         private void mnuViewTypes_Click(object sender, EventArgs e)
         {
@@ -1339,7 +1395,7 @@ namespace PaintableSimulator.GUI.Standard
             string strPath = Application.ExecutablePath;
             // Screenshots go to a ScreenShots folder next to the executable. The tick count in the
             // name keeps each file unique. Failures are silently ignored.
-            strPath = strPath.Substring(0, strPath.LastIndexOf("\\")) + "\\ScreenShots\\";
+            strPath = Path.Combine(Path.GetDirectoryName(strPath), "ScreenShots") + Path.DirectorySeparatorChar;
             try
             {
                 System.IO.Directory.CreateDirectory(strPath);
@@ -1475,6 +1531,7 @@ namespace PaintableSimulator.GUI.Standard
             if (this.simulator != null)
             {
                 this.simulator.Run();
+                this.EnableGroup(DisabledGroups.SimulationStarted);
             }
         }
 

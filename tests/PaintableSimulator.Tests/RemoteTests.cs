@@ -92,12 +92,6 @@ namespace PaintableSimulator.Tests
             get { return (RemoteSimulator)Program.GetField("simulator").GetValue(null); }
         }
 
-        static Button WizardButton(StartupWizard wizard, string button)
-        {
-            object steps = typeof(StartupWizard).GetField("wizard", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(wizard);
-            return (Button)steps.GetType().GetField(button, BindingFlags.Instance | BindingFlags.NonPublic).GetValue(steps);
-        }
-
         /// <summary>
         /// Starts the SmartClient with /remote, answers its wizard with this machine and the port,
         /// and runs the test in its window; the test ends by closing the window.
@@ -106,11 +100,11 @@ namespace PaintableSimulator.Tests
         {
             Window.Answer<StartupWizard>(wizard =>
             {
-                WizardButton(wizard, "next").PerformClick();
+                SmartClientTests.WizardButton(wizard, "next").PerformClick();
                 wizard.Controls.Find("Server address:", true)[0].Text = "127.0.0.1";
                 wizard.Controls.Find("Port:", true)[0].Text = port.ToString();
                 wizard.Controls.Find("Application name:", true)[0].Text = "PaintableSimulatorServer";
-                WizardButton(wizard, "next").PerformClick();
+                SmartClientTests.WizardButton(wizard, "next").PerformClick();
             });
             Exception failure = null;
             Window.Answer<SimulatorClient>(client =>
@@ -226,19 +220,11 @@ namespace PaintableSimulator.Tests
                 SimulatorClient closed = null;
                 RemoteClient(Server.FreePort(), window =>
                 {
-                    System.Windows.Forms.Timer answer = new System.Windows.Forms.Timer();
-                    answer.Interval = 100;
-                    answer.Tick += delegate
+                    Window.Answer(dialog => dialog.GetType().Name == "MessageBoxForm", message =>
                     {
-                        Form message = Application.OpenForms.Cast<Form>().FirstOrDefault(form => form.GetType().Name == "MessageBoxForm");
-                        if (message != null)
-                        {
-                            answer.Stop();
-                            reported = window.Get<TextBox>("logLister").Text;
-                            message.DialogResult = DialogResult.Yes;
-                        }
-                    };
-                    answer.Start();
+                        reported = window.Get<TextBox>("logLister").Text;
+                        message.DialogResult = DialogResult.Yes;
+                    });
                     // Without pumping afterwards: Yes ends the window's message loop.
                     window.Get<ToolStripButton>("newSimulation").PerformClick();
                     closed = (SimulatorClient)window.Form;

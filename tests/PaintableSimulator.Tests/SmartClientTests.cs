@@ -353,7 +353,7 @@ namespace PaintableSimulator.Tests
             });
         }
 
-        static Button WizardButton(StartupWizard wizard, string button)
+        internal static Button WizardButton(StartupWizard wizard, string button)
         {
             object steps = typeof(StartupWizard).GetField("wizard", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic).GetValue(wizard);
             return (Button)steps.GetType().GetField(button, System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic).GetValue(steps);

@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Concurrent;
 using System.Drawing;
+using System.Globalization;
 using System.Linq;
 using System.Reflection;
 using System.Threading;
@@ -45,9 +46,12 @@ namespace PaintableSimulator.Tests
         {
             Thread thread = new Thread(delegate ()
             {
+                CultureInfo culture = Thread.CurrentThread.CurrentCulture;
                 foreach (Action test in tests.GetConsumingEnumerable())
                 {
                     test();
+                    // The standard GUI works in Croatian.
+                    Thread.CurrentThread.CurrentCulture = Thread.CurrentThread.CurrentUICulture = culture;
                 }
             });
             thread.IsBackground = true;
@@ -154,16 +158,29 @@ namespace PaintableSimulator.Tests
         }
 
         /// <summary>
-        /// Answers the next modal dialog that opens with the given button, as a user would.
+        /// Answers the next modal dialog of the type that opens, as a user would.
         /// </summary>
         public static void Answer<TDialog>(Action<TDialog> answer) where TDialog : Form
+        {
+            Answer(dialog => dialog is TDialog, dialog => answer((TDialog)dialog));
+        }
+
+        /// <summary>
+        /// Answers the next message box that opens with the given button.
+        /// </summary>
+        public static void AnswerMessage(DialogResult button)
+        {
+            Answer(dialog => dialog.GetType().Name == "MessageBoxForm", dialog => dialog.DialogResult = button);
+        }
+
+        public static void Answer(Func<Form, bool> which, Action<Form> answer)
         {
             System.Windows.Forms.Timer timer = new System.Windows.Forms.Timer();
             timer.Interval = 100;
             timer.Tick += delegate
             {
-                TDialog dialog = Application.OpenForms.OfType<TDialog>().FirstOrDefault();
-                if (dialog != null && dialog.Visible)
+                Form dialog = Application.OpenForms.Cast<Form>().FirstOrDefault(form => which(form) && form.Visible);
+                if (dialog != null)
                 {
                     timer.Stop();
                     answer(dialog);
