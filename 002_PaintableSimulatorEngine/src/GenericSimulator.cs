@@ -757,8 +757,11 @@ namespace PaintableSimulator.Engine
 			ProcessFragmentPacket np = new ProcessFragmentPacket(processFragment, 0, computerList[computerIndex].PaintableComputer.ComputerId);
 
 			// The fragment is placed on the computer's own antenna, so on its next cycle it is
-			// handled like an incoming packet.
-			computerList[computerIndex].PaintableComputer.TransmissionAntenna = np;
+			// handled like an incoming packet; the running simulation thread fills the same queue.
+			lock (this.simulatorThreadSynchronization)
+			{
+				computerList[computerIndex].PaintableComputer.TransmissionAntenna = np;
+			}
 			computerList[computerIndex].IsPortal = true;
 			computerList[computerIndex].ProcesFragmentID = processFragment.ProcessFragmentId;
 			logging.Enqueue(new LogEntry(string.Format(UserMessages.ComputerInvaded,

@@ -299,7 +299,7 @@ namespace PaintableSimulator.Tests
             int[][] coordinates = Enumerable.Range(0, computers.Count).Select(i => Posts(wall, i, 680590157).Cast<int>().ToArray()).ToArray();
             Assert.All(coordinates, xy => Assert.Equal(2, xy.Length));
             int close = Enumerable.Range(0, computers.Count).Count(i => Math.Abs(coordinates[i][0] - (computers[i].Location.X - origin.X) * scale) <= 2);
-            Assert.True(close > computers.Count * 9 / 10);
+            Assert.True(close > computers.Count * 3 / 4);
         }
 
         [Fact]

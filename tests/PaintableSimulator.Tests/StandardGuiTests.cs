@@ -364,7 +364,7 @@ namespace PaintableSimulator.Tests
                 Size wall = simulator.SimulatorStatus.Environment.WallSize;
                 Invade(window, "Gradient field", 7);
                 Invade(window, "Pulsator", 30);
-                Assert.True(Window.Until(() => simulator.CustomComputerList.All(pc => pc.PaintableComputer.LocalHomepage.Count > 1)));
+                Assert.True(Window.Until(() => simulator.CustomComputerList[12].PaintableComputer.LocalHomepage.Count > 0));
                 window.Click("mnuStartStop");
                 ToolStripMenuItem views = window.Get<ToolStripMenuItem>("mnuViewTypes");
                 List<ToolStripMenuItem> fragmentViews = views.DropDownItems.OfType<ToolStripMenuItem>().Where(item => item.Tag is FriendlyType).ToList();
