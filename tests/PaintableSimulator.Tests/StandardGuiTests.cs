@@ -51,12 +51,14 @@ namespace PaintableSimulator.Tests
         }
 
         /// <summary>
-        /// New simulation: the settings tab's count and radius, the engine settings in its grid,
-        /// then start.
+        /// New simulation: the settings tab's computer type, count and radius, the engine settings
+        /// in its grid, then start.
         /// </summary>
-        static GenericSimulator Start(Window window, int computers)
+        static GenericSimulator Start(Window window, int computers, string computerType = "GenericPaintableComputer")
         {
             window.Click("mnuNewSimulation");
+            ComboBox types = window.Get<ComboBox>("cbDefaultTypes");
+            types.SelectedItem = types.Items.Cast<FriendlyType>().Single(type => type.UserDefinedName == computerType);
             window.Get<NumericUpDown>("txtbrojPC").Value = computers;
             window.Get<NumericUpDown>("txtWirelessRadius").Value = 60;
             EngineSettings settings = (EngineSettings)window.Get<PropertyGrid>("propertyEngineSettings").SelectedObject;
@@ -128,10 +130,11 @@ namespace PaintableSimulator.Tests
         {
             InWindow(window =>
             {
-                GenericSimulator simulator = Start(window, 60);
+                GenericSimulator simulator = Start(window, 60, "PressureSensorComputer");
                 Assert.Equal(0, window.Get<TabControl>("tabOpcije").TabCount);
                 Assert.Equal(SimulatorStates.Running, simulator.SimulatorStatus.SimulatorState);
-                Assert.Equal(60, simulator.CustomComputerList.Count);
+                Assert.Equal(60, simulator.CustomComputerList.Count(pc => pc.IsSensor));
+                Assert.Equal("PressureSensorComputer", window.Get<ToolStripMenuItem>("mnuViewTypes").DropDownItems.OfType<ToolStripMenuItem>().Single(item => item.Checked).Text);
                 Assert.Equal(60u, simulator.SimulationSettings.WirelessRadius);
                 Assert.Equal(simulator.SimulatorStatus.Environment.WallSize, window.Get<Panel>("panDisplay").Size);
                 Assert.True(Window.Until(() => Shown(window, simulator.CustomComputerList[10].Location).ToArgb() != Color.Black.ToArgb()));
