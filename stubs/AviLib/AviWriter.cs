@@ -128,7 +128,7 @@ namespace AviLib
             At(4, (int)(end - 8));
             At(48, frameOffsets.Count);
             At(140, frameOffsets.Count);
-            At(moviStart - 4, (int)(Math.Min(end, moviStart + frameOffsets.Count * (8L + frameBytes) + 4) - moviStart));
+            At(moviStart - 4, 4 + frameOffsets.Count * (8 + frameBytes));
             file.Seek(0, SeekOrigin.End);
         }
 

@@ -31,12 +31,7 @@ namespace PaintableSimulator.Tests
             window.Click("newSimulatorToolStripMenuItem");
             EngineSettings settings = (EngineSettings)window.Get<PropertyGrid>("simulatorProperties").SelectedObject;
             settings.MaximumComputerCount = computers;
-            settings.MaximumNeighbourCount = 40;
-            settings.SimulatorCycle = 10;
-            settings.SimulatorCycleDeviation = 2;
-            settings.RadioLinkDelay = 3;
-            settings.RadioLinkFailurePercent = 0;
-            settings.PaintableComputerFailureTime = 100000000;
+            Wall.Configure(settings);
             window.Click("initializeSimulation");
             return window;
         }

@@ -61,12 +61,7 @@ namespace PaintableSimulator.Tests
             types.SelectedItem = types.Items.Cast<FriendlyType>().Single(type => type.UserDefinedName == computerType);
             window.Get<NumericUpDown>("txtbrojPC").Value = computers;
             window.Get<NumericUpDown>("txtWirelessRadius").Value = 60;
-            EngineSettings settings = (EngineSettings)window.Get<PropertyGrid>("propertyEngineSettings").SelectedObject;
-            settings.SimulatorCycle = 10;
-            settings.SimulatorCycleDeviation = 2;
-            settings.RadioLinkDelay = 3;
-            settings.RadioLinkFailurePercent = 0;
-            settings.PaintableComputerFailureTime = 100000000;
+            Wall.Configure((EngineSettings)window.Get<PropertyGrid>("propertyEngineSettings").SelectedObject);
             window.Click("btnDoStartSimulation");
             return Simulator(window);
         }

@@ -19,13 +19,22 @@ namespace PaintableSimulator.Tests
         {
             EngineSettings settings = new EngineSettings();
             settings.MaximumComputerCount = computers;
+            Configure(settings);
+            return settings;
+        }
+
+        /// <summary>
+        /// The tests' engine settings, on a new object or on the one a window's grid edits: short
+        /// cycles, a quick radio that loses nothing, and no computer failing during a test.
+        /// </summary>
+        public static void Configure(EngineSettings settings)
+        {
             settings.MaximumNeighbourCount = 40;
             settings.SimulatorCycle = 10;
             settings.SimulatorCycleDeviation = 2;
             settings.RadioLinkDelay = 3;
             settings.RadioLinkFailurePercent = 0;
-            settings.PaintableComputerFailureTime = 1000000;
-            return settings;
+            settings.PaintableComputerFailureTime = 100000000;
         }
 
         public static RemoteSimulator Remote(uint computers)
