@@ -631,6 +631,7 @@ namespace PaintableSimulator.Engine
 				{
 					PConTheWall pc = new PConTheWall();
 					ISensor SensorPC = (ISensor)InsertCumputerInList(Locations[i], Senzors[i], ref pc); // senzor se inicijalizuje...
+					this.info.computerCount++;
 				}
 				// New sensors have no neighbours and are not neighbours of others until the
 				// recalculation.

@@ -1165,9 +1165,7 @@ namespace PaintableSimulator.GUI.Standard
         }
         private void txtInvadeThisPC_TextChanged(object sender, EventArgs e)
         {
-            // A typed id finds its computer as a click on it does.
-            txtInvadeThisPC.Tag = simulator.CustomComputerList.FindIndex(pc => pc.ID.ToString() == txtInvadeThisPC.Text.Trim());
-            btnDisplayOptions.Enabled = (int)txtInvadeThisPC.Tag >= 0;
+            btnDisplayOptions.Enabled = txtInvadeThisPC.Text != "";
         }
         private void mnuViewTypes_Click(object sender, EventArgs e)
         {

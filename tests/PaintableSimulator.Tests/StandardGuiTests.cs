@@ -92,7 +92,7 @@ namespace PaintableSimulator.Tests
         }
 
         /// <summary>
-        /// Invade a PC: a process fragment from the tree, its options, then the computer's id typed in.
+        /// Invade a PC: a process fragment from the tree, its options, then `...` and a click on the computer.
         /// </summary>
         static void Invade(Window window, string fragment, int computer)
         {
@@ -100,7 +100,8 @@ namespace PaintableSimulator.Tests
             TreeView fragments = window.Get<TreeView>("processFragments");
             fragments.SelectedNode = fragments.Nodes.Cast<TreeNode>().SelectMany(group => group.Nodes.Cast<TreeNode>()).First(node => node.Text == fragment);
             window.Click("btnDisplayOptions");
-            window.Get<TextBox>("txtInvadeThisPC").Text = Simulator(window).CustomComputerList[computer].ID.ToString();
+            window.Click("btmSelectPortal");
+            Window.Mouse(window.Get<Panel>("panDisplay"), "MouseDown", OnDisplay(window, Simulator(window).CustomComputerList[computer].Location));
             window.Click("btnDisplayOptions");
         }
 
@@ -181,7 +182,7 @@ namespace PaintableSimulator.Tests
         }
 
         [Fact]
-        public void AFragmentInvadesTheClickedOrTypedComputerAndSpreads()
+        public void AFragmentInvadesTheClickedComputerAndSpreads()
         {
             InWindow(window =>
             {
@@ -241,6 +242,11 @@ namespace PaintableSimulator.Tests
                 Assert.Equal(sensors.Nodes[1].Tag.GetType(), simulator.CustomComputerList[65].PaintableComputer.GetType());
                 Assert.Equal(sensors.Nodes[1].Text, window.Get<ToolStripMenuItem>("mnuViewTypes").DropDownItems.OfType<ToolStripMenuItem>().Single(item => item.Checked).Text);
                 Assert.Equal(2, window.Get<ToolStripMenuItem>("mnuViewTypes").DropDownItems.OfType<ToolStripMenuItem>().Count(item => item.Tag is FriendlyType && ((FriendlyType)item.Tag).IsSensor));
+
+                // An inserted sensor takes part in the simulation: a program reaches its own homepage.
+                Invade(window, "Gradient field", 3);
+                Homepage sensor = simulator.CustomComputerList[65].PaintableComputer.LocalHomepage;
+                Assert.True(Window.Until(() => Wall.Posts(sensor, 622918476).Count == 1));
             });
         }
 
