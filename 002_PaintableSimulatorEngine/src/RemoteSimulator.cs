@@ -387,7 +387,7 @@ namespace PaintableSimulator.Engine
 
 			if (EngineLog.IsInfoEnabled)
 			{
-				EngineLog.Info(UserMessages.SensorRegistered);
+				EngineLog.InfoFormat(UserMessages.SensorRegistered, paintableComputer.ComputerId);
 			}
 
 		}
@@ -627,7 +627,7 @@ namespace PaintableSimulator.Engine
 			{
 				if (log.IsInfoEnabled)
 				{
-					log.Info(UserMessages.SimulatorPaintableComputerMassDestruction);
+					log.InfoFormat(UserMessages.SimulatorPaintableComputerMassDestruction, computersToRemove.Count);
 				}
 
 				// Find all packets

@@ -6,6 +6,7 @@ namespace PaintableSimulator.Programs
     /// <summary>
     /// Packet carried on a routing post, addressed by destination and source strings.
     /// </summary>
+    [Serializable]
     public class Paket
     {
         public string destination;
@@ -20,6 +21,7 @@ namespace PaintableSimulator.Programs
     /// <summary>
     /// Gradient post extended for routing with an address, a packet and a display color.
     /// </summary>
+    [Serializable]
     public class RoutingPost
     {
         public uint GradientId;

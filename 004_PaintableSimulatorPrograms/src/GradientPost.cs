@@ -5,6 +5,7 @@ namespace PaintableSimulator.Programs
     /// <summary>
     /// One gradient field's entry in a node's homepage; a node holds one per field id.
     /// </summary>
+    [Serializable]
     public class GradientPost
     {
         public uint GradientId;

@@ -3,6 +3,7 @@ namespace PaintableSimulator.Programs
     /// <summary>
     /// Reprezentuje objavu gradijentnog fragmenta na procesoru.
     /// </summary>
+    [System.Serializable]
     public class ImagePost
     {
         /// <summary>

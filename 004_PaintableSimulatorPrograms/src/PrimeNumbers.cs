@@ -575,6 +575,7 @@ namespace PaintableSimulator.Programs
     /// <summary>
     /// Varijable koje cemo koristiti za racunanje prostih brojeva
     /// </summary>
+    [Serializable]
     public class PrimeNumberPost
     {
         /// <summary>

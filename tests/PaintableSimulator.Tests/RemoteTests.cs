@@ -147,6 +147,38 @@ namespace PaintableSimulator.Tests
             }
         }
 
+        /// <summary>
+        /// New simulation, 60 computers with the tests' settings in the grid, then Initialize.
+        /// </summary>
+        static void Initialize(Window window)
+        {
+            window.Click("newSimulation");
+            EngineSettings settings = (EngineSettings)window.Get<PropertyGrid>("simulatorProperties").SelectedObject;
+            settings.MaximumComputerCount = 60;
+            Wall.Configure(settings);
+            window.Click("initializeSimulation");
+        }
+
+        /// <summary>
+        /// Clicks a computer on the display, at 100% zoom.
+        /// </summary>
+        static void ClickComputer(Window window, int computer)
+        {
+            Point origin = (Point)window.Call("TransformCoordinatePageToWorld", Point.Empty);
+            Point location = Simulator.ComputerList[computer].Location;
+            Point at = new Point(location.X - origin.X, location.Y - origin.Y);
+            Window.Mouse(window.Get<PictureBox>("simulatorDisplay"), "MouseMove", at);
+            Window.Mouse(window.Get<PictureBox>("simulatorDisplay"), "MouseClick", at);
+        }
+
+        static void LoadProgram(Window window, string program)
+        {
+            window.Get<TabControl>("simulationControlTabs").SelectedIndex = 1;
+            TreeView tree = window.Get<TreeView>("processFragmentTree");
+            tree.SelectedNode = tree.Nodes[0].Nodes.Cast<TreeNode>().First(node => node.Text == program);
+            window.Click("loadProcessFragment");
+        }
+
         [Fact]
         public void TheServerCreatesSimulatorsForClientsAndStoppingItEndsThem()
         {
@@ -177,23 +209,13 @@ namespace PaintableSimulator.Tests
                 {
                     RemoteClient(server.Port, window =>
                     {
-                        window.Click("newSimulation");
+                        Initialize(window);
                         Assert.True(RemotingServices.IsTransparentProxy(Simulator));
                         Assert.Equal(12, window.Get<TreeView>("processFragmentTree").Nodes[0].Nodes.Count);
-                        EngineSettings settings = (EngineSettings)window.Get<PropertyGrid>("simulatorProperties").SelectedObject;
-                        settings.MaximumComputerCount = 60;
-                        settings.SimulatorCycle = 10;
-                        settings.PaintableComputerFailureTime = 100000000;
-                        window.Click("initializeSimulation");
                         Assert.Equal(SimulatorStates.ReadyToRun, Simulator.SimulatorStatus.SimulatorState);
 
-                        window.Get<TabControl>("simulationControlTabs").SelectedIndex = 1;
-                        TreeView tree = window.Get<TreeView>("processFragmentTree");
-                        tree.SelectedNode = tree.Nodes[0].Nodes.Cast<TreeNode>().First(node => node.Text == "Virus: Ebola Prototype");
-                        window.Click("loadProcessFragment");
-                        Point origin = (Point)window.Call("TransformCoordinatePageToWorld", Point.Empty);
-                        Point computer = Simulator.ComputerList[0].Location;
-                        Window.Mouse(window.Get<PictureBox>("simulatorDisplay"), "MouseClick", new Point(computer.X - origin.X, computer.Y - origin.Y));
+                        LoadProgram(window, "Virus: Ebola Prototype");
+                        ClickComputer(window, 0);
                         Assert.True(Simulator.ComputerList[0].IsPortal);
 
                         window.Click("runSimulation");
@@ -206,6 +228,34 @@ namespace PaintableSimulator.Tests
                         Assert.Equal(ticks + 10, Simulator.SimulatorStatus.TickCount);
                         Assert.Equal("VirusColorizer", window.Get<ToolStripComboBox>("homepageColorizers").SelectedItem.ToString());
                         Assert.True(Window.Until(() => window.Get<System.Collections.Generic.List<Color>>("computerColors").Contains(Color.Red)));
+                    });
+                }
+            });
+        }
+
+        [Fact]
+        public void TheDebuggerShowsTheRemoteComputersHomepageAsAProgramReachesIt()
+        {
+            Window.Run(delegate
+            {
+                using (Server server = new Server())
+                {
+                    RemoteClient(server.Port, window =>
+                    {
+                        Initialize(window);
+                        window.Get<TabControl>("simulationControlTabs").SelectedIndex = 2;
+                        window.Click("selectComputerToDebug");
+                        ClickComputer(window, 30);
+                        DebugVisualizer debugger = Application.OpenForms.OfType<DebugVisualizer>().Single();
+                        TreeView homepage = (TreeView)typeof(DebugVisualizer).GetField("debugHomepageContents", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(debugger);
+                        Assert.Equal(0, homepage.Nodes.Count);
+
+                        LoadProgram(window, "Gradient field");
+                        ClickComputer(window, 0);
+                        window.Click("runSimulation");
+                        Assert.True(Window.Until(() => homepage.Nodes.Count == 1 && homepage.Nodes[0].Nodes.Count == 1));
+                        window.Click("pauseSimulation");
+                        window.Click("stopDebugger");
                     });
                 }
             });

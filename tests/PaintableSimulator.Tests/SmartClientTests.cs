@@ -74,6 +74,17 @@ namespace PaintableSimulator.Tests
             {
                 using (Window window = new Window(new SimulatorClient()))
                 {
+                    // Text selected in the log box does not stop New.
+                    window.Get<TabControl>("simulationControlTabs").SelectedIndex = 2;
+                    TextBox log = window.Get<TextBox>("logLister");
+                    for (int line = 0; line < 60; line++)
+                    {
+                        log.AppendText("INFO  Simulator - line number " + line + "\r\n");
+                    }
+                    Window.Pump(50);
+                    log.Focus();
+                    log.Select(40, 100);
+                    Window.Pump(50);
                     window.Click("newSimulation");
                     Assert.NotNull(Simulator);
                     Assert.Equal(SimulatorStates.Created, Simulator.SimulatorStatus.SimulatorState);
@@ -166,12 +177,20 @@ namespace PaintableSimulator.Tests
                     Assert.InRange(scrolled.X, zoomed.X + (horizontal.Value - before) / 4 - 1, zoomed.X + (horizontal.Value - before) / 4 + 1);
 
                     TabControl leftPanel = window.Get<TabControl>("simulationControlTabs");
+                    int width = leftPanel.Width;
                     window.Click("showLeftPanelToolStripMenuItem");
                     Assert.False(leftPanel.Visible);
                     Assert.False(window.Get<ToolStripMenuItem>("showLeftPanelToolStripMenuItem").Checked);
+                    // A double-click presses and releases the mouse on the splitter before it toggles.
+                    NJFLib.Controls.CollapsibleSplitter splitter = window.Get<NJFLib.Controls.CollapsibleSplitter>("collapsibleSplitter");
+                    Window.Mouse(splitter, "MouseDown", new Point(3, 100));
+                    Window.Mouse(splitter, "MouseUp", new Point(3, 100));
                     typeof(Control).GetMethod("OnDoubleClick", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic)
-                        .Invoke(window.Get<NJFLib.Controls.CollapsibleSplitter>("collapsibleSplitter"), new object[] { EventArgs.Empty });
+                        .Invoke(splitter, new object[] { EventArgs.Empty });
+                    Window.Pump(50);
                     Assert.True(leftPanel.Visible);
+                    Assert.Equal(width, leftPanel.Width);
+                    Assert.True(window.Get<Panel>("displayPanel").Left >= leftPanel.Right);
                     Assert.True(window.Get<ToolStripMenuItem>("showLeftPanelToolStripMenuItem").Checked);
                 }
             });
@@ -209,6 +228,7 @@ namespace PaintableSimulator.Tests
         {
             Window.Run(delegate
             {
+                log4net.Config.XmlConfigurator.Configure(typeof(SimulatorClient).Assembly.GetManifestResourceStream("PaintableSimulator.SmartClient.log4net.ReleaseLogConfig.xml"));
                 using (Window window = Initialized(60))
                 {
                     window.Get<TabControl>("additionalTab").SelectedIndex = 1;
@@ -231,6 +251,7 @@ namespace PaintableSimulator.Tests
                     Assert.Equal(second, Simulator.ComputerList[61].Location);
                     Assert.IsType<PaintableSimulator.Engine.PaintableComputers.Sensors.PressureSensorComputer>(Simulator.GetComputer(61));
                     Assert.Equal("Pressure Sensor colorizer", window.Get<ToolStripComboBox>("homepageColorizers").SelectedItem.ToString());
+                    Assert.Contains("Sensor registered: " + Simulator.GetComputer(61).ComputerId + ".", window.Get<TextBox>("logLister").Text);
                 }
             });
         }
@@ -318,17 +339,76 @@ namespace PaintableSimulator.Tests
                     PictureBox display = window.Get<PictureBox>("simulatorDisplay");
                     window.Get<TabControl>("simulationControlTabs").SelectedIndex = 2;
                     window.Click("selectComputerToDebug");
-                    Point computer = OnDisplay(window, Simulator.ComputerList[12].Location);
+                    SimpleComputerInfo debugged = Simulator.ComputerList[12];
+                    Point computer = OnDisplay(window, debugged.Location);
                     Window.Mouse(display, "MouseMove", computer);
                     Window.Mouse(display, "MouseClick", computer);
                     DebugVisualizer debugger = Application.OpenForms.OfType<DebugVisualizer>().Single();
                     Assert.Contains(Simulator.GetComputer(12).ComputerId.ToString(), debugger.Text);
-                    Assert.Equal(Simulator.ComputerList[12].NeighboursIndices.Count, ((DomainUpDown)typeof(DebugVisualizer).GetField("mirrorSelector", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic).GetValue(debugger)).Items.Count);
+                    DomainUpDown mirrors = (DomainUpDown)typeof(DebugVisualizer).GetField("mirrorSelector", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic).GetValue(debugger);
+                    Assert.Equal(debugged.NeighboursIndices.Count, mirrors.Items.Count);
                     Assert.True(window.Get<Button>("stopDebugger").Enabled);
+
+                    // The chosen mirror stays chosen across refreshes.
+                    debugger.RefreshDebugInfo();
+                    mirrors.DownButton();
+                    debugger.RefreshDebugInfo();
+                    Assert.Equal(1, mirrors.SelectedIndex);
+                    mirrors.UpButton();
+                    debugger.RefreshDebugInfo();
+                    Assert.Equal("Mirror 0", mirrors.Text);
+
+                    // The mark stays on the debugged computer while others fail, and goes with it.
+                    Func<Color> mark = delegate
+                    {
+                        using (Bitmap drawn = new Bitmap(400, 400))
+                        using (Graphics graphics = Graphics.FromImage(drawn))
+                        {
+                            window.Call("DrawDebugData", graphics);
+                            return drawn.GetPixel(debugged.Location.X, debugged.Location.Y);
+                        }
+                    };
+                    Simulator.DisableComputers(new List<int> { 0, 1 }, true);
+                    Assert.Contains("Destroying 2 computers from the simulator.", window.Get<TextBox>("logLister").Text);
+                    Assert.Equal(Color.Yellow.ToArgb(), mark().ToArgb());
+                    Simulator.DisableComputers(new List<int> { Simulator.ComputerList.IndexOf(debugged) }, true);
+                    Assert.Equal(0, mark().ToArgb());
 
                     window.Click("stopDebugger");
                     Assert.Empty(Application.OpenForms.OfType<DebugVisualizer>());
                     Assert.Contains("INFO  Simulator - Simulator Initialized.", window.Get<TextBox>("logLister").Text);
+                }
+            });
+        }
+
+        /// <summary>
+        /// The simulation worker meets a lost server on its own thread, and reports it there.
+        /// </summary>
+        [Fact]
+        public void AFailureMetByTheWorkerIsAskedOnTheWindowsThreadAndYesClosesTheWindow()
+        {
+            Window.Run(delegate
+            {
+                Type program = typeof(SimulatorClient).Assembly.GetType("PaintableSimulator.SmartClient.Program");
+                using (Window window = Initialized(60))
+                {
+                    window.Click("runSimulation");
+                    bool onWindowThread = false;
+                    Window.Answer(dialog => dialog.GetType().Name == "MessageBoxForm", message =>
+                    {
+                        onWindowThread = !message.InvokeRequired;
+                        message.DialogResult = DialogResult.Yes;
+                    });
+                    new System.Threading.Thread(() => program.GetMethod("HandleIrrecoverableRemotingException").Invoke(null, new object[] { new System.Runtime.Remoting.RemotingException("lost") })).Start();
+                    try
+                    {
+                        Assert.True(Window.Until(() => window.Form.IsDisposed));
+                    }
+                    finally
+                    {
+                        program.GetField("handlingIrrecoverableError", System.Reflection.BindingFlags.Static | System.Reflection.BindingFlags.NonPublic).SetValue(null, false);
+                    }
+                    Assert.True(onWindowThread);
                 }
             });
         }

@@ -68,6 +68,17 @@ namespace NJFLib.Controls
 			}
 		}
 
+		/// <summary>
+		/// A collapsed splitter is not dragged: the drag would size the hidden control to nothing.
+		/// </summary>
+		protected override void OnMouseDown(MouseEventArgs e)
+		{
+			if (!IsCollapsed)
+			{
+				base.OnMouseDown(e);
+			}
+		}
+
 		protected override void OnDoubleClick(EventArgs e)
 		{
 			base.OnDoubleClick(e);

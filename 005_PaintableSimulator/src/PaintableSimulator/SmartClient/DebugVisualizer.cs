@@ -17,7 +17,7 @@ namespace PaintableSimulator.SmartClient
         /// </summary>
         private PaintableComputerBase debugComputer;
 
-        private SimpleComputerInfo debugComputerInfo;
+        internal SimpleComputerInfo debugComputerInfo;
 
         public int ComputerIndex;
         /// <summary>
@@ -31,7 +31,8 @@ namespace PaintableSimulator.SmartClient
         /// </summary>
         private int selectedMirrorIndex;
         /// <summary>
-        /// Captured once in the constructor and never re-read, unlike mirrors.
+        /// Re-read from the node on every refresh, as mirrors are: under remoting each read is a
+        /// copy.
         /// </summary>
         private Homepage localHomepage;
         private SimulatorClient parent;
@@ -67,18 +68,22 @@ namespace PaintableSimulator.SmartClient
             if (debugComputer == null) return;
 
             mirrors = this.debugComputer.MirroredHomepages;
+            localHomepage = this.debugComputer.LocalHomepage;
             // With no mirrors the selector keeps its old entries and the mirror tree is left as it
             // was.
             if (this.mirrors.Count != 0)
             {
+                // Mono keeps the selection through Clear and moves it on with each Add, past the
+                // end; so it is dropped first, and the chosen mirror is selected again after the
+                // refill, so that it stays shown.
+                int chosenMirror = selectedMirrorIndex;
+                mirrorSelector.SelectedIndex = -1;
                 mirrorSelector.Items.Clear();
                 for (int i = 0; i < this.mirrors.Count; i++)
                 {
                     mirrorSelector.Items.Add("Mirror " + i.ToString());
                 }
-                // A newly filled DomainUpDown has no selection (-1); pick the first mirror so one
-                // is shown.
-                if (mirrorSelector.SelectedIndex < 0) mirrorSelector.SelectedIndex = 0;
+                mirrorSelector.SelectedIndex = chosenMirror < this.mirrors.Count ? chosenMirror : 0;
                 // The mirror count dropped below the old selection, e.g. index 3 with only 2
                 // mirrors left; fall back to mirror 0 to avoid an out-of-range read.
                 if (selectedMirrorIndex >= this.mirrors.Count)

@@ -126,6 +126,14 @@ namespace PaintableSimulator.SmartClient
         // Handling of remoting exception
         public static void HandleIrrecoverableRemotingException(Exception ex)
         {
+            // The dialog, the restart and the exit run on the window's thread: the window waits
+            // for the simulation worker as it closes, so the worker hands the failure over.
+            Form window = Application.OpenForms.Count > 0 ? Application.OpenForms[0] : null;
+            if (window != null && window.InvokeRequired)
+            {
+                window.BeginInvoke(new Action<Exception>(HandleIrrecoverableRemotingException), ex);
+                return;
+            }
             if (handlingIrrecoverableError)
                 return;
             

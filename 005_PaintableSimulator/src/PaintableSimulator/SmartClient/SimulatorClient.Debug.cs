@@ -23,8 +23,8 @@ namespace PaintableSimulator.SmartClient
         private MouseEventHandler debugDisplayMouseClick;
 
         /// <summary>
-        /// Each entry refers to a computer by its index in completeComputerDataList, so the list
-        /// must stay in the same order while visualizers are open.
+        /// Each entry debugs one computer, which is marked where its location is found in
+        /// completeComputerDataList.
         /// </summary>
         List<DebugVisualizer> debugVisualisers = new List<DebugVisualizer>();
         /// <summary>
@@ -91,9 +91,13 @@ namespace PaintableSimulator.SmartClient
         {
             for (int i = 0; i < debugVisualisers.Count; i++)
             {
-                // ComputerIndex must still be valid for the current completeComputerDataList;
-                // after a refresh that shrinks the list this lookup throws.
-                SimpleComputerInfo sci = completeComputerDataList[debugVisualisers[i].ComputerIndex];
+                // Removals shift the indices, so the debugged computer is found by its location; a
+                // computer that has gone is not marked.
+                SimpleComputerInfo sci = completeComputerDataList.Find(info => info.Location == debugVisualisers[i].debugComputerInfo.Location);
+                if (sci == null)
+                {
+                    continue;
+                }
 
                 // The range circle uses the engine's wireless radius in world units, so it scales
                 // with the zoom transform already applied to graphics.
@@ -111,8 +115,8 @@ namespace PaintableSimulator.SmartClient
 
                 for (int j = 0; j < sci.NeighboursIndices.Count; j++)
                 {
-                    // Neighbour indices point into the same completeComputerDataList, so they
-                    // follow the same ordering rule as ComputerIndex.
+                    // Neighbour indices point into the same completeComputerDataList that the
+                    // computer was found in.
                     SimpleComputerInfo neighbour = completeComputerDataList[sci.NeighboursIndices[j]];
                     Rectangle nrect = CreateCircleAroundPoint(neighbour.Location, 3);
 

@@ -219,6 +219,9 @@ namespace PaintableSimulator.SmartClient
                 switch (action)
                 {
                     case HousekeepingAction.CreateNewSimulator:
+                        // Mono's TextBox fails to clear while text is selected, so the selection
+                        // goes first.
+                        logLister.Select(0, 0);
                         logLister.Text = "";
                         // Only requests cancellation; the worker can still draw once more before
                         // it stops.
