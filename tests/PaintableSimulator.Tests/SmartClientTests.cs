@@ -181,13 +181,20 @@ namespace PaintableSimulator.Tests
                     window.Click("showLeftPanelToolStripMenuItem");
                     Assert.False(leftPanel.Visible);
                     Assert.False(window.Get<ToolStripMenuItem>("showLeftPanelToolStripMenuItem").Checked);
-                    // A double-click presses and releases the mouse on the splitter before it toggles.
+                    // A double-click as Mono's WinForms gives it: each press captures the mouse, and
+                    // the second release comes after the double-click.
                     NJFLib.Controls.CollapsibleSplitter splitter = window.Get<NJFLib.Controls.CollapsibleSplitter>("collapsibleSplitter");
-                    Window.Mouse(splitter, "MouseDown", new Point(3, 100));
-                    Window.Mouse(splitter, "MouseUp", new Point(3, 100));
+                    Action<string> mouse = delegate (string name)
+                    {
+                        splitter.Capture = name == "MouseDown" || splitter.Capture;
+                        Window.Mouse(splitter, name, new Point(3, 100));
+                    };
+                    mouse("MouseDown");
+                    mouse("MouseUp");
+                    mouse("MouseDown");
                     typeof(Control).GetMethod("OnDoubleClick", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic)
                         .Invoke(splitter, new object[] { EventArgs.Empty });
-                    Window.Pump(50);
+                    mouse("MouseUp");
                     Assert.True(leftPanel.Visible);
                     Assert.Equal(width, leftPanel.Width);
                     Assert.True(window.Get<Panel>("displayPanel").Left >= leftPanel.Right);

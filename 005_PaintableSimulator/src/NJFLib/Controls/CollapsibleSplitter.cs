@@ -68,15 +68,28 @@ namespace NJFLib.Controls
 			}
 		}
 
+		private bool dragging;
+
 		/// <summary>
-		/// A collapsed splitter is not dragged: the drag would size the hidden control to nothing.
+		/// A collapsed splitter is not dragged, nor is a release without a press on the expanded
+		/// splitter taken as the end of a drag: either would size the control to nothing.
 		/// </summary>
 		protected override void OnMouseDown(MouseEventArgs e)
 		{
-			if (!IsCollapsed)
+			dragging = !IsCollapsed;
+			if (dragging)
 			{
 				base.OnMouseDown(e);
 			}
+		}
+
+		protected override void OnMouseUp(MouseEventArgs e)
+		{
+			if (dragging)
+			{
+				base.OnMouseUp(e);
+			}
+			dragging = false;
 		}
 
 		protected override void OnDoubleClick(EventArgs e)
