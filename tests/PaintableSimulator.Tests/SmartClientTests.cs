@@ -389,7 +389,7 @@ namespace PaintableSimulator.Tests
         }
 
         /// <summary>
-        /// The simulation worker meets a lost server on its own thread, and reports it there.
+        /// The simulation worker meets a lost server on its own thread; the window's thread asks.
         /// </summary>
         [Fact]
         public void AFailureMetByTheWorkerIsAskedOnTheWindowsThreadAndYesClosesTheWindow()
