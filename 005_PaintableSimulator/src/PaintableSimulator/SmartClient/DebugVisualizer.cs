@@ -83,14 +83,9 @@ namespace PaintableSimulator.SmartClient
                 {
                     mirrorSelector.Items.Add("Mirror " + i.ToString());
                 }
+                // The mirror count may have dropped below the old selection, e.g. index 3 with
+                // only 2 mirrors left; mirror 0 is then shown, to avoid an out-of-range read.
                 mirrorSelector.SelectedIndex = chosenMirror < this.mirrors.Count ? chosenMirror : 0;
-                // The mirror count dropped below the old selection, e.g. index 3 with only 2
-                // mirrors left; fall back to mirror 0 to avoid an out-of-range read.
-                if (selectedMirrorIndex >= this.mirrors.Count)
-                {
-                    mirrorSelector.SelectedIndex = 0;
-                    selectedMirrorIndex = 0;
-                }
             }
 
             RefreshLocalHomepage();
