@@ -84,6 +84,17 @@ namespace PaintableSimulator.Tests
             }
         }
 
+        /// <summary>
+        /// The first computer from an index on that stands apart on the random wall: a click on it
+        /// picks it, not a nearer one in list order, and no other dot covers it or the pixels beside it.
+        /// </summary>
+        static int Apart(GenericSimulator simulator, int from)
+        {
+            List<PConTheWall> computers = simulator.CustomComputerList;
+            return Enumerable.Range(from, computers.Count - from).First(i => computers.All(pc => pc == computers[i]
+                || Math.Pow(pc.Location.X - computers[i].Location.X, 2) + Math.Pow(pc.Location.Y - computers[i].Location.Y, 2) > 64));
+        }
+
         static Point EmptySpot(GenericSimulator simulator)
         {
             Size wall = simulator.SimulatorStatus.Environment.WallSize;
@@ -196,19 +207,21 @@ namespace PaintableSimulator.Tests
                 Assert.True(options.Enabled);
                 window.Click("btnDisplayOptions");
                 Assert.IsAssignableFrom<ProcessFragmentBase>(window.Get<PropertyGrid>("stateVectorProperties").SelectedObject);
+                int portal = Apart(simulator, 7);
                 window.Click("btmSelectPortal");
-                Window.Mouse(window.Get<Panel>("panDisplay"), "MouseDown", OnDisplay(window, simulator.CustomComputerList[7].Location));
-                Assert.Equal(simulator.CustomComputerList[7].ID.ToString(), window.Get<TextBox>("txtInvadeThisPC").Text);
+                Window.Mouse(window.Get<Panel>("panDisplay"), "MouseDown", OnDisplay(window, simulator.CustomComputerList[portal].Location));
+                Assert.Equal(simulator.CustomComputerList[portal].ID.ToString(), window.Get<TextBox>("txtInvadeThisPC").Text);
                 window.Click("btnDisplayOptions");
-                Assert.True(simulator.CustomComputerList[7].IsPortal);
+                Assert.True(simulator.CustomComputerList[portal].IsPortal);
                 Assert.Equal(0, window.Get<TabControl>("tabOpcije").TabCount);
                 Assert.True(Window.Until(() => simulator.CustomComputerList.All(pc => pc.PaintableComputer.LocalHomepage.Count > 0)));
 
-                Invade(window, "Pulsator", 20);
-                Assert.True(simulator.CustomComputerList[20].IsPortal);
+                portal = Apart(simulator, 20);
+                Invade(window, "Pulsator", portal);
+                Assert.True(simulator.CustomComputerList[portal].IsPortal);
                 ProcessFragmentBase pulsator = (ProcessFragmentBase)window.Get<PropertyGrid>("stateVectorProperties").SelectedObject;
                 Assert.Equal("Pulsator", pulsator.GetType().Name);
-                Assert.Equal(pulsator.ProcessFragmentId, simulator.CustomComputerList[20].ProcesFragmentID);
+                Assert.Equal(pulsator.ProcessFragmentId, simulator.CustomComputerList[portal].ProcesFragmentID);
             });
         }
 
@@ -256,15 +269,15 @@ namespace PaintableSimulator.Tests
             InWindow(window =>
             {
                 GenericSimulator simulator = Start(window, 60);
-                Invade(window, "Gradient field", 7);
-                Assert.True(Window.Until(() => simulator.CustomComputerList[7].PaintableComputer.LocalHomepage.Count > 0));
+                PConTheWall pc = simulator.CustomComputerList[Apart(simulator, 7)];
+                Invade(window, "Gradient field", simulator.CustomComputerList.IndexOf(pc));
+                Assert.True(Window.Until(() => pc.PaintableComputer.LocalHomepage.Count > 0));
                 window.Click("mnuShowPCInfo");
                 Panel panel = window.Get<Panel>("panDisplay");
                 ListView rows = window.Get<ListView>("lwPCInfo");
                 Window.Mouse(panel, "MouseMove", OnDisplay(window, EmptySpot(simulator)));
                 Assert.Equal(new[] { "0", "(X:Y) = (?:?)", "?", "?" }, rows.Items.Cast<ListViewItem>().Select(row => row.SubItems[1].Text));
 
-                PConTheWall pc = simulator.CustomComputerList[7];
                 Window.Mouse(panel, "MouseMove", OnDisplay(window, pc.Location));
                 Assert.Equal(new[] { pc.ID.ToString(), string.Format("(X:Y) = ({0}:{1})", pc.Location.X, pc.Location.Y), "True", pc.PaintableComputer.LocalHomepage.Count.ToString() },
                     rows.Items.Cast<ListViewItem>().Select(row => row.SubItems[1].Text));
@@ -366,9 +379,10 @@ namespace PaintableSimulator.Tests
             {
                 GenericSimulator simulator = Start(window, 60);
                 Size wall = simulator.SimulatorStatus.Environment.WallSize;
-                Invade(window, "Gradient field", 7);
-                Invade(window, "Pulsator", 30);
-                Assert.True(Window.Until(() => simulator.CustomComputerList[12].PaintableComputer.LocalHomepage.Count > 0));
+                int gradient = Apart(simulator, 7), shown = Apart(simulator, 12);
+                Invade(window, "Gradient field", gradient);
+                Invade(window, "Pulsator", Apart(simulator, 30));
+                Assert.True(Window.Until(() => simulator.CustomComputerList[shown].PaintableComputer.LocalHomepage.Count > 0));
                 window.Click("mnuStartStop");
                 ToolStripMenuItem views = window.Get<ToolStripMenuItem>("mnuViewTypes");
                 List<ToolStripMenuItem> fragmentViews = views.DropDownItems.OfType<ToolStripMenuItem>().Where(item => item.Tag is FriendlyType).ToList();
@@ -377,21 +391,21 @@ namespace PaintableSimulator.Tests
                 fragmentViews[0].PerformClick();
                 Assert.False(fragmentViews[1].Checked);
                 Assert.Equal(((FriendlyType)fragmentViews[0].Tag).DefaultColorizer.ToString(), window.Get<FriendlyType>("internalColorizer").ToString());
-                int expected = simulator.ColorizeHomepages(window.Get<FriendlyType>("internalColorizer"))[12].ToArgb();
-                Assert.True(Window.Until(() => Shown(window, simulator.CustomComputerList[12].Location).ToArgb() == expected));
+                int expected = simulator.ColorizeHomepages(window.Get<FriendlyType>("internalColorizer"))[shown].ToArgb();
+                Assert.True(Window.Until(() => Shown(window, simulator.CustomComputerList[shown].Location).ToArgb() == expected));
 
                 window.Click("mnuDoShowScreen");
                 window.Click("toolStripMenuItem8");
                 Assert.Equal(2.0, window.Get<Visualize>("display").ZoomFactor);
                 Assert.Equal(new Size(wall.Width * 2, wall.Height * 2), window.Get<Panel>("panDisplay").Size);
                 Window.Pump(200);
-                Assert.Equal(0, Shown(window, simulator.CustomComputerList[12].Location).ToArgb());
+                Assert.Equal(0, Shown(window, simulator.CustomComputerList[shown].Location).ToArgb());
                 window.Click("mnuShowCurrentScreen");
                 Assert.True(Window.Until(() => !window.Get<ToolStripMenuItem>("mnuShowCurrentScreen").Checked));
-                Assert.Equal(expected, Shown(window, simulator.CustomComputerList[12].Location).ToArgb());
+                Assert.Equal(expected, Shown(window, simulator.CustomComputerList[shown].Location).ToArgb());
                 Assert.False(window.Get<ToolStripMenuItem>("mnuDoShowScreen").Checked);
 
-                Point beside = simulator.CustomComputerList[7].Location + new Size(2, 0);
+                Point beside = simulator.CustomComputerList[gradient].Location + new Size(2, 0);
                 window.Click("mnuDoShowScreen");
                 Assert.True(Window.Until(() => Shown(window, beside).ToArgb() != Color.Black.ToArgb()));
                 window.Click("mnuBoldSensorsAndPortals");
