@@ -217,9 +217,10 @@ namespace PaintableSimulator.Tests
                     gradient.GetType().GetProperty("GradientId").SetValue(gradient, 9u, null);
                     window.Click("loadProcessFragment");
                     PictureBox display = window.Get<PictureBox>("simulatorDisplay");
-                    Window.Mouse(display, "MouseClick", OnDisplay(window, Simulator.ComputerList[7].Location));
+                    int portal = Wall.Apart(Simulator.ComputerList.ConvertAll(pc => pc.Location), 7);
+                    Window.Mouse(display, "MouseClick", OnDisplay(window, Simulator.ComputerList[portal].Location));
 
-                    Assert.True(Simulator.ComputerList[7].IsPortal);
+                    Assert.True(Simulator.ComputerList[portal].IsPortal);
                     Assert.Equal("GradientColorizer", window.Get<ToolStripComboBox>("homepageColorizers").SelectedItem.ToString());
                     window.Click("runSimulation");
                     Assert.True(Window.Until(() => Enumerable.Range(0, 60).All(i => Wall.Posts(Simulator.GetComputer(i).LocalHomepage, 622918476).Count == 1)));
@@ -346,12 +347,13 @@ namespace PaintableSimulator.Tests
                     PictureBox display = window.Get<PictureBox>("simulatorDisplay");
                     window.Get<TabControl>("simulationControlTabs").SelectedIndex = 2;
                     window.Click("selectComputerToDebug");
-                    SimpleComputerInfo debugged = Simulator.ComputerList[12];
+                    int index = Wall.Apart(Simulator.ComputerList.ConvertAll(pc => pc.Location), 12);
+                    SimpleComputerInfo debugged = Simulator.ComputerList[index];
                     Point computer = OnDisplay(window, debugged.Location);
                     Window.Mouse(display, "MouseMove", computer);
                     Window.Mouse(display, "MouseClick", computer);
                     DebugVisualizer debugger = Application.OpenForms.OfType<DebugVisualizer>().Single();
-                    Assert.Contains(Simulator.GetComputer(12).ComputerId.ToString(), debugger.Text);
+                    Assert.Contains(Simulator.GetComputer(index).ComputerId.ToString(), debugger.Text);
                     DomainUpDown mirrors = (DomainUpDown)typeof(DebugVisualizer).GetField("mirrorSelector", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic).GetValue(debugger);
                     Assert.Equal(debugged.NeighboursIndices.Count, mirrors.Items.Count);
                     Assert.True(window.Get<Button>("stopDebugger").Enabled);

@@ -84,15 +84,9 @@ namespace PaintableSimulator.Tests
             }
         }
 
-        /// <summary>
-        /// The first computer from an index on that stands apart on the random wall: a click on it
-        /// picks it, not a nearer one in list order, and no other dot covers it or the pixels beside it.
-        /// </summary>
         static int Apart(GenericSimulator simulator, int from)
         {
-            List<PConTheWall> computers = simulator.CustomComputerList;
-            return Enumerable.Range(from, computers.Count - from).First(i => computers.All(pc => pc == computers[i]
-                || Math.Pow(pc.Location.X - computers[i].Location.X, 2) + Math.Pow(pc.Location.Y - computers[i].Location.Y, 2) > 64));
+            return Wall.Apart(simulator.CustomComputerList.ConvertAll(pc => pc.Location), from);
         }
 
         static Point EmptySpot(GenericSimulator simulator)

@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.Drawing;
+using System.Linq;
 using System.Reflection;
 using System.Threading;
 using PaintableSimulator.Engine;
@@ -113,6 +114,15 @@ namespace PaintableSimulator.Tests
         public static double Distance(Point a, Point b)
         {
             return Math.Sqrt(Math.Pow(a.X - b.X, 2) + Math.Pow(a.Y - b.Y, 2));
+        }
+
+        /// <summary>
+        /// The first computer from an index on that stands apart on the random wall: a click on it
+        /// picks it, not a nearer one in list order, and no other dot covers it or the pixels beside it.
+        /// </summary>
+        public static int Apart(List<Point> locations, int from)
+        {
+            return from + locations.Skip(from).TakeWhile(at => locations.Count(other => Distance(at, other) <= 8) > 1).Count();
         }
 
         /// <summary>
