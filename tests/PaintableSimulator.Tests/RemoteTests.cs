@@ -164,9 +164,7 @@ namespace PaintableSimulator.Tests
         /// </summary>
         static void ClickComputer(Window window, int computer)
         {
-            Point origin = (Point)window.Call("TransformCoordinatePageToWorld", Point.Empty);
-            Point location = Simulator.ComputerList[computer].Location;
-            Point at = new Point(location.X - origin.X, location.Y - origin.Y);
+            Point at = SmartClientTests.OnDisplay(window, Simulator.ComputerList[computer].Location);
             Window.Mouse(window.Get<PictureBox>("simulatorDisplay"), "MouseMove", at);
             Window.Mouse(window.Get<PictureBox>("simulatorDisplay"), "MouseClick", at);
         }

@@ -39,7 +39,7 @@ namespace PaintableSimulator.Tests
         /// <summary>
         /// Where a wall point is on the display at 100% zoom.
         /// </summary>
-        static Point OnDisplay(Window window, Point wall)
+        internal static Point OnDisplay(Window window, Point wall)
         {
             Point origin = (Point)window.Call("TransformCoordinatePageToWorld", Point.Empty);
             return new Point(wall.X - origin.X, wall.Y - origin.Y);
