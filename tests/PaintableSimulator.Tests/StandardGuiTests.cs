@@ -263,8 +263,9 @@ namespace PaintableSimulator.Tests
             InWindow(window =>
             {
                 GenericSimulator simulator = Start(window, 60);
-                PConTheWall pc = simulator.CustomComputerList[Apart(simulator, 7)];
-                Invade(window, "Gradient field", simulator.CustomComputerList.IndexOf(pc));
+                int index = Apart(simulator, 7);
+                PConTheWall pc = simulator.CustomComputerList[index];
+                Invade(window, "Gradient field", index);
                 Assert.True(Window.Until(() => pc.PaintableComputer.LocalHomepage.Count > 0));
                 window.Click("mnuShowPCInfo");
                 Panel panel = window.Get<Panel>("panDisplay");
