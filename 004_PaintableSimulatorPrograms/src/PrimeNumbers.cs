@@ -639,6 +639,7 @@ namespace PaintableSimulator.Programs
         }
     }
 
+    [Serializable]
     public class ListaZadataka
     {
         public int ID;
