@@ -3,6 +3,7 @@ using System.Collections;
 using System.Runtime.Remoting;
 using System.Runtime.Remoting.Channels;
 using System.Runtime.Remoting.Channels.Tcp;
+using System.Runtime.Serialization.Formatters;
 using System.Threading;
 
 namespace PaintableSimulator.ServerInterface.Server
@@ -19,7 +20,13 @@ namespace PaintableSimulator.ServerInterface.Server
         static void Main(string[] args)
         {
             int port = args.Length > 0 ? int.Parse(args[0]) : 8989;
-            ChannelServices.RegisterChannel(new TcpChannel(port), false);
+            // Full lets a client's program hand its marshalled-by-reference members (a picture) to
+            // the server.
+            IDictionary properties = new Hashtable();
+            properties["port"] = port;
+            BinaryServerFormatterSinkProvider formatter = new BinaryServerFormatterSinkProvider();
+            formatter.TypeFilterLevel = TypeFilterLevel.Full;
+            ChannelServices.RegisterChannel(new TcpChannel(properties, null, formatter), false);
             RemotingServices.Marshal(new SimulatorServer(), ApplicationName);
             Console.WriteLine("Paintable simulation server on port {0}, stop it with Ctrl+C.", port);
             Thread.Sleep(Timeout.Infinite);
