@@ -208,9 +208,7 @@ namespace PaintableSimulator.SmartClient
                 // refresh them.
                 lock (debugSyncRoot)
                 {
-                    // IndexOf relies on reference equality with an entry in the current list; if
-                    // the list was replaced since hover, the result is -1.
-                    temporaryComputerIndex = completeComputerDataList.IndexOf(temoraryDebugComputer);
+                    temporaryComputerIndex = completeComputerDataList.FindIndex(info => info.Location == temoraryDebugComputer.Location);
                     debugVisualisers.Add(
                         new DebugVisualizer(temporaryComputerIndex, temoraryDebugComputer, Program.simulator.GetComputer(temporaryComputerIndex), this));
                     debugVisualisers[debugVisualisers.Count - 1].Show();
