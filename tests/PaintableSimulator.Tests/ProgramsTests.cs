@@ -23,7 +23,7 @@ namespace PaintableSimulator.Tests
             return Wall.Posts(simulator.GetComputer(computer).LocalHomepage, programId);
         }
 
-        static List<Color> Colors(RemoteSimulator simulator, string program)
+        internal static List<Color> Colors(RemoteSimulator simulator, string program)
         {
             return simulator.ColorizeHomepages(Wall.Plugin(simulator.Plugins.ValidProcessFragments, program).DefaultColorizer);
         }
@@ -155,12 +155,12 @@ namespace PaintableSimulator.Tests
             Assert.Equal(Color.Tomato, Colors(wall, "Prime Numbers Calculator")[0]);
         }
 
-        [Fact]
-        public void ImagePresentationShowsTheBitmapAcrossTheWallFromItsThreePortals()
+        /// <summary>
+        /// Image Presentation's three portals on three corners of the wall, the first with a
+        /// picture whose left half is red and right half blue.
+        /// </summary>
+        internal static void ImagePortals(RemoteSimulator wall)
         {
-            EngineSettings settings = Wall.Settings(100);
-            settings.WallSizeRatio = new Size(1, 1);
-            RemoteSimulator wall = Wall.Remote(settings, typeof(GenericPaintableComputer));
             List<SimpleComputerInfo> computers = wall.ComputerList;
             Func<Func<Point, int>, int> corner = measure => Enumerable.Range(0, computers.Count).OrderBy(i => measure(computers[i].Location)).First();
             // Left half red, right half blue.
@@ -175,6 +175,16 @@ namespace PaintableSimulator.Tests
             wall.InvadeComputer(corner(p => p.X + p.Y), Wall.Program(wall, "Image Presentation", "TipLokatora", "Prvi", "SlikaZaPrikaz", picture));
             wall.InvadeComputer(corner(p => p.Y - p.X), Wall.Program(wall, "Image Presentation", "TipLokatora", "Drugi"));
             wall.InvadeComputer(corner(p => p.X - p.Y), Wall.Program(wall, "Image Presentation", "TipLokatora", "Treci"));
+        }
+
+        [Fact]
+        public void ImagePresentationShowsTheBitmapAcrossTheWallFromItsThreePortals()
+        {
+            EngineSettings settings = Wall.Settings(100);
+            settings.WallSizeRatio = new Size(1, 1);
+            RemoteSimulator wall = Wall.Remote(settings, typeof(GenericPaintableComputer));
+            List<SimpleComputerInfo> computers = wall.ComputerList;
+            ImagePortals(wall);
             Wall.Steps(wall, 400);
 
             List<Color> colors = Colors(wall, "Image Presentation");

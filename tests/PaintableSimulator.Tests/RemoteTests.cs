@@ -1,4 +1,6 @@
 using System;
+using System.Collections.Generic;
+using System.Diagnostics;
 using System.Drawing;
 using System.IO;
 using System.Linq;
@@ -7,6 +9,7 @@ using System.Net.Sockets;
 using System.Reflection;
 using System.Runtime.Remoting;
 using System.Runtime.Remoting.Channels;
+using System.Runtime.Remoting.Channels.Tcp;
 using System.Threading;
 using System.Windows.Forms;
 using PaintableSimulator.Engine;
@@ -18,33 +21,17 @@ using Xunit;
 namespace PaintableSimulator.Tests
 {
     /// <summary>
-    /// The simulation server program, run in an application domain of its own on a free loopback
-    /// port, as it would run in a process of its own; unloading the domain stops it.
+    /// The simulation server program, run in a process of its own on a free loopback port; in an
+    /// application domain of this process, remoting would bypass the server's TCP channel.
     /// </summary>
     sealed class Server : IDisposable
     {
         public readonly int Port = FreePort();
-        private static readonly string Folder = Path.GetDirectoryName(typeof(Server).Assembly.Location);
-        private readonly AppDomain domain = AppDomain.CreateDomain("server", null, new AppDomainSetup { ApplicationBase = Folder });
+        private readonly Process process;
 
         public Server()
         {
-            string program = Path.Combine(Folder, "PaintableSimulatorServer.exe");
-            Thread serving = new Thread(delegate ()
-            {
-                try
-                {
-                    domain.ExecuteAssembly(program, new[] { Port.ToString() });
-                }
-                catch (AppDomainUnloadedException)
-                {
-                }
-                catch (ThreadAbortException)
-                {
-                }
-            });
-            serving.IsBackground = true;
-            serving.Start();
+            process = Process.Start(new ProcessStartInfo(Path.Combine(Path.GetDirectoryName(typeof(Server).Assembly.Location), "PaintableSimulatorServer.exe"), Port.ToString()) { UseShellExecute = false });
             Assert.True(Wall.Until(delegate
             {
                 try
@@ -59,9 +46,17 @@ namespace PaintableSimulator.Tests
             }));
         }
 
-        public string Url
+        /// <summary>
+        /// The server's simulator factory, reached over a "tcp" channel such as the SmartClient's
+        /// Main registers; the remote tests drop theirs as they end.
+        /// </summary>
+        public ServerInterfaceBase Factory()
         {
-            get { return "tcp://127.0.0.1:" + Port + "/PaintableSimulatorServer"; }
+            if (ChannelServices.GetChannel("tcp") == null)
+            {
+                ChannelServices.RegisterChannel(new TcpChannel(0), false);
+            }
+            return (ServerInterfaceBase)Activator.GetObject(typeof(ServerInterfaceBase), "tcp://127.0.0.1:" + Port + "/PaintableSimulatorServer");
         }
 
         public static int FreePort()
@@ -75,7 +70,8 @@ namespace PaintableSimulator.Tests
 
         public void Dispose()
         {
-            AppDomain.Unload(domain);
+            process.Kill();
+            process.WaitForExit();
         }
     }
 
@@ -177,18 +173,27 @@ namespace PaintableSimulator.Tests
             window.Click("loadProcessFragment");
         }
 
+        /// <summary>
+        /// A simulator of 60 computers that the server program creates for this process.
+        /// </summary>
+        static RemoteSimulator ServerSimulator(ServerInterfaceBase factory)
+        {
+            System.Runtime.CompilerServices.RuntimeHelpers.RunClassConstructor(typeof(PluginLoader).TypeHandle);
+            RemoteSimulator simulator = factory.CreateSimulator(IPAddress.Parse("127.0.0.1"), "test");
+            simulator.SimulationSettings = Wall.Settings(60);
+            simulator.InitializeSimulator(typeof(GenericPaintableComputer));
+            return simulator;
+        }
+
         [Fact]
         public void TheServerCreatesSimulatorsForClientsAndStoppingItEndsThem()
         {
-            System.Runtime.CompilerServices.RuntimeHelpers.RunClassConstructor(typeof(PluginLoader).TypeHandle);
             ServerInterfaceBase factory;
             using (Server server = new Server())
             {
-                factory = (ServerInterfaceBase)Activator.GetObject(typeof(ServerInterfaceBase), server.Url);
-                RemoteSimulator simulator = factory.CreateSimulator(IPAddress.Parse("127.0.0.1"), "test");
+                factory = server.Factory();
+                RemoteSimulator simulator = ServerSimulator(factory);
                 Assert.True(RemotingServices.IsTransparentProxy(simulator));
-                simulator.SimulationSettings = Wall.Settings(60);
-                simulator.InitializeSimulator(typeof(GenericPaintableComputer));
                 Assert.Equal(52u, simulator.SimulatorStatus.ComputerCount);
                 simulator.InvadeComputer(0, Wall.Program(simulator, "Virus: Ebola Prototype"));
                 Wall.Steps(simulator, 40);
@@ -196,6 +201,38 @@ namespace PaintableSimulator.Tests
                 Assert.Equal(Color.Red, simulator.ColorizeHomepages(Wall.Plugin(simulator.Plugins.ValidHomepageColorizers, "VirusColorizer"))[51]);
             }
             Assert.ThrowsAny<Exception>(() => factory.CreateSimulator(IPAddress.Parse("127.0.0.1"), "test"));
+        }
+
+        [Fact]
+        public void PrimeNumbersCalculatorCrossesToTheServerWithItsTaskList()
+        {
+            using (Server server = new Server())
+            {
+                RemoteSimulator simulator = ServerSimulator(server.Factory());
+                simulator.InvadeComputer(0, Wall.Program(simulator, "Prime Numbers Calculator", "MaxPrimeNumber", 300, "Interval", 10));
+                Wall.Steps(simulator, 100);
+                Assert.Equal(Color.Tomato, ProgramsTests.Colors(simulator, "Prime Numbers Calculator")[0]);
+            }
+        }
+
+        [Fact]
+        public void ImagePresentationShowsTheRemoteClientsPictureOnTheServer()
+        {
+            Window.Run(delegate
+            {
+                using (Server server = new Server())
+                {
+                    RemoteClient(server.Port, window =>
+                    {
+                        Initialize(window);
+                        ProgramsTests.ImagePortals(Simulator);
+                        Wall.Steps(Simulator, 400);
+                        List<Color> colors = ProgramsTests.Colors(Simulator, "Image Presentation");
+                        Assert.Contains(colors, color => color.ToArgb() == Color.Red.ToArgb());
+                        Assert.Contains(colors, color => color.ToArgb() == Color.Blue.ToArgb());
+                    });
+                }
+            });
         }
 
         [Fact]
@@ -253,6 +290,31 @@ namespace PaintableSimulator.Tests
                         window.Click("runSimulation");
                         Assert.True(Window.Until(() => homepage.Nodes.Count == 1 && homepage.Nodes[0].Nodes.Count == 1));
                         window.Click("pauseSimulation");
+                        window.Click("stopDebuggerToolStripMenuItem");
+                    });
+                }
+            });
+        }
+
+        [Fact]
+        public void ADebuggerPickSurvivesAFetchOfTheComputerListBeforeTheClick()
+        {
+            Window.Run(delegate
+            {
+                using (Server server = new Server())
+                {
+                    RemoteClient(server.Port, window =>
+                    {
+                        Initialize(window);
+                        int computer = Wall.Apart(Simulator.ComputerList.Select(info => info.Location).ToList(), 30);
+                        window.Get<TabControl>("simulationControlTabs").SelectedIndex = 2;
+                        window.Click("selectComputerToDebug");
+                        Point at = SmartClientTests.OnDisplay(window, Simulator.ComputerList[computer].Location);
+                        Window.Mouse(window.Get<PictureBox>("simulatorDisplay"), "MouseMove", at);
+                        // As the running client does every 10 s.
+                        window.Set("completeComputerDataList", Simulator.ComputerList);
+                        Window.Mouse(window.Get<PictureBox>("simulatorDisplay"), "MouseClick", at);
+                        Assert.Equal(computer, Application.OpenForms.OfType<DebugVisualizer>().Single().ComputerIndex);
                         window.Click("stopDebugger");
                     });
                 }
