@@ -132,6 +132,20 @@ namespace PaintableSimulator.Tests
         }
 
         /// <summary>
+        /// Runs the test in a /remote SmartClient window against a server program of its own.
+        /// </summary>
+        static void OnServer(Action<Window> test)
+        {
+            Window.Run(delegate
+            {
+                using (Server server = new Server())
+                {
+                    RemoteClient(server.Port, test);
+                }
+            });
+        }
+
+        /// <summary>
         /// Main registers the "tcp" channel of the client once per process, as the program runs once.
         /// </summary>
         static void DropClientChannel()
@@ -218,106 +232,82 @@ namespace PaintableSimulator.Tests
         [Fact]
         public void ImagePresentationShowsTheRemoteClientsPictureOnTheServer()
         {
-            Window.Run(delegate
+            OnServer(window =>
             {
-                using (Server server = new Server())
-                {
-                    RemoteClient(server.Port, window =>
-                    {
-                        Initialize(window);
-                        ProgramsTests.ImagePortals(Simulator);
-                        Wall.Steps(Simulator, 400);
-                        List<Color> colors = ProgramsTests.Colors(Simulator, "Image Presentation");
-                        Assert.Contains(colors, color => color.ToArgb() == Color.Red.ToArgb());
-                        Assert.Contains(colors, color => color.ToArgb() == Color.Blue.ToArgb());
-                    });
-                }
+                Initialize(window);
+                ProgramsTests.ImagePortals(Simulator);
+                Wall.Steps(Simulator, 400);
+                List<Color> colors = ProgramsTests.Colors(Simulator, "Image Presentation");
+                Assert.Contains(colors, color => color.ToArgb() == Color.Red.ToArgb());
+                Assert.Contains(colors, color => color.ToArgb() == Color.Blue.ToArgb());
             });
         }
 
         [Fact]
         public void TheRemoteClientRunsItsSimulationOnTheServer()
         {
-            Window.Run(delegate
+            OnServer(window =>
             {
-                using (Server server = new Server())
-                {
-                    RemoteClient(server.Port, window =>
-                    {
-                        Initialize(window);
-                        Assert.True(RemotingServices.IsTransparentProxy(Simulator));
-                        Assert.Equal(12, window.Get<TreeView>("processFragmentTree").Nodes[0].Nodes.Count);
-                        Assert.Equal(SimulatorStates.ReadyToRun, Simulator.SimulatorStatus.SimulatorState);
+                Initialize(window);
+                Assert.True(RemotingServices.IsTransparentProxy(Simulator));
+                Assert.Equal(12, window.Get<TreeView>("processFragmentTree").Nodes[0].Nodes.Count);
+                Assert.Equal(SimulatorStates.ReadyToRun, Simulator.SimulatorStatus.SimulatorState);
 
-                        LoadProgram(window, "Virus: Ebola Prototype");
-                        ClickComputer(window, 0);
-                        Assert.True(Simulator.ComputerList[0].IsPortal);
+                LoadProgram(window, "Virus: Ebola Prototype");
+                ClickComputer(window, 0);
+                Assert.True(Simulator.ComputerList[0].IsPortal);
 
-                        window.Click("runSimulation");
-                        Assert.True(Window.Until(() => Simulator.SimulatorStatus.TickCount > 500));
-                        window.Click("pauseSimulation");
-                        Assert.Equal(SimulatorStates.Stopped, Simulator.SimulatorStatus.SimulatorState);
-                        uint ticks = 0;
-                        Assert.True(Window.Until(() => ticks == (ticks = Simulator.SimulatorStatus.TickCount)));
-                        window.Click("stepSimulation");
-                        Assert.Equal(ticks + 10, Simulator.SimulatorStatus.TickCount);
-                        Assert.Equal("VirusColorizer", window.Get<ToolStripComboBox>("homepageColorizers").SelectedItem.ToString());
-                        Assert.True(Window.Until(() => window.Get<System.Collections.Generic.List<Color>>("computerColors").Contains(Color.Red)));
-                    });
-                }
+                window.Click("runSimulation");
+                Assert.True(Window.Until(() => Simulator.SimulatorStatus.TickCount > 500));
+                window.Click("pauseSimulation");
+                Assert.Equal(SimulatorStates.Stopped, Simulator.SimulatorStatus.SimulatorState);
+                uint ticks = 0;
+                Assert.True(Window.Until(() => ticks == (ticks = Simulator.SimulatorStatus.TickCount)));
+                window.Click("stepSimulation");
+                Assert.Equal(ticks + 10, Simulator.SimulatorStatus.TickCount);
+                Assert.Equal("VirusColorizer", window.Get<ToolStripComboBox>("homepageColorizers").SelectedItem.ToString());
+                Assert.True(Window.Until(() => window.Get<List<Color>>("computerColors").Contains(Color.Red)));
             });
         }
 
         [Fact]
         public void TheDebuggerShowsTheRemoteComputersHomepageAsAProgramReachesIt()
         {
-            Window.Run(delegate
+            OnServer(window =>
             {
-                using (Server server = new Server())
-                {
-                    RemoteClient(server.Port, window =>
-                    {
-                        Initialize(window);
-                        window.Get<TabControl>("simulationControlTabs").SelectedIndex = 2;
-                        window.Click("selectComputerToDebug");
-                        ClickComputer(window, 30);
-                        DebugVisualizer debugger = Application.OpenForms.OfType<DebugVisualizer>().Single();
-                        TreeView homepage = (TreeView)typeof(DebugVisualizer).GetField("debugHomepageContents", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(debugger);
-                        Assert.Equal(0, homepage.Nodes.Count);
+                Initialize(window);
+                window.Get<TabControl>("simulationControlTabs").SelectedIndex = 2;
+                window.Click("selectComputerToDebug");
+                ClickComputer(window, 30);
+                DebugVisualizer debugger = Application.OpenForms.OfType<DebugVisualizer>().Single();
+                TreeView homepage = (TreeView)typeof(DebugVisualizer).GetField("debugHomepageContents", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(debugger);
+                Assert.Equal(0, homepage.Nodes.Count);
 
-                        LoadProgram(window, "Gradient field");
-                        ClickComputer(window, 0);
-                        window.Click("runSimulation");
-                        Assert.True(Window.Until(() => homepage.Nodes.Count == 1 && homepage.Nodes[0].Nodes.Count == 1));
-                        window.Click("pauseSimulation");
-                        window.Click("stopDebuggerToolStripMenuItem");
-                    });
-                }
+                LoadProgram(window, "Gradient field");
+                ClickComputer(window, 0);
+                window.Click("runSimulation");
+                Assert.True(Window.Until(() => homepage.Nodes.Count == 1 && homepage.Nodes[0].Nodes.Count == 1));
+                window.Click("pauseSimulation");
+                window.Click("stopDebuggerToolStripMenuItem");
             });
         }
 
         [Fact]
         public void ADebuggerPickSurvivesAFetchOfTheComputerListBeforeTheClick()
         {
-            Window.Run(delegate
+            OnServer(window =>
             {
-                using (Server server = new Server())
-                {
-                    RemoteClient(server.Port, window =>
-                    {
-                        Initialize(window);
-                        int computer = Wall.Apart(Simulator.ComputerList.Select(info => info.Location).ToList(), 30);
-                        window.Get<TabControl>("simulationControlTabs").SelectedIndex = 2;
-                        window.Click("selectComputerToDebug");
-                        Point at = SmartClientTests.OnDisplay(window, Simulator.ComputerList[computer].Location);
-                        Window.Mouse(window.Get<PictureBox>("simulatorDisplay"), "MouseMove", at);
-                        // As the running client does every 10 s.
-                        window.Set("completeComputerDataList", Simulator.ComputerList);
-                        Window.Mouse(window.Get<PictureBox>("simulatorDisplay"), "MouseClick", at);
-                        Assert.Equal(computer, Application.OpenForms.OfType<DebugVisualizer>().Single().ComputerIndex);
-                        window.Click("stopDebugger");
-                    });
-                }
+                Initialize(window);
+                int computer = Wall.Apart(Simulator.ComputerList.Select(info => info.Location).ToList(), 30);
+                window.Get<TabControl>("simulationControlTabs").SelectedIndex = 2;
+                window.Click("selectComputerToDebug");
+                Point at = SmartClientTests.OnDisplay(window, Simulator.ComputerList[computer].Location);
+                Window.Mouse(window.Get<PictureBox>("simulatorDisplay"), "MouseMove", at);
+                // As the running client does every 10 s.
+                window.Set("completeComputerDataList", Simulator.ComputerList);
+                Window.Mouse(window.Get<PictureBox>("simulatorDisplay"), "MouseClick", at);
+                Assert.Equal(computer, Application.OpenForms.OfType<DebugVisualizer>().Single().ComputerIndex);
+                window.Click("stopDebugger");
             });
         }
 
