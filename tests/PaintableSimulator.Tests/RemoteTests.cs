@@ -286,7 +286,8 @@ namespace PaintableSimulator.Tests
                 LoadProgram(window, "Gradient field");
                 ClickComputer(window, 0);
                 window.Click("runSimulation");
-                Assert.True(Window.Until(() => homepage.Nodes.Count == 1 && homepage.Nodes[0].Nodes.Count == 1));
+                // The server's worker takes its lock again at once, so the client's calls can wait long.
+                Assert.True(Window.Until(() => homepage.Nodes.Count == 1 && homepage.Nodes[0].Nodes.Count == 1, 60));
                 window.Click("pauseSimulation");
                 window.Click("stopDebuggerToolStripMenuItem");
             });

@@ -103,11 +103,11 @@ namespace PaintableSimulator.Tests
         }
 
         /// <summary>
-        /// Pumps until the condition holds, for at most ten seconds.
+        /// Pumps until the condition holds, for at most ten seconds or the seconds given.
         /// </summary>
-        public static bool Until(Func<bool> condition)
+        public static bool Until(Func<bool> condition, int seconds = 10)
         {
-            DateTime end = DateTime.Now.AddSeconds(10);
+            DateTime end = DateTime.Now.AddSeconds(seconds);
             while (!condition() && DateTime.Now < end)
             {
                 Pump(20);
