@@ -307,7 +307,7 @@ namespace PaintableSimulator.Tests
                 // As the running client does every 10 s.
                 window.Set("completeComputerDataList", Simulator.ComputerList);
                 Window.Mouse(window.Get<PictureBox>("simulatorDisplay"), "MouseClick", at);
-                Assert.Equal(computer, Application.OpenForms.OfType<DebugVisualizer>().Single().ComputerIndex);
+                Assert.Equal(computer, window.Get<List<DebugVisualizer>>("debugVisualisers").Single().ComputerIndex);
                 window.Click("stopDebugger");
             });
         }
