@@ -10,7 +10,6 @@ using System.Reflection;
 using System.Runtime.Remoting;
 using System.Runtime.Remoting.Channels;
 using System.Runtime.Remoting.Channels.Tcp;
-using System.Threading;
 using System.Windows.Forms;
 using PaintableSimulator.Engine;
 using PaintableSimulator.Engine.PaintableComputers;
