@@ -298,7 +298,7 @@ namespace PaintableSimulator.Tests
             OnServer(window =>
             {
                 Initialize(window);
-                int computer = Wall.Apart(Simulator.ComputerList.Select(info => info.Location).ToList(), 30);
+                int computer = Wall.Apart(Simulator.ComputerList, 30);
                 window.Get<TabControl>("simulationControlTabs").SelectedIndex = 2;
                 window.Click("selectComputerToDebug");
                 Point at = SmartClientTests.OnDisplay(window, Simulator.ComputerList[computer].Location);

@@ -217,7 +217,7 @@ namespace PaintableSimulator.Tests
                     gradient.GetType().GetProperty("GradientId").SetValue(gradient, 9u, null);
                     window.Click("loadProcessFragment");
                     PictureBox display = window.Get<PictureBox>("simulatorDisplay");
-                    int portal = Wall.Apart(Simulator.ComputerList.ConvertAll(pc => pc.Location), 7);
+                    int portal = Wall.Apart(Simulator.ComputerList, 7);
                     Window.Mouse(display, "MouseClick", OnDisplay(window, Simulator.ComputerList[portal].Location));
 
                     Assert.True(Simulator.ComputerList[portal].IsPortal);
@@ -347,7 +347,7 @@ namespace PaintableSimulator.Tests
                     PictureBox display = window.Get<PictureBox>("simulatorDisplay");
                     window.Get<TabControl>("simulationControlTabs").SelectedIndex = 2;
                     window.Click("selectComputerToDebug");
-                    int index = Wall.Apart(Simulator.ComputerList.ConvertAll(pc => pc.Location), 12);
+                    int index = Wall.Apart(Simulator.ComputerList, 12);
                     SimpleComputerInfo debugged = Simulator.ComputerList[index];
                     Point computer = OnDisplay(window, debugged.Location);
                     Window.Mouse(display, "MouseMove", computer);

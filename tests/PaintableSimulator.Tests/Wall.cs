@@ -125,6 +125,11 @@ namespace PaintableSimulator.Tests
             return from + locations.Skip(from).TakeWhile(at => locations.Count(other => Distance(at, other) <= 8) > 1).Count();
         }
 
+        public static int Apart(List<SimpleComputerInfo> computers, int from)
+        {
+            return Apart(computers.ConvertAll(pc => pc.Location), from);
+        }
+
         /// <summary>
         /// Waits until the condition holds, for at most ten seconds.
         /// </summary>
