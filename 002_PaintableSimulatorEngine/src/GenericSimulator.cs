@@ -811,7 +811,10 @@ namespace PaintableSimulator.Engine
 			{
 				this.DisableComputer(copy[i], remove);
 			}
-			this.CalculateNeighbours(this.info.Environment.wallSize);
+			lock (this.simulatorThreadSynchronization)
+			{
+				this.CalculateNeighbours(this.info.Environment.wallSize);
+			}
 		}
 
 		// checks whether the point p is in the polygon poly
@@ -887,7 +890,10 @@ namespace PaintableSimulator.Engine
 				this.DisableComputer(index, false);
 				count--;
 			}
-			this.CalculateNeighbours(info.Environment.wallSize);
+			lock (this.simulatorThreadSynchronization)
+			{
+				this.CalculateNeighbours(info.Environment.wallSize);
+			}
 		}
 
 		public void RemoveRandomComputers(double Percent)
@@ -914,7 +920,10 @@ namespace PaintableSimulator.Engine
 			// DisableComputers already recalculates neighbours, so the whole wall is recalculated
 			// twice here.
 			this.DisableComputers(computersToDisable, false);
-			this.CalculateNeighbours(info.Environment.wallSize);
+			lock (this.simulatorThreadSynchronization)
+			{
+				this.CalculateNeighbours(info.Environment.wallSize);
+			}
 		}
 
 		private Color ComputerToColorConverter(PConTheWall computer)
@@ -935,7 +944,9 @@ namespace PaintableSimulator.Engine
 					this.homepageColorizer = (HomepageColorizer)Activator.CreateInstance((Type)colorizer);
 				}
 				catch
-				{ }
+				{
+					this.homepageColorizer = null;
+				}
 			}
 			// Falls back to the default colorizer when creating the requested one fails.
 			if (this.homepageColorizer == null)

@@ -124,8 +124,8 @@ namespace PaintableSimulator.Engine
 
         /// <summary>
         /// Returns the first DLL in the plug-ins folder whose full assembly name exactly matches
-        /// the requested name, or null so that resolution fails normally. The first DLL that cannot
-        /// be read ends the search, and null is returned.
+        /// the requested name, or null so that resolution fails normally. A DLL that cannot be read
+        /// is logged and skipped.
         /// </summary>
         static Assembly CurrentDomain_AssemblyResolve(object sender, ResolveEventArgs args)
         {
@@ -136,21 +136,20 @@ namespace PaintableSimulator.Engine
 
             int i;
 
-            try
+            for (i = 0; i < assemblies.Length; i++)
             {
-                for (i = 0; i < assemblies.Length; i++)
+                try
                 {
                     // Reads only the identity of each file in the reflection-only context, so that
                     // no non-matching DLL is loaded for execution.
                     if (Assembly.ReflectionOnlyLoadFrom(assemblies[i].FullName).FullName == args.Name)
                         return Assembly.LoadFile(assemblies[i].FullName);
-
                 }
-            }
-            catch (Exception ex)
-            {
-                if (EngineLog.IsErrorEnabled)
-                    EngineLog.Error("Assebmly loading failed!", ex);
+                catch (Exception ex)
+                {
+                    if (EngineLog.IsErrorEnabled)
+                        EngineLog.Error("Assebmly loading failed!", ex);
+                }
             }
 
             if (EngineLog.IsWarnEnabled)
@@ -212,9 +211,17 @@ namespace PaintableSimulator.Engine
 
             for (int i = 0; i < plugins.Length; i++)
             {
-                // A DLL that cannot be loaded throws out of this method, because this call is
-                // outside every try block.
-                assembly = Assembly.LoadFile(plugins[i].FullName);
+                // A DLL that cannot be loaded, such as a native one, is logged and skipped.
+                try
+                {
+                    assembly = Assembly.LoadFile(plugins[i].FullName);
+                }
+                catch (Exception ex)
+                {
+                    if (EngineLog.IsErrorEnabled)
+                        EngineLog.Error("Assebmly loading failed!", ex);
+                    continue;
+                }
 
                 // Each kind is scanned in its own try block, so one failing scan does not hide the
                 // other kinds in the same DLL.
@@ -502,7 +509,9 @@ namespace PaintableSimulator.Engine
             for (int i = 0; i < methods.Length; i++)
             {
                 MethodBody body = methods[i].GetMethodBody();
-                result += body.GetILAsByteArray().Length;
+                // Inherited runtime methods such as GetType have no IL body.
+                if (body != null)
+                    result += body.GetILAsByteArray().Length;
             }
 
             for (int i = 0; i < properties.Length; i++)

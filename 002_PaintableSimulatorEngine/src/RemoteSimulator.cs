@@ -156,7 +156,10 @@ namespace PaintableSimulator.Engine
 					}	
 				}
 				st.Stop();
-				TraverseEnvironmentDataFeeders();
+				lock (syncRoot)
+				{
+					TraverseEnvironmentDataFeeders();
+				}
 				// Faster cycles sleep longer. Example: a benchmark of 2000 ticks gives a
 				// coefficient of 1,000,000. A batch that took 49,999 ticks then sleeps 20 ms. The
 				// +1 avoids division by zero, and sleeps of 10 ms or less are skipped.
@@ -202,7 +205,10 @@ namespace PaintableSimulator.Engine
 					}
 				}
 			}
-			environment.Add((EnvironmentDataFeeder)o, li);
+			lock (syncRoot)
+			{
+				environment.Add((EnvironmentDataFeeder)o, li);
+			}
 			if (EngineLog.IsInfoEnabled)
 			{
 				EngineLog.InfoFormat(UserMessages.EnvironmentFeederRegistered, ((FriendlyType)environmentDataFeeder).UserDefinedName);
@@ -295,15 +301,14 @@ namespace PaintableSimulator.Engine
 			si.ID = pc.ComputerId;
 			si.CompleteNeighboursIndices = new List<int>();
 			si.NeighboursIndices = new List<int>();
-			// Tick is absolute. A computer added after that many ticks have passed cycles on the
-			// very next tick.
-			si.Tick = Convert.ToUInt32(simulationSettings.SimulatorCycle + RandomNumberGenerator.GetRandomNumberRange(-simulationSettings.SimulatorCycleDeviation, simulationSettings.SimulatorCycleDeviation));
-			int newIndex = computerInfoList.Count;
-			computerInfoList.Add(si);
-			computerList.Add(pc);
-			info.computerCount++;
 			lock (syncRoot)
 			{
+				// Tick is absolute, so the first cycle is one cycle after the current tick.
+				si.Tick = Convert.ToUInt32(info.tickCount + simulationSettings.SimulatorCycle + RandomNumberGenerator.GetRandomNumberRange(-simulationSettings.SimulatorCycleDeviation, simulationSettings.SimulatorCycleDeviation));
+				int newIndex = computerInfoList.Count;
+				computerInfoList.Add(si);
+				computerList.Add(pc);
+				info.computerCount++;
 				// The last entry is the new computer itself, so it is left out.
 				for (int i2 = 0; i2 < (computerInfoList.Count - 1); i2++)
 				{
@@ -346,6 +351,8 @@ namespace PaintableSimulator.Engine
 					}
 				}
 
+				// Its own complete list is sorted nearest first too, so the cap keeps the nearest.
+				si.CompleteNeighboursIndices.Sort(delegate(int a, int b) { return ComputerDistance(si.Location, computerInfoList[a].Location).CompareTo(ComputerDistance(si.Location, computerInfoList[b].Location)); });
 				si.NeighboursIndices.Clear();
 				uint i4 = simulationSettings.MaximumNeighbourCount;
 				if (si.CompleteNeighboursIndices.Count <= simulationSettings.MaximumNeighbourCount)
@@ -760,6 +767,7 @@ namespace PaintableSimulator.Engine
 				}
 				catch
 				{
+					homepageColorizer = null;
 				}
 			}
 

@@ -1,5 +1,6 @@
 using System.Collections.Generic;
 using System.Drawing;
+using System.IO;
 using System.Linq;
 using PaintableSimulator.Engine;
 using PaintableSimulator.Engine.PaintableComputers;
@@ -19,7 +20,18 @@ namespace PaintableSimulator.Tests
         [Fact]
         public void NewSimulatorLoadsProgramsFromPluginsAndTheEnginesOwnTypes()
         {
-            PluginLoader plugins = new RemoteSimulator().Plugins;
+            // A DLL that is no managed assembly, such as a native one, sits first in the folder.
+            string native = Path.Combine(Path.GetDirectoryName(typeof(PluginLoader).Assembly.Location), "Plugins", "0native.dll");
+            File.WriteAllBytes(native, new byte[] { 0x4d, 0x5a, 0, 0 });
+            PluginLoader plugins;
+            try
+            {
+                plugins = new RemoteSimulator().Plugins;
+            }
+            finally
+            {
+                File.Delete(native);
+            }
 
             Assert.Equal(
                 new[] { "BioField", "Breadcrumb", "Coordinate Calculator", "Coordinate Seeker", "Coordinate Tunnel", "Gradient field", "Image Presentation", "MojVirus", "Prime Numbers Calculator", "Pulsator", "Shadowfax messenger", "Virus: Ebola Prototype" },
@@ -180,6 +192,12 @@ namespace PaintableSimulator.Tests
             bool fed = Wall.Until(() => remote.SimulatorStatus.TickCount > 100 && (double)remote.GetComputer(54).LocalHomepage[PressureSensorComputer.ProcessFragmentId][0] > 0);
             remote.Stop();
             Assert.True(fed);
+
+            // One added after many ticks first cycles one cycle later, not on every tick until it catches up.
+            uint ticks = 0;
+            Assert.True(Wall.Until(() => ticks == (ticks = remote.SimulatorStatus.TickCount)));
+            remote.AddComputer(typeof(GenericPaintableComputer), new Point(near.X + 1, near.Y + 1));
+            Assert.InRange(remote.ComputerList[55].Tick, remote.SimulatorStatus.TickCount + 8, remote.SimulatorStatus.TickCount + 12);
         }
 
         [Fact]

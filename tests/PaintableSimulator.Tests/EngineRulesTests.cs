@@ -60,6 +60,7 @@ namespace PaintableSimulator.Tests
             EngineSettings settings = Wall.Settings(2);
             settings.SpaceBetweenPaintableComputers = 200;
             settings.WirelessRadius = 30;
+            settings.MaximumNeighbourCount = 1;
             RemoteSimulator remote = Wall.Remote(settings, typeof(GenericPaintableComputer));
             int first = remote.ComputerList.Count;
             remote.AddComputers(typeof(GenericPaintableComputer), new[] { new Point(20, 20), new Point(50, 20), new Point(20, 51) });
@@ -72,6 +73,61 @@ namespace PaintableSimulator.Tests
                 // The ring scan over the wall must find the same neighbourhoods.
                 remote.CalculateNeighbours(remote.SimulatorStatus.Environment.WallSize);
             }
+
+            // An added computer in reach of two keeps the nearer one under the cap, not the lower index.
+            remote.AddComputer(typeof(GenericPaintableComputer), new Point(48, 21));
+            Assert.Equal(new[] { first + 1 }, remote.ComputerList[first + 3].NeighboursIndices);
+        }
+
+        [Fact]
+        public void AComputerUninstallsAFailingFragmentSendsNoFailedCopyAndRetriesARefusedTransfer()
+        {
+            GenericPaintableComputer neighbour = new GenericPaintableComputer(1);
+            NetworkPacket neighboursHomepage = neighbour.TransmissionAntenna;
+
+            ProbeFragment failing = new ProbeFragment();
+            failing.FailUpdates = true;
+            GenericPaintableComputer computer = Probe(failing, neighboursHomepage, 4);
+            Assert.Equal(3, failing.Updates);
+            Assert.Equal(1, failing.Uninstalls);
+
+            ProbeFragment failingCopy = new ProbeFragment();
+            failingCopy.Transfer = true;
+            failingCopy.FailGrant = true;
+            computer = Probe(failingCopy, neighboursHomepage, 1);
+            Assert.Equal(1, failingCopy.Grants);
+            Assert.DoesNotContain(Sent(computer), packet => packet.PacketType == PacketType.ProcessFragment);
+
+            // The first copy leaves, then the full send queue of a one-neighbour computer refuses.
+            ProbeFragment refused = new ProbeFragment();
+            refused.Transfer = true;
+            computer = Probe(refused, neighboursHomepage, 3);
+            Assert.Equal(new[] { true, true, true }, refused.Queued);
+            Assert.Equal(2, refused.Refusals);
+            // Each homepage sent keeps the posts it had when it was queued.
+            Assert.Equal(new[] { 0, 1, 2, 3 }, Sent(computer).OfType<HomepagePacket>().Select(packet => packet.Homepage.ContainsKey(7) ? packet.Homepage[7].Count : 0));
+        }
+
+        static GenericPaintableComputer Probe(ProbeFragment fragment, NetworkPacket neighboursHomepage, int cycles)
+        {
+            GenericPaintableComputer computer = new GenericPaintableComputer(1);
+            computer.TransmissionAntenna = neighboursHomepage;
+            computer.TransmissionAntenna = new ProcessFragmentPacket(fragment, 0, computer.ComputerId);
+            for (int i = 0; i < cycles; i++)
+            {
+                computer.Cycle();
+            }
+            return computer;
+        }
+
+        static List<NetworkPacket> Sent(PaintableComputerBase computer)
+        {
+            List<NetworkPacket> sent = new List<NetworkPacket>();
+            for (NetworkPacket packet = computer.TransmissionAntenna; packet != null; packet = computer.TransmissionAntenna)
+            {
+                sent.Add(packet);
+            }
+            return sent;
         }
 
         [Fact]
@@ -99,6 +155,44 @@ namespace PaintableSimulator.Tests
         public override void TransferGranted(ref ProcessFragmentBase copy) { }
         public override void TransferRefused() { }
         public override void Update(byte remainingTimeslots) { }
+    }
+
+    /// <summary>
+    /// Fails or transfers on request and counts what the computer calls.
+    /// </summary>
+    [Serializable]
+    public sealed class ProbeFragment : ProcessFragmentBase
+    {
+        public bool FailUpdates, FailGrant, Transfer;
+        public int Updates, Grants, Refusals, Uninstalls;
+        public List<bool> Queued = new List<bool>();
+        public override uint ProcessFragmentId { get { return 7; } }
+        public override void Install() { }
+        public override void Uninstall(byte remainingTimeslots) { Uninstalls++; }
+        public override void TransferRefused() { Refusals++; }
+
+        public override void TransferGranted(ref ProcessFragmentBase copy)
+        {
+            Grants++;
+            if (FailGrant)
+            {
+                throw new InvalidOperationException();
+            }
+        }
+
+        public override void Update(byte remainingTimeslots)
+        {
+            Updates++;
+            if (FailUpdates)
+            {
+                throw new InvalidOperationException();
+            }
+            if (Transfer)
+            {
+                Api.PostEntry(Updates);
+                Queued.Add(Api.QueueTransfer(0));
+            }
+        }
     }
 
     [Serializable]

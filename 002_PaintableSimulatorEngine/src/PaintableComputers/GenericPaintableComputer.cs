@@ -336,7 +336,7 @@ namespace PaintableSimulator.Engine.PaintableComputers
 
 		/// <summary>
 		/// Refused once the fragment is queued for uninstall, or when it is already queued for this
-		/// mirror. The flag is reset only when Cycle actually sends the packet.
+		/// mirror. The flag is reset when Cycle sends the packet or refuses the transfer.
 		/// </summary>
 		public override bool QueueTransfer( int mirrorIndex, byte priority )
 		{
@@ -545,15 +545,15 @@ namespace PaintableSimulator.Engine.PaintableComputers
 					}
 					catch(Exception)
 					{
-						// Counts consecutive failures. The third in a row queues the fragment for
-						// uninstall at priority 255 and skips the reset; any success sets the
-						// count back to 0.
+						// Counts consecutive failures. A failure skips the reset and the third in a
+						// row queues the fragment for uninstall at priority 255; any success sets
+						// the count back to 0.
 						currentProcessFragment.SubsequentUpdateFails++;
 						if( currentProcessFragment.SubsequentUpdateFails > 2 )
 						{
 							uninstallQueue.Push( 255, currentProcessFragment );
-							continue;
 						}
+						continue;
 					}
 					currentProcessFragment.SubsequentUpdateFails = 0;
 					currentProcessFragment = null;
@@ -574,6 +574,7 @@ namespace PaintableSimulator.Engine.PaintableComputers
 						// check the network throughput, refuse, if exceeding
 						if( sendPadQueue.Count > this.maximumNeighbourCount )
 						{
+							currentProcessFragment.ResetQueuedForTransferFlag( trt.MirrorIndex );
 							try
 							{
 								currentProcessFragment.ProcessFragment.TransferRefused();
@@ -598,7 +599,7 @@ namespace PaintableSimulator.Engine.PaintableComputers
 						{
 							// A fresh instance of the same type needs a public parameterless
 							// constructor. TransferGranted may fill or replace it; the packet is
-							// sent only if it is left non-null.
+							// sent only if it is left non-null and TransferGranted did not throw.
 							ProcessFragmentBase pfb = (ProcessFragmentBase) Activator.CreateInstance( currentProcessFragment.ProcessFragmentType, false );
 							try
 							{
@@ -619,6 +620,7 @@ namespace PaintableSimulator.Engine.PaintableComputers
 							}
 							catch(Exception)
 							{
+								pfb = null;
 							}
 							if( pfb != null )
 							{
