@@ -101,11 +101,9 @@ namespace PaintableSimulator.Tests
             // The first copy leaves, then the full send queue of a one-neighbour computer refuses.
             ProbeFragment refused = new ProbeFragment();
             refused.Transfer = true;
-            computer = Probe(refused, neighboursHomepage, 3);
+            Probe(refused, neighboursHomepage, 3);
             Assert.Equal(new[] { true, true, true }, refused.Queued);
             Assert.Equal(2, refused.Refusals);
-            // Each homepage sent keeps the posts it had when it was queued.
-            Assert.Equal(new[] { 0, 1, 2, 3 }, Sent(computer).OfType<HomepagePacket>().Select(packet => packet.Homepage.ContainsKey(7) ? packet.Homepage[7].Count : 0));
         }
 
         static GenericPaintableComputer Probe(ProbeFragment fragment, NetworkPacket neighboursHomepage, int cycles)

@@ -63,20 +63,9 @@ namespace PaintableSimulator.Engine.PaintableComputers.OperatingSystem
     
     public Homepage Clone()
     {
-      // The keys and post lists are copied, so later edits to this homepage do not reach the
-      // clone; the posts themselves are shared.
-      Homepage clone = new Homepage();
-      for (int i = 0; i < this.KeyList.Count; i++)
-      {
-        HomepagePostCollection posts = null;
-        if (this.DataList[i] != null)
-        {
-          posts = new HomepagePostCollection();
-          posts.AddRange(this.DataList[i]);
-        }
-        clone.Add(this.KeyList[i], posts);
-      }
-      return clone;
+      // MemberwiseClone is shallow: the reference fields of the clone point at the same objects as
+      // this homepage.
+      return (Homepage)this.MemberwiseClone();
     }
     #endregion
     
