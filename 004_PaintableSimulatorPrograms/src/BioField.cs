@@ -103,7 +103,7 @@ namespace PaintableSimulator.Programs
             {
                 int count = 0;
                 for (int i = 0; i < noOfInterfaces; i++)
-                    if (Api.GetIOPost(i,0) == null || (String)Api.GetIOPost(i, 0) == "Rub" || (String)Api.GetIOPost(i, 0) == "Deleted")
+                    if (Api.GetIOPost(i,0) == null || (String)Api.GetIOPost(i, 0) == "Rub" || (String)Api.GetIOPost(i, 0) == "Uninstaled")
                         count++;
                 // Integer division: with 10 neighbours, 2 missing ones make an edge. Below 5, the
                 // threshold is 0, so any node short of neighbours is red.

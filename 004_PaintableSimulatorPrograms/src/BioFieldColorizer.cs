@@ -8,9 +8,9 @@ namespace PaintableSimulator.Programs
 		public override Color Colorize(Homepage homepage)
 		{
 			for (int i = 0; i < homepage.Count; i++)
-				if (homepage.KeyList[i] == 515323198 && homepage.DataList[i].Count > 0)
+				if (homepage.KeyList[i] == 515323198 && homepage.DataList[i].Count > 4)
 					return (Color)(homepage.DataList[i])[4];
-			// Used when no BioField entry is present or the entry is empty.
+			// Used when no BioField entry is present or it holds no colour in slot 4 yet.
 			return Color.WhiteSmoke;
 		}
 	}

@@ -111,11 +111,15 @@ namespace PaintableSimulator.Programs
                     // below.
                     int minimalField = 0;
 
-                    // Tracks the largest number of fields ever seen on any node; it is only
-                    // written here.
+                    // Tracks the largest number of fields ever seen on any node, and the
+                    // maxima list grows to hold them all.
                     if (homepage.DataList[i].Count > gradientsCount)
                     {
                         gradientsCount = homepage.DataList[i].Count;
+                    }
+                    while (maximumReachedDistances.Count < gradientsCount)
+                    {
+                        maximumReachedDistances.Add(0.0);
                     }
                     for (int j = 0; j < homepage.DataList[i].Count; j++)
                     {

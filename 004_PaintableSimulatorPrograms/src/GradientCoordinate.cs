@@ -602,6 +602,13 @@ namespace PaintableSimulator.Programs
 								x1 = fx;
 							}
 
+							// Circles that do not meet even widened give no point, and nothing is
+							// posted.
+							if (double.IsNaN(x1) || double.IsNaN(y1))
+							{
+								break;
+							}
+
 							// Undo the earlier swap so slot 2 again holds X at index 4 and Y at
 							// index 5.
 							if ((firstData[4] - secondData[4]) == 0)

@@ -157,16 +157,17 @@ namespace PaintableSimulator.Programs
 			double gy2 = x1 - Math.Sqrt(r1 * r1 - (fx - y1) * (fx - y1));
 
 			double test1, test2;
-			test1 = Math.Abs(Math.Pow(fy - x1, 2) + Math.Pow((ffx - y1), 2) - r1 * r1);
-			test2 = Math.Abs(Math.Pow(fy2 - x1, 2) + Math.Pow((ffx - y1), 2) - r1 * r1);
+			// Both candidates lie on the second circle, so the first circle decides between them.
+			test1 = Math.Abs(Math.Pow(fy - x, 2) + Math.Pow((ffx - y), 2) - r * r);
+			test2 = Math.Abs(Math.Pow(fy2 - x, 2) + Math.Pow((ffx - y), 2) - r * r);
 			double fValue;
 			if (test1 < test2)
 				fValue = fy;
 			else
 				fValue = fy2;
 
-			test1 = Math.Abs(Math.Pow(gy - x1, 2) + Math.Pow((fx - y1), 2) - r1 * r1);
-			test2 = Math.Abs(Math.Pow(gy2 - x1, 2) + Math.Pow((fx - y1), 2) - r1 * r1);
+			test1 = Math.Abs(Math.Pow(gy - x, 2) + Math.Pow((fx - y), 2) - r * r);
+			test2 = Math.Abs(Math.Pow(gy2 - x, 2) + Math.Pow((fx - y), 2) - r * r);
 			double gValue;
 			if (test1 < test2)
 				gValue = gy;

@@ -574,8 +574,11 @@ namespace PaintableSimulator.Programs
 
             // Each height is a fraction of the side scaled to the image, e.g. half the side on a
             // 200 pixel tall image gives row 100.
-            int vertikalnaBrojka = Convert.ToInt32((povrsinaObicnog / stranica) * slikaZaPrikaz.Height);
-            int horizontalnaBrojka = Convert.ToInt32((ovisina / stranica) * slikaZaPrikaz.Width);
+            double vertikalno = (povrsinaObicnog / stranica) * slikaZaPrikaz.Height;
+            double horizontalno = (ovisina / stranica) * slikaZaPrikaz.Width;
+            // Distances that form no triangle give no number, and the point falls outside.
+            int vertikalnaBrojka = vertikalno >= 0 && vertikalno < slikaZaPrikaz.Height ? Convert.ToInt32(vertikalno) : -1;
+            int horizontalnaBrojka = horizontalno >= 0 && horizontalno < slikaZaPrikaz.Width ? Convert.ToInt32(horizontalno) : -1;
 
             Color bojaPiksela = Color.Blue;
 

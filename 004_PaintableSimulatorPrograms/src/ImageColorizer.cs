@@ -96,6 +96,10 @@ namespace PaintableSimulator.Programs
                     {
                         gradientsCount = ((ArrayList)homepage.DataList[i]).Count;
                     }
+                    while (maximumReachedDistances.Count < gradientsCount)
+                    {
+                        maximumReachedDistances.Add(0.0);
+                    }
 
                     for (int j = 0; j < ((ArrayList)homepage.DataList[i]).Count; j++)
                     {
@@ -107,8 +111,6 @@ namespace PaintableSimulator.Programs
                             distance = post.Distance;
                             selectedIndex = j;
                         }
-                        // Indexed by post position, so a machine with more posts than the list
-                        // holds throws.
                         if (maximumReachedDistances[j] < post.Distance)
                         {
                             maximumReachedDistances[j] = post.Distance;

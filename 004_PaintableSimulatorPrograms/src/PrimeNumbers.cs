@@ -268,9 +268,9 @@ namespace PaintableSimulator.Programs
 
             if(taskInitializator)
             {
-                // The initiator's range always ends at MaxPrimeNumber, overriding any end it was
-                // given.
-                ZadatakKraj = maxPrimeNumber;
+                // The initiator's range always ends just after MaxPrimeNumber, which is tested
+                // too, overriding any end it was given.
+                ZadatakKraj = maxPrimeNumber + 1;
             }
 
             // A range no wider than interval is kept whole and never split, e.g. 990 to 1000 with
@@ -306,11 +306,12 @@ namespace PaintableSimulator.Programs
 
 
 
-            // With no neighbours the remainder beyond the first interval is never assigned to
-            // anyone.
+            // With no neighbours yet the split waits for a later update, from the same start, so
+            // no slice is skipped.
             int brojIO = Api.GetIOSpaceCount();
             if(brojIO == 0)
             {
+                zadatakPocetak = pocetakZaObradu;
                 return;
             }
 

@@ -129,11 +129,14 @@ namespace PaintableSimulator.Programs
                     {
                         maximumDistanceGradientColor = pallete[selectedIndex];
                     }
-                    // Distance stays at MaxValue here, so intensity comes out far below zero
-                    // whenever no post is coloured.
-                    var intensity = 1.0 - Math.Pow(distance / (maximumReachedDistances[selectedIndex] + 0.001), 0.25);
+                    // Distance stays at MaxValue when no post is coloured, and such a machine stays
+                    // WhiteSmoke.
+                    if (distance < Double.MaxValue)
+                    {
+                        var intensity = 1.0 - Math.Pow(distance / (maximumReachedDistances[selectedIndex] + 0.001), 0.25);
 
-                    maximumDistanceGradient = HSL_to_RGB((0.3 * selectedIndex) % 1.0, intensity,intensity);
+                        maximumDistanceGradient = HSL_to_RGB((0.3 * selectedIndex) % 1.0, intensity,intensity);
+                    }
                 }
             }
             // Machines without this fragment stay WhiteSmoke.

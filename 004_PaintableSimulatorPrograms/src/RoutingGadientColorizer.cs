@@ -109,6 +109,10 @@ namespace PaintableSimulator.Programs
                     {
                         gradientsCount = homepage.DataList[i].Count;
                     }
+                    while (maximumReachedDistances.Count < gradientsCount)
+                    {
+                        maximumReachedDistances.Add(0.0);
+                    }
                     for (int j = 0; j < homepage.DataList[i].Count; j++)
                     {
                         RoutingPost post = (RoutingPost)homepage.DataList[i][j];

@@ -332,8 +332,8 @@ namespace PaintableSimulator.Programs
                     width++;
                     this.Api.PostEntry(this.ProcessFragmentId, 6, width);
 
-                    // The local state variable is set but not stored, so after a timeout the
-                    // initiator stays in Waiting and only the retry count moves.
+                    // After a timeout the initiator goes back to Brightness, which sends the
+                    // message again under the next number.
                     if (width > TimeoutSearch)
                     {
                         state = ShadowFaxInitiatorState.brightness;
@@ -349,6 +349,8 @@ namespace PaintableSimulator.Programs
                             return;
                         }
 
+                        this.Api.PostEntry(this.ProcessFragmentId, 6, 0);
+                        this.Api.PostEntry(this.ProcessFragmentId, 1, "Initiator:Brightness");
                     }
                     else
                     {
@@ -385,14 +387,12 @@ namespace PaintableSimulator.Programs
                                 if (count == myWait && 
                                     this.getLastIDPathRoad(path) == this.Api.GetComputerId())
                                 {
-                                    count++;
+                                    // Brightness numbers the next message and stops after
+                                    // MessagesCount; an answer also clears the retry count.
                                     this.Api.PostEntry(this.ProcessFragmentId, 9, count);
                                     this.Api.PostEntry(this.ProcessFragmentId, 15, Color.BlueViolet); 
-                                    // Slot 7 now holds a string, but the timeout branch casts slot
-                                    // 7 to int; the retry counter is only valid until the first
-                                    // accepted reply.
-                                    this.Api.PostEntry(this.ProcessFragmentId, 7, "BlueViolet"); 
-                                    this.Api.PostEntry(this.ProcessFragmentId, 1, "Initiator:Sending");
+                                    this.Api.PostEntry(this.ProcessFragmentId, 7, 0); 
+                                    this.Api.PostEntry(this.ProcessFragmentId, 1, "Initiator:Brightness");
                                 }
                             }
                         }
@@ -745,9 +745,9 @@ namespace PaintableSimulator.Programs
                                         string msg = (string)this.Api.GetIOPost(minDir, this.ProcessFragmentId, chSigma);
 
                                         string tmp = "PATH=" + this.ExtractPath(msg) + ";";
-                                        // Removes ",id" for this computer; an id that is the only
-                                        // element has no comma before it and stays in place.
-                                        string tmp2 = tmp.Replace("," + this.Api.GetComputerId().ToString(), "");
+                                        // Removes ",id" for this computer, the last element; an id
+                                        // that is the only element has no comma before it and stays.
+                                        string tmp2 = tmp.Replace("," + this.Api.GetComputerId().ToString() + ";", ";");
                                         msg = msg.Replace(tmp, tmp2);
 
                                         this.Api.PostEntry(this.ProcessFragmentId, 15, Color.BlueViolet); 
@@ -917,8 +917,9 @@ namespace PaintableSimulator.Programs
             if (message1 == "" && message2 == "")
                 return "";
 
-            string pathroad1 = this.ExtractPath(message1);
-            string pathroad2 = this.ExtractPath(message2);
+            // Requests carry their route as ROAD.
+            string pathroad1 = this.ExtractRoad(message1);
+            string pathroad2 = this.ExtractRoad(message2);
 
             int count1 = this.PathRoadCount(pathroad1);
             int count2 = this.PathRoadCount(pathroad2);

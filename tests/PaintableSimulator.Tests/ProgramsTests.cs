@@ -2,8 +2,10 @@ using System;
 using System.Collections.Generic;
 using System.Drawing;
 using System.Linq;
+using System.Reflection;
 using PaintableSimulator.Engine;
 using PaintableSimulator.Engine.PaintableComputers;
+using PaintableSimulator.Engine.PaintableComputers.OperatingSystem;
 using PaintableSimulator.Engine.PaintableComputers.Sensors;
 using Xunit;
 
@@ -153,6 +155,18 @@ namespace PaintableSimulator.Tests
             // The last slices may reach a little past the maximum.
             Assert.Subset(new HashSet<int>(Wall.Field<List<int>>(Posts(wall, 0, GradientId)[0], "rezultati")), new HashSet<int>(Enumerable.Range(2, 298).Where(prime)));
             Assert.Equal(Color.Tomato, Colors(wall, "Prime Numbers Calculator")[0]);
+
+            // A computer alone waits for a neighbour, then the range is shared and tested up to and
+            // with a prime maximum.
+            EngineSettings apart = Wall.Settings(2);
+            apart.SpaceBetweenPaintableComputers = 200;
+            RemoteSimulator alone = Wall.Remote(apart, typeof(GenericPaintableComputer));
+            alone.InvadeComputer(0, Wall.Program(alone, "Prime Numbers Calculator", "MaxPrimeNumber", 47, "Interval", 10));
+            Wall.Steps(alone, 20);
+            Point at = alone.ComputerList[0].Location;
+            alone.AddComputer(typeof(GenericPaintableComputer), new Point(at.X + 10, at.Y));
+            Wall.Steps(alone, 100);
+            Assert.Equal(Enumerable.Range(2, 46).Where(prime), Enumerable.Range(0, alone.ComputerList.Count).SelectMany(i => Posts(alone, i, GradientId)).SelectMany(post => Wall.Field<List<int>>(post, "rezultati")).Distinct().OrderBy(n => n));
         }
 
         /// <summary>
@@ -310,6 +324,12 @@ namespace PaintableSimulator.Tests
             Assert.All(coordinates, xy => Assert.Equal(2, xy.Length));
             int close = Enumerable.Range(0, computers.Count).Count(i => Math.Abs(coordinates[i][0] - (computers[i].Location.X - origin.X) * scale) <= 2);
             Assert.True(close > computers.Count * 3 / 4);
+
+            // Exact distances to three anchors give back the point itself, not its mirror image.
+            ProcessFragmentBase calculator = Wall.Program(wall, "Coordinate Calculator");
+            Point point = new Point(95, 10);
+            object[] anchorsAndDistances = new[] { new Point(10, 10), new Point(90, 20), new Point(30, 80) }.SelectMany(anchor => new object[] { anchor, Wall.Distance(anchor, point) }).ToArray();
+            Assert.Equal(point, calculator.GetType().GetMethod("Trilaterate", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(calculator, anchorsAndDistances));
         }
 
         [Fact]
