@@ -112,6 +112,12 @@ namespace PaintableSimulator.Tests
                     Assert.True(Window.Until(() => window.Get<object>("displayInfo").GetType().GetField("Buffer").GetValue(window.Get<object>("displayInfo")) is Bitmap
                         && ((Bitmap)window.Get<object>("displayInfo").GetType().GetField("Buffer").GetValue(window.Get<object>("displayInfo"))).GetPixel(dot.X, dot.Y).ToArgb() == Color.WhiteSmoke.ToArgb()));
                     Assert.True(window.Get<ToolStripButton>("runSimulation").Enabled);
+
+                    // A new simulation initialized before the last one's drawing worker has told the
+                    // window that it stopped.
+                    window.Get<ToolStripMenuItem>("newSimulatorToolStripMenuItem").PerformClick();
+                    window.Get<ToolStripButton>("initializeSimulation").PerformClick();
+                    Assert.Equal(SimulatorStates.ReadyToRun, Simulator.SimulatorStatus.SimulatorState);
                 }
                 using (Window next = new Window(new SimulatorClient()))
                 {
@@ -295,9 +301,13 @@ namespace PaintableSimulator.Tests
                     Point center = Simulator.ComputerList[25].Location;
                     int round = count(p => (int)Wall.Distance(p, center) <= 20);
                     window.Click("roundEraserToolStripMenuItem");
+                    window.Click("roundEraserToolStripMenuItem");
                     Window.Mouse(display, "MouseDown", OnDisplay(window, center));
                     Window.Mouse(display, "MouseUp", OnDisplay(window, center));
                     Assert.Equal(60 - round, Simulator.ComputerList.Count);
+                    // Chosen twice, the eraser still saves one undo state, from before the erase.
+                    window.Click("undoDeleteToolStripMenuItem");
+                    Assert.Equal(60, Simulator.ComputerList.Count);
 
                     int left = Simulator.ComputerList.Count;
                     Rectangle box = new Rectangle(0, 0, 70, 60);

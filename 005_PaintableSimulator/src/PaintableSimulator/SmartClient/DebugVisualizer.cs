@@ -148,8 +148,8 @@ namespace PaintableSimulator.SmartClient
                                     {
                                         for (int k = 0; k < arrayPost.Length; k++)
                                         {
-                                            string arrayItemHeading = string.Format(arrayItemFormat, k, arrayPost.GetValue(k).ToString());
-                                            homepagePostNode.Nodes.Add(new TreeNode(arrayPost.GetValue(k).ToString()));
+                                            string arrayItemHeading = string.Format(arrayItemFormat, k, arrayPost.GetValue(k) ?? "null");
+                                            homepagePostNode.Nodes.Add(new TreeNode(arrayItemHeading));
                                         }
                                     }
                                     else
@@ -178,6 +178,7 @@ namespace PaintableSimulator.SmartClient
             {
                 if (Program.log.IsErrorEnabled)
                     Program.log.Error("Error:", ex);
+                debugMirrorHomepage.EndUpdate();
                 return;
             }
 
@@ -188,8 +189,8 @@ namespace PaintableSimulator.SmartClient
 
         /// <summary>
         /// Same layout as RefreshMirroredHomepage but for the local store. Remoting and socket
-        /// failures fall through to ExpandAll/EndUpdate; other exceptions return without EndUpdate
-        /// and without logging.
+        /// failures fall through to ExpandAll/EndUpdate; other exceptions are logged and end the
+        /// update before returning.
         /// </summary>
         private void RefreshLocalHomepage()
         {
@@ -233,8 +234,8 @@ namespace PaintableSimulator.SmartClient
                                     {
                                         for (int k = 0; k < arrayPost.Length; k++)
                                         {
-                                            string arrayItemHeading = string.Format(arrayItemFormat, k, arrayPost.GetValue(k).ToString());
-                                            homepagePostNode.Nodes.Add(new TreeNode(arrayPost.GetValue(k).ToString()));
+                                            string arrayItemHeading = string.Format(arrayItemFormat, k, arrayPost.GetValue(k) ?? "null");
+                                            homepagePostNode.Nodes.Add(new TreeNode(arrayItemHeading));
                                         }
                                     }
                                     else
@@ -257,8 +258,11 @@ namespace PaintableSimulator.SmartClient
             {
                 Program.HandleIrrecoverableRemotingException(socketEx);
             }
-            catch (Exception)
+            catch (Exception ex)
             {
+                if (Program.log.IsErrorEnabled)
+                    Program.log.Error("Error:", ex);
+                debugHomepageContents.EndUpdate();
                 return;
             }
 

@@ -170,21 +170,21 @@ namespace PaintableSimulator.SmartClient
             if (log.IsInfoEnabled)
                 log.InfoFormat(UserMessages.AssemblySearching, args.Name);
 
-            // Search assembly in plugin directory
-            try
+            // Search assembly in plugin directory; a file that cannot be read is skipped
+            for (int i = 0; i < assemblyFileArray.Length; ++i)
             {
-                for (int i = 0; i < assemblyFileArray.Length; ++i)
+                try
                 {
                     if (Assembly.ReflectionOnlyLoadFrom(assemblyFileArray[i].FullName).FullName == args.Name)
                     {
                         return Assembly.LoadFile(assemblyFileArray[i].FullName);
                     }
                 }
-            }
-            catch (Exception ex)
-            {
-                if (log.IsErrorEnabled)
-                    log.ErrorFormat(UserMessages.AssemblyLoadingFailed, ex);
+                catch (Exception ex)
+                {
+                    if (log.IsErrorEnabled)
+                        log.ErrorFormat(UserMessages.AssemblyLoadingFailed, ex);
+                }
             }
             
 

@@ -123,6 +123,7 @@ namespace PaintableSimulator.SmartClient
                     Color c = Color.FromArgb(100, Color.Red);
                     Brush b = new SolidBrush(c);
                     graphics.FillEllipse(b, nrect);
+                    b.Dispose();
                 }
             }
 
@@ -148,6 +149,7 @@ namespace PaintableSimulator.SmartClient
                     Color c = Color.FromArgb(100, Color.Red);
                     Brush b = new SolidBrush(c);
                     graphics.FillEllipse(b, nrect);
+                    b.Dispose();
                 }
                 
             }

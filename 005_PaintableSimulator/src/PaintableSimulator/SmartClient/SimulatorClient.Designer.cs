@@ -539,7 +539,7 @@ namespace PaintableSimulator.SmartClient
             // memoryUsageCounter
             // 
             this.memoryUsageCounter.CategoryName = "Memory";
-            this.memoryUsageCounter.CounterName = "Write Copies/sec";
+            this.memoryUsageCounter.CounterName = "% Committed Bytes In Use";
             // 
             // toolStripTextBox1
             // 

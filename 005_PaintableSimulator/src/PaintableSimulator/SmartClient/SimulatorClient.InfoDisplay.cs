@@ -19,7 +19,7 @@ namespace PaintableSimulator.SmartClient
 
         public void InitializeInfoDisplay()
         {
-            lastTickStopwatch = new Stopwatch();
+            lastTickStopwatch = Stopwatch.StartNew();
         }
 
         /// <summary>
@@ -63,7 +63,7 @@ namespace PaintableSimulator.SmartClient
                         double elapsedSeconds = (double)(lastTickStopwatch.ElapsedTicks + 1) / (double)Stopwatch.Frequency;
                         // The result is a double, so after a new simulator resets the count to a
                         // lower value the speed shows as negative, with no overflow.
-                        double tickDifference = info.TickCount - lastTickCount;
+                        double tickDifference = (double)info.TickCount - lastTickCount;
                         long ticksPerSecond = (long)(tickDifference / elapsedSeconds);
 
                         lastTickCount = info.TickCount;

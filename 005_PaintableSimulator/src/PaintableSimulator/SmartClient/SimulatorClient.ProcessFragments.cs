@@ -126,8 +126,9 @@ namespace PaintableSimulator.SmartClient
                 catch (Exception ex)
                 {
                     MessageBox.Show(ex.ToString());
-                    // The load button stays in its previous state when the fragment cannot be
-                    // created.
+                    // Nothing is left to load when the fragment cannot be created.
+                    processFragmentProperties.SelectedObject = null;
+                    loadProcessFragment.Enabled = false;
                     return;
                 }
 
@@ -186,6 +187,7 @@ namespace PaintableSimulator.SmartClient
         {
             Point mapped = TransformCoordinatePageToWorld(e.Location);
 
+            highlightedComputer = null;
             for (int i = 0; i < completeComputerDataList.Count; i++)
             {
                 if (IsPointWithinArea(completeComputerDataList[i].Location, mapped))
@@ -294,6 +296,7 @@ namespace PaintableSimulator.SmartClient
 
             // Reached on a miss or a right click, so the user can try placing the same configured
             // instance again.
+            highlightedComputer = null;
             processFragmentProperties.Enabled = true;
             loadProcessFragment.Enabled = true;
         }

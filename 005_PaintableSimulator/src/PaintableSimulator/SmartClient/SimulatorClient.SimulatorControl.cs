@@ -170,8 +170,8 @@ namespace PaintableSimulator.SmartClient
 
                             // A change in the number of colors means computers were added or
                             // removed, so the list is fetched again at once to keep indices
-                            // aligned.
-                            if (Program.EnableRemoting && colors.Count != completeComputerDataList.Count)
+                            // aligned; so is a list cleared by a new initialization.
+                            if (Program.EnableRemoting && (completeComputerDataList == null || colors.Count != completeComputerDataList.Count))
                             {
                                 completeComputerDataList = Program.simulator.ComputerList;
                             }
@@ -188,8 +188,10 @@ namespace PaintableSimulator.SmartClient
                             simulationWorker.CancelAsync();
                             Program.HandleIrrecoverableRemotingException(ex);
                         }
-                        catch
+                        catch (Exception ex)
                         {
+                            if (Program.log.IsErrorEnabled)
+                                Program.log.Error("Error:", ex);
                             simulationWorker.CancelAsync();
                         }
 
@@ -523,10 +525,11 @@ namespace PaintableSimulator.SmartClient
                 userInterfaceRefreshTimer.Enabled = false;
                 Program.simulator = null;
                 Program.HandleIrrecoverableRemotingException(e);
+                return;
             }
             catch (SocketException e)
             {
-                // Unlike the remoting branch, this one returns before the settings grid is turned
+                // Like the remoting branch, this one returns before the settings grid is turned
                 // on.
                 userInterfaceRefreshTimer.Enabled = false;
                 Program.simulator = null;

@@ -313,9 +313,12 @@ namespace PaintableSimulator.SmartClient
                         RecalculateScrollBarLimits();
 
                         // Spins until the previous worker has finished, since RunWorkerAsync
-                        // throws while it is still busy; the UI thread is blocked meanwhile.
+                        // throws while it is still busy; DoEvents lets its completion, which
+                        // comes to this thread, be handled.
                         while (simulationWorker.IsBusy)
-                        {; }
+                        {
+                            System.Windows.Forms.Application.DoEvents();
+                        }
 
                         simulationWorker.RunWorkerAsync();
 
@@ -679,8 +682,8 @@ namespace PaintableSimulator.SmartClient
             List<int> pronadjeni = new List<int>();
             for (int cntr = 0; cntr < radius; cntr++)
             {
-                // Next(Count - 1) returns 0 to Count - 2, so the last computer is never chosen.
-                int pronadjeni_broj=rnd.Next(completeComputerDataList.Count - 1);
+                // Next(Count) returns 0 to Count - 1, so any computer can be chosen.
+                int pronadjeni_broj=rnd.Next(completeComputerDataList.Count);
 
 
                 // A duplicate draw repeats the iteration, so exactly the given number of distinct
@@ -736,7 +739,7 @@ namespace PaintableSimulator.SmartClient
             List<int> pronadjeni = new List<int>();
             for (int cntr = 0; cntr < radius; cntr++)
             {
-                int pronadjeni_broj=rnd.Next(completeComputerDataList.Count - 1);
+                int pronadjeni_broj=rnd.Next(completeComputerDataList.Count);
 
                 if (pronadjeni.Contains(pronadjeni_broj))
                     cntr--;
@@ -879,11 +882,13 @@ namespace PaintableSimulator.SmartClient
                         Rectangle rect = this.CreateCircleAroundPoint(completeComputerDataList[i].Location, 7);
                         Brush portalBrush = new SolidBrush(Color.FromArgb(200, Color.Yellow));
                         graphics.FillEllipse(portalBrush, rect);
+                        portalBrush.Dispose();
                     }
 
                     Rectangle rect2 = this.CreateCircleAroundPoint(completeComputerDataList[i].Location, 3);
                     Brush b = new SolidBrush(this.computerColors[i]);
                     graphics.FillEllipse(b, rect2);
+                    b.Dispose();
                     #endregion
                 }
             }
@@ -1186,6 +1191,8 @@ namespace PaintableSimulator.SmartClient
         private void EnableRoundSelector()
         {
             DisableDebugger();
+            // Chosen again, the tool first drops its own handlers so they are attached once.
+            this.DisableRoundSelector();
             simulatorDisplay.Cursor = Cursors.Cross;
             this.DisablePolygonSelector();
             this.DisableSquareSelector();
@@ -1371,6 +1378,8 @@ namespace PaintableSimulator.SmartClient
         private void EnableSquareSelector()
         {
             DisableDebugger();
+            // Chosen again, the tool first drops its own handlers so they are attached once.
+            this.DisableSquareSelector();
             this.simulatorDisplay.Cursor = Cursors.Cross;
             this.DisablePolygonSelector();
             this.DisableRoundSelector();
@@ -1491,6 +1500,8 @@ namespace PaintableSimulator.SmartClient
         private void EnablePolygonSelector()
         {
             DisableDebugger();
+            // Chosen again, the tool first drops its own handlers so they are attached once.
+            this.DisablePolygonSelector();
             simulatorDisplay.Cursor = Cursors.Cross;
             this.DisableRoundSelector();
             this.DisableSquareSelector();
