@@ -581,7 +581,7 @@ namespace PaintableSimulator.GUI.Standard
             this.mnuShowPCInfo.Enabled = false;
             this.mnuShowPCInfo.Image = ((System.Drawing.Image)(resources.GetObject("mnuShowPCInfo.Image")));
             this.mnuShowPCInfo.Name = "mnuShowPCInfo";
-            this.mnuShowPCInfo.ShortcutKeys = ((System.Windows.Forms.Keys)((System.Windows.Forms.Keys.Control | System.Windows.Forms.Keys.I)));
+            this.mnuShowPCInfo.ShortcutKeys = ((System.Windows.Forms.Keys)((System.Windows.Forms.Keys.Control | System.Windows.Forms.Keys.P)));
             this.mnuShowPCInfo.Size = new System.Drawing.Size(203, 22);
             this.mnuShowPCInfo.Text = "Prikaži info o PCu";
             this.mnuShowPCInfo.Click += new System.EventHandler(this.mnuShowPCInfo_Click);

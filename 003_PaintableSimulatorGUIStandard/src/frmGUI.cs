@@ -177,7 +177,7 @@ namespace PaintableSimulator.GUI.Standard
                 
                 this.listboxInfo.Items[2].SubItems[1].Text = LostPacketCount.ToString()
                         + " / " + TotalPacketCount.ToString()
-                        + " (" + ((float)LostPacketCount * 100 / (float)TotalPacketCount).ToString() + ")";
+                        + " (" + ((float)LostPacketCount * 100 / Math.Max(1f, (float)TotalPacketCount)).ToString() + ")";
             }
         }
         private double GetSelectedZoomFactor()
@@ -337,6 +337,10 @@ namespace PaintableSimulator.GUI.Standard
         private void Terminate()
         {
             this.internalColorizer = null;
+            // The undo states describe this simulation only.
+            listaStanja.Clear();
+            prvoBrisanje = true;
+            listBoxStanjaPosljeBrisanja.Items.Clear();
             //Delete all variable menus (except PC & senzors)
             for (int i = 1; (i < mnuViewTypes.DropDownItems.Count) && (mnuViewTypes.DropDownItems.Count > 2); i++)
             {
@@ -1292,7 +1296,7 @@ namespace PaintableSimulator.GUI.Standard
                     }
                 }
                 //Randomly insert sensors
-                this.numRandomSenzorsCount.Maximum = (this.simulator.SimulatorStatus.Environment.WallSize.Height * this.simulator.SimulatorStatus.Environment.WallSize.Height) - this.simulator.SimulatorStatus.ComputerCount;
+                this.numRandomSenzorsCount.Maximum = (this.simulator.SimulatorStatus.Environment.WallSize.Width * this.simulator.SimulatorStatus.Environment.WallSize.Height) - this.simulator.SimulatorStatus.ComputerCount;
                 //~~Randomly insert sensors
             }
             DoAddTab(this.tabSenzor);

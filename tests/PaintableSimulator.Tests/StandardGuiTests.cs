@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using System.Drawing;
 using System.IO;
 using System.Linq;
+using System.Reflection;
 using System.Windows.Forms;
 using PaintableSimulator.Engine;
 using PaintableSimulator.Engine.PaintableComputers.OperatingSystem;
@@ -364,6 +365,13 @@ namespace PaintableSimulator.Tests
                 window.Click("buttonVracanjeStanjaZatvori");
                 Assert.Equal(SimulatorStates.Running, simulator.SimulatorStatus.SimulatorState);
                 Assert.True(window.Get<ToolStripMenuItem>("mnuDeleteRegion").Enabled);
+
+                // Cancelled as its Yes does, the next simulation has no undo states of this one.
+                window.Call("Terminate");
+                window.Call("EnableGroup", Enum.Parse(typeof(frmGUI).GetMethod("EnableGroup", BindingFlags.Instance | BindingFlags.NonPublic).GetParameters()[0].ParameterType, "ProgramStart"));
+                Start(window, 60);
+                window.Click("vratiStanjePrijeBrisanjaToolStripMenuItem");
+                Assert.Empty(states.Items);
             });
         }
 
