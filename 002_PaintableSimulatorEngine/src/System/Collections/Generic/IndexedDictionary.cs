@@ -96,8 +96,8 @@ namespace System.Collections.Generic
         }
 
         /// <summary>
-        /// Unlike Dictionary, reading a missing key returns default(TRow) instead of throwing,
-        /// while writing a missing key throws and never adds it.
+        /// Unlike Dictionary, reading a missing key returns default(TRow) instead of throwing;
+        /// writing a missing key adds it.
         /// </summary>
         public TRow this[TKey key]
         {
@@ -119,7 +119,7 @@ namespace System.Collections.Generic
                 }
                 else
                 {
-                    throw new ArgumentException("The specified key does not exist");
+                    Add(key, value);
                 }
             }
         }
@@ -142,20 +142,18 @@ namespace System.Collections.Generic
 
         public bool Contains(KeyValuePair<TKey, TRow> item)
         {
-            // The key and value are tested separately, so this can be true even when they belong
-            // to different entries.
-            return _keys.Contains(item.Key) && _data.Contains(item.Value);
+            int i = _keys.IndexOf(item.Key);
+            return i >= 0 && EqualityComparer<TRow>.Default.Equals(_data[i], item.Value);
         }
 
         /// <summary>
-        /// Starts reading at arrayIndex and writes to the same index, so the first arrayIndex
-        /// entries are skipped rather than shifted.
+        /// Writes every entry, the first at arrayIndex.
         /// </summary>
         public void CopyTo(KeyValuePair<TKey, TRow>[] array, int arrayIndex)
         {
-            for (int i = arrayIndex; i < _keys.Count; i++)
+            for (int i = 0; i < _keys.Count; i++)
             {
-                array[i] = new KeyValuePair<TKey, TRow>(_keys[i], _data[i]);
+                array[arrayIndex + i] = new KeyValuePair<TKey, TRow>(_keys[i], _data[i]);
             }
         }
 
@@ -170,12 +168,12 @@ namespace System.Collections.Generic
         }
 
         /// <summary>
-        /// Matches on the key only; the value in item is ignored.
+        /// Removes the entry only when both its key and its value match.
         /// </summary>
         public bool Remove(KeyValuePair<TKey, TRow> item)
         {
             int i = _keys.IndexOf(item.Key);
-            if (i >= 0)
+            if (i >= 0 && EqualityComparer<TRow>.Default.Equals(_data[i], item.Value))
             {
                 _keys.RemoveAt(i);
                 _data.RemoveAt(i);
