@@ -557,57 +557,62 @@ namespace PaintableSimulator.Engine
 		/// <returns>The total number of neighbour links.</returns>
 		public uint CalculateNeighbours(Size WidthAndHeight)
 		{
-			PConTheWall[,] wall;
-			// Indexed [y, x] by pixel, so every computer's Location must lie inside the wall size
-			// or the assignment below throws.
-			wall = new PConTheWall[WidthAndHeight.Height, WidthAndHeight.Width];
-			for (int y = 0; y < WidthAndHeight.Height; y++)
-				for (int x = 0; x < WidthAndHeight.Width; x++)
-					wall[y, x] = null;
+			// Under the simulation lock, so the running thread never reads neighbour lists
+			// while they are cleared and rebuilt.
+			lock (this.simulatorThreadSynchronization)
+			{
+				PConTheWall[,] wall;
+				// Indexed [y, x] by pixel, so every computer's Location must lie inside the wall size
+				// or the assignment below throws.
+				wall = new PConTheWall[WidthAndHeight.Height, WidthAndHeight.Width];
+				for (int y = 0; y < WidthAndHeight.Height; y++)
+					for (int x = 0; x < WidthAndHeight.Width; x++)
+						wall[y, x] = null;
 
-			for (int i = 0; i < this.computerList.Count; i++)
-			{
-				this.computerList[i].Neighbours.Clear();
-				// Two computers on the same pixel overwrite each other, and only the last one can
-				// be found as a neighbour.
-				wall[this.computerList[i].Location.Y, this.computerList[i].Location.X] = this.computerList[i];
-			}
-			Point LeftRight;
-			LeftRight = new Point();
-			uint CalculateNeighbours = 0;
-			for (int i = 0; i < this.computerList.Count; i++)
-			{
-				PConTheWall pc = this.computerList[i];
-				if (pc.IsAlive)
+				for (int i = 0; i < this.computerList.Count; i++)
 				{
-					uint actualCircleNum = 1;
-					int circleSize = 3;
-					// Rings grow outward one pixel at a time from the 3x3 square around the
-					// computer; the first ring is at distance 1.
-					LeftRight.X = (pc.Location.Y - 1);
-					LeftRight.Y = (pc.Location.X - 1);
-					uint currentNeighboursCount = 0;
-					do
-					{
-						currentNeighboursCount += this.DoCircle(pc, wall, LeftRight, WidthAndHeight, circleSize);
-						actualCircleNum++;
-						circleSize += 2;
-						LeftRight.X -= 1;
-						LeftRight.Y -= 1;
-					} 
-					while ((actualCircleNum <= this.SimulationSettings.WirelessRadius) && (currentNeighboursCount < this.SimulationSettings.MaximumNeighbourCount));
-
-					if (pc.Neighbours.Count > this.SimulationSettings.MaximumNeighbourCount)
-					{
-						// The last ring can overshoot the limit; the excess, which is the
-						// farthest, is dropped.
-						pc.Neighbours.RemoveRange(Convert.ToInt32(this.SimulationSettings.MaximumNeighbourCount), Convert.ToInt32(pc.Neighbours.Count - this.SimulationSettings.MaximumNeighbourCount));
-					}
-					CalculateNeighbours += Convert.ToUInt32(pc.Neighbours.Count);
+					this.computerList[i].Neighbours.Clear();
+					// Two computers on the same pixel overwrite each other, and only the last one can
+					// be found as a neighbour.
+					wall[this.computerList[i].Location.Y, this.computerList[i].Location.X] = this.computerList[i];
 				}
+				Point LeftRight;
+				LeftRight = new Point();
+				uint CalculateNeighbours = 0;
+				for (int i = 0; i < this.computerList.Count; i++)
+				{
+					PConTheWall pc = this.computerList[i];
+					if (pc.IsAlive)
+					{
+						uint actualCircleNum = 1;
+						int circleSize = 3;
+						// Rings grow outward one pixel at a time from the 3x3 square around the
+						// computer; the first ring is at distance 1.
+						LeftRight.X = (pc.Location.Y - 1);
+						LeftRight.Y = (pc.Location.X - 1);
+						uint currentNeighboursCount = 0;
+						do
+						{
+							currentNeighboursCount += this.DoCircle(pc, wall, LeftRight, WidthAndHeight, circleSize);
+							actualCircleNum++;
+							circleSize += 2;
+							LeftRight.X -= 1;
+							LeftRight.Y -= 1;
+						} 
+						while ((actualCircleNum <= this.SimulationSettings.WirelessRadius) && (currentNeighboursCount < this.SimulationSettings.MaximumNeighbourCount));
+
+						if (pc.Neighbours.Count > this.SimulationSettings.MaximumNeighbourCount)
+						{
+							// The last ring can overshoot the limit; the excess, which is the
+							// farthest, is dropped.
+							pc.Neighbours.RemoveRange(Convert.ToInt32(this.SimulationSettings.MaximumNeighbourCount), Convert.ToInt32(pc.Neighbours.Count - this.SimulationSettings.MaximumNeighbourCount));
+						}
+						CalculateNeighbours += Convert.ToUInt32(pc.Neighbours.Count);
+					}
+				}
+				this.logging.Enqueue(new LogEntry(string.Format(UserMessages.SimulatorNeighbourCount, CalculateNeighbours)));
+				return CalculateNeighbours;
 			}
-			this.logging.Enqueue(new LogEntry(string.Format(UserMessages.SimulatorNeighbourCount, CalculateNeighbours)));
-			return CalculateNeighbours;
 		}
 
 		/// <summary>
@@ -811,10 +816,7 @@ namespace PaintableSimulator.Engine
 			{
 				this.DisableComputer(copy[i], remove);
 			}
-			lock (this.simulatorThreadSynchronization)
-			{
-				this.CalculateNeighbours(this.info.Environment.wallSize);
-			}
+			this.CalculateNeighbours(this.info.Environment.wallSize);
 		}
 
 		// checks whether the point p is in the polygon poly
@@ -890,10 +892,7 @@ namespace PaintableSimulator.Engine
 				this.DisableComputer(index, false);
 				count--;
 			}
-			lock (this.simulatorThreadSynchronization)
-			{
-				this.CalculateNeighbours(info.Environment.wallSize);
-			}
+			this.CalculateNeighbours(info.Environment.wallSize);
 		}
 
 		public void RemoveRandomComputers(double Percent)
@@ -920,10 +919,7 @@ namespace PaintableSimulator.Engine
 			// DisableComputers already recalculates neighbours, so the whole wall is recalculated
 			// twice here.
 			this.DisableComputers(computersToDisable, false);
-			lock (this.simulatorThreadSynchronization)
-			{
-				this.CalculateNeighbours(info.Environment.wallSize);
-			}
+			this.CalculateNeighbours(info.Environment.wallSize);
 		}
 
 		private Color ComputerToColorConverter(PConTheWall computer)

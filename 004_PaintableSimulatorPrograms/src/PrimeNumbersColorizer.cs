@@ -129,8 +129,8 @@ namespace PaintableSimulator.Programs
                     {
                         maximumDistanceGradientColor = pallete[selectedIndex];
                     }
-                    // Distance stays at MaxValue when no post is coloured, and such a machine stays
-                    // WhiteSmoke.
+                    // Distance is not read from the posts, so it is still MaxValue here and a machine
+                    // with no coloured post stays WhiteSmoke.
                     if (distance < Double.MaxValue)
                     {
                         var intensity = 1.0 - Math.Pow(distance / (maximumReachedDistances[selectedIndex] + 0.001), 0.25);

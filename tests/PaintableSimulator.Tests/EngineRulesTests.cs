@@ -87,14 +87,14 @@ namespace PaintableSimulator.Tests
 
             ProbeFragment failing = new ProbeFragment();
             failing.FailUpdates = true;
-            GenericPaintableComputer computer = Probe(failing, neighboursHomepage, 4);
+            Probe(failing, neighboursHomepage, 4);
             Assert.Equal(3, failing.Updates);
             Assert.Equal(1, failing.Uninstalls);
 
             ProbeFragment failingCopy = new ProbeFragment();
             failingCopy.Transfer = true;
             failingCopy.FailGrant = true;
-            computer = Probe(failingCopy, neighboursHomepage, 1);
+            GenericPaintableComputer computer = Probe(failingCopy, neighboursHomepage, 1);
             Assert.Equal(1, failingCopy.Grants);
             Assert.DoesNotContain(Sent(computer), packet => packet.PacketType == PacketType.ProcessFragment);
 
