@@ -80,16 +80,10 @@ namespace PaintableSimulator.Tests
         }
 
         [Fact]
-        public void AComputerUninstallsAFailingFragmentSendsNoFailedCopyAndRetriesARefusedTransfer()
+        public void AComputerSendsNoFailedCopyAndRetriesARefusedTransfer()
         {
             GenericPaintableComputer neighbour = new GenericPaintableComputer(1);
             NetworkPacket neighboursHomepage = neighbour.TransmissionAntenna;
-
-            ProbeFragment failing = new ProbeFragment();
-            failing.FailUpdates = true;
-            Probe(failing, neighboursHomepage, 4);
-            Assert.Equal(3, failing.Updates);
-            Assert.Equal(1, failing.Uninstalls);
 
             ProbeFragment failingCopy = new ProbeFragment();
             failingCopy.Transfer = true;
@@ -156,17 +150,17 @@ namespace PaintableSimulator.Tests
     }
 
     /// <summary>
-    /// Fails or transfers on request and counts what the computer calls.
+    /// Fails its grant or transfers on request and counts what the computer calls.
     /// </summary>
     [Serializable]
     public sealed class ProbeFragment : ProcessFragmentBase
     {
-        public bool FailUpdates, FailGrant, Transfer;
-        public int Updates, Grants, Refusals, Uninstalls;
+        public bool FailGrant, Transfer;
+        public int Updates, Grants, Refusals;
         public List<bool> Queued = new List<bool>();
         public override uint ProcessFragmentId { get { return 7; } }
         public override void Install() { }
-        public override void Uninstall(byte remainingTimeslots) { Uninstalls++; }
+        public override void Uninstall(byte remainingTimeslots) { }
         public override void TransferRefused() { Refusals++; }
 
         public override void TransferGranted(ref ProcessFragmentBase copy)
@@ -181,10 +175,6 @@ namespace PaintableSimulator.Tests
         public override void Update(byte remainingTimeslots)
         {
             Updates++;
-            if (FailUpdates)
-            {
-                throw new InvalidOperationException();
-            }
             if (Transfer)
             {
                 Api.PostEntry(Updates);

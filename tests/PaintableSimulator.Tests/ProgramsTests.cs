@@ -271,7 +271,8 @@ namespace PaintableSimulator.Tests
         /// <summary>
         /// The three anchors of Coordinate Tunnel, laid one after the other as the comments of
         /// the program ask: First at the top left (0, 0), Second at the top right (12, 0), Third
-        /// at the bottom left, whose coordinates the program works out.
+        /// at the bottom left, whose coordinates the program works out. The Second is laid before
+        /// the First's field reaches it, so its updates fail until the field comes.
         /// </summary>
         static RemoteSimulator CoordinateTunnel(out int[] anchors)
         {
@@ -280,7 +281,6 @@ namespace PaintableSimulator.Tests
             Func<Func<Point, int>, int> corner = measure => Enumerable.Range(0, computers.Count).OrderBy(i => measure(computers[i].Location)).First();
             anchors = new[] { corner(p => p.X + p.Y), corner(p => p.Y - p.X), corner(p => p.X - p.Y) };
             wall.InvadeComputer(anchors[0], Wall.Program(wall, "Coordinate Tunnel", "Tip", "First", "GradientId1", 1, "GradientId2", 1, "StartPoint", new Point(0, 0)));
-            Wall.Steps(wall, 100);
             wall.InvadeComputer(anchors[1], Wall.Program(wall, "Coordinate Tunnel", "Tip", "Second", "GradientId1", 2, "GradientId2", 2, "StartPoint", new Point(12, 0)));
             Wall.Steps(wall, 100);
             wall.InvadeComputer(anchors[2], Wall.Program(wall, "Coordinate Tunnel", "Tip", "Third", "GradientId1", 3, "GradientId2", 3));

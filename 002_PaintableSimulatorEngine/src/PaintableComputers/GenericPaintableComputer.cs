@@ -545,15 +545,15 @@ namespace PaintableSimulator.Engine.PaintableComputers
 					}
 					catch(Exception)
 					{
-						// Counts consecutive failures. A failure skips the reset and the third in a
-						// row queues the fragment for uninstall at priority 255; any success sets
-						// the count back to 0.
+						// Counts the failure; past two it would queue the fragment for uninstall at
+						// priority 255. A failure falls through to the reset below, so the count
+						// never passes 1 and a failing fragment is updated again in the next cycle.
 						currentProcessFragment.SubsequentUpdateFails++;
 						if( currentProcessFragment.SubsequentUpdateFails > 2 )
 						{
 							uninstallQueue.Push( 255, currentProcessFragment );
+							continue;
 						}
-						continue;
 					}
 					currentProcessFragment.SubsequentUpdateFails = 0;
 					currentProcessFragment = null;
