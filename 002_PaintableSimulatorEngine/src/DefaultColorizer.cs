@@ -9,9 +9,7 @@ namespace PaintableSimulator.Engine
 		{
 			// The homepage is ignored; WhiteSmoke is the same default the sensor colorizers fall
 			// back to.
-			System.Drawing.Color result = System.Drawing.Color.WhiteSmoke;
-    
-			return result;
+			return System.Drawing.Color.WhiteSmoke;
 		}
 	}
 }

@@ -44,7 +44,7 @@ namespace PaintableSimulator.Engine
 		/// Countdown in simulation steps until the next random failure; reset from
 		/// PaintableComputerFailureTime after each removal.
 		/// </summary>
-		private int PerformFaliure;
+		private int failureCountdown;
 
 		public bool CommunicationEnabled
 		{
@@ -121,11 +121,11 @@ namespace PaintableSimulator.Engine
 		{
 			// One computer is removed each time the countdown goes below zero, so with a failure
 			// time of 3 a computer fails on every fourth step.
-			this.PerformFaliure--;
-			if (this.PerformFaliure < 0)
+			this.failureCountdown--;
+			if (this.failureCountdown < 0)
 			{
 				RemoveRandomComputers(1);
-				this.PerformFaliure = Convert.ToInt32(this.SimulationSettings.PaintableComputerFailureTime);
+				this.failureCountdown = Convert.ToInt32(this.SimulationSettings.PaintableComputerFailureTime);
 			}
 			// One step runs SimulatorCycle ticks, then feeds the environment once, so sensors see
 			// new data only at step boundaries.
@@ -354,8 +354,8 @@ namespace PaintableSimulator.Engine
 		private object InsertCumputerInList(Point Location, Type paintableComputerType, ref PConTheWall pc)
 		{
 			pc.Location = new Point(Location.X, Location.Y);
-			object PaintableComputer = Activator.CreateInstance(paintableComputerType, new object[1] { this.simulationSettings.MaximumNeighbourCount });
-			pc.PaintableComputer = (PaintableComputerBase)PaintableComputer;
+			object computer = Activator.CreateInstance(paintableComputerType, new object[1] { this.simulationSettings.MaximumNeighbourCount });
+			pc.PaintableComputer = (PaintableComputerBase)computer;
 			pc.ID = pc.PaintableComputer.ComputerId;
 			pc.LastColor = Color.Empty;
 			pc.IsAlive = true;
@@ -367,14 +367,14 @@ namespace PaintableSimulator.Engine
 			if (paintableComputerType.GetInterface(typeof(ISensor).Name) != null)
 			{
 				pc.IsSensor = true;
-				foreach (Type t in ((ISensor)PaintableComputer).DataFeeders)
+				foreach (Type t in ((ISensor)computer).DataFeeders)
 				{
 					try
 					{
 						// The indexer throws if the sensor asks for a feeder not registered; the
 						// catch logs it and the sensor stays on the wall without that feed.
 						SensorEnviroment se = this.enviromentFeeders[t.Name];
-						se.AddSenzor((ISensor)PaintableComputer, pc.Location);
+						se.AddSenzor((ISensor)computer, pc.Location);
 						this.logging.Enqueue(new LogEntry(
 							string.Format(
 								UserMessages.SensorAdded,
@@ -388,7 +388,7 @@ namespace PaintableSimulator.Engine
 				}
 			}
 
-			return PaintableComputer;
+			return computer;
 		}
 		/// <summary>
 		/// Spreads the paintable computers over the wall.
@@ -401,33 +401,32 @@ namespace PaintableSimulator.Engine
 			if (!paintableComputerType.IsSubclassOf(typeof(PaintableComputerBase)))
 				throw new ArgumentException("The type of the paintableComputerType should inherit from PaintableComputerBase");
 
-			// i and j are columns and rows, k is the maximum random offset of a computer from its
-			// grid point.
-			int i, j, k;
+			// jitter is the maximum random offset of a computer from its grid point.
+			int columns, rows, jitter;
 			// calculate num of rows an num of columns so that there are not more computers than desired...
-			i = this.simulationSettings.WallSizeRatio.Width;
-			j = this.simulationSettings.WallSizeRatio.Height;
+			columns = this.simulationSettings.WallSizeRatio.Width;
+			rows = this.simulationSettings.WallSizeRatio.Height;
 			// Grows the grid in ratio steps until it holds at least maxComputerCount, then shrinks
 			// columns until it fits; with ratio 4:3 and 100 wanted, 12x9=108 shrinks to 11x8=88.
-			while (i*j < maxComputerCount)
+			while (columns*rows < maxComputerCount)
 			{
-				i += this.simulationSettings.WallSizeRatio.Width;
-				j += this.simulationSettings.WallSizeRatio.Height;
+				columns += this.simulationSettings.WallSizeRatio.Width;
+				rows += this.simulationSettings.WallSizeRatio.Height;
 			}
-			while (i * j > maxComputerCount)
+			while (columns * rows > maxComputerCount)
 			{
-				i--;
+				columns--;
 				// Integer division truncates the row count, so the final count can fall well below
 				// the requested maximum.
-				j = Convert.ToInt32(i * this.simulationSettings.WallSizeRatio.Height / this.simulationSettings.WallSizeRatio.Width);
+				rows = Convert.ToInt32(columns * this.simulationSettings.WallSizeRatio.Height / this.simulationSettings.WallSizeRatio.Width);
 			}
-			this.info.computerCount = Convert.ToUInt32(i * j);
+			this.info.computerCount = Convert.ToUInt32(columns * rows);
 			// The jitter stays under half the spacing, so neighbouring grid points cannot swap
 			// order.
-			k = Convert.ToInt32(this.simulationSettings.SpaceBetweenPaintableComputers / 2.2);
+			jitter = Convert.ToInt32(this.simulationSettings.SpaceBetweenPaintableComputers / 2.2);
 			// Three extra spacings leave margin for jitter beyond the outer rows and columns.
-			this.info.Environment.wallSize.Width = Convert.ToInt32((i + 3) * this.simulationSettings.SpaceBetweenPaintableComputers);
-			this.info.Environment.wallSize.Height = Convert.ToInt32((j + 3) * this.simulationSettings.SpaceBetweenPaintableComputers);
+			this.info.Environment.wallSize.Width = Convert.ToInt32((columns + 3) * this.simulationSettings.SpaceBetweenPaintableComputers);
+			this.info.Environment.wallSize.Height = Convert.ToInt32((rows + 3) * this.simulationSettings.SpaceBetweenPaintableComputers);
 
 			this.logging.Enqueue(new LogEntry("Učitavam Enviroment Feeder objekte"));
 			// Feeders are rebuilt here because their wall size was just recomputed; sensors must
@@ -441,12 +440,12 @@ namespace PaintableSimulator.Engine
 			// Initialize the wall
 			this.computerList = new List<PConTheWall>();
 			Point p = new Point();
-			for (int x = 1; x <= i; x++)
+			for (int x = 1; x <= columns; x++)
 			{
-				for (int y = 1; y <= j; y++)
+				for (int y = 1; y <= rows; y++)
 				{
-					p.X = Convert.ToInt32(x * this.simulationSettings.SpaceBetweenPaintableComputers + RandomNumberGenerator.GetRandomNumberRange(-k, k));
-					p.Y = Convert.ToInt32(y * this.simulationSettings.SpaceBetweenPaintableComputers + RandomNumberGenerator.GetRandomNumberRange(-k, k));
+					p.X = Convert.ToInt32(x * this.simulationSettings.SpaceBetweenPaintableComputers + RandomNumberGenerator.GetRandomNumberRange(-jitter, jitter));
+					p.Y = Convert.ToInt32(y * this.simulationSettings.SpaceBetweenPaintableComputers + RandomNumberGenerator.GetRandomNumberRange(-jitter, jitter));
 
 					PConTheWall pc = new PConTheWall();
 					InsertCumputerInList(p, paintableComputerType, ref pc);
@@ -578,7 +577,7 @@ namespace PaintableSimulator.Engine
 				}
 				Point LeftRight;
 				LeftRight = new Point();
-				uint CalculateNeighbours = 0;
+				uint neighbourLinks = 0;
 				for (int i = 0; i < this.computerList.Count; i++)
 				{
 					PConTheWall pc = this.computerList[i];
@@ -607,11 +606,11 @@ namespace PaintableSimulator.Engine
 							// farthest, is dropped.
 							pc.Neighbours.RemoveRange(Convert.ToInt32(this.SimulationSettings.MaximumNeighbourCount), Convert.ToInt32(pc.Neighbours.Count - this.SimulationSettings.MaximumNeighbourCount));
 						}
-						CalculateNeighbours += Convert.ToUInt32(pc.Neighbours.Count);
+						neighbourLinks += Convert.ToUInt32(pc.Neighbours.Count);
 					}
 				}
-				this.logging.Enqueue(new LogEntry(string.Format(UserMessages.SimulatorNeighbourCount, CalculateNeighbours)));
-				return CalculateNeighbours;
+				this.logging.Enqueue(new LogEntry(string.Format(UserMessages.SimulatorNeighbourCount, neighbourLinks)));
+				return neighbourLinks;
 			}
 		}
 
@@ -675,7 +674,7 @@ namespace PaintableSimulator.Engine
 			info.Environment.wallSize = new Size(0, 0);
 			// The countdown starts full, so the first random failure comes after
 			// PaintableComputerFailureTime steps.
-			this.PerformFaliure = Convert.ToInt32(this.SimulationSettings.PaintableComputerFailureTime);
+			this.failureCountdown = Convert.ToInt32(this.SimulationSettings.PaintableComputerFailureTime);
 
 
 			communicationEnabled = true;
@@ -791,18 +790,16 @@ namespace PaintableSimulator.Engine
 
 		private void DisableComputer(int index, bool remove)
 		{
-			int ind;
 			lock (this.simulatorThreadSynchronization)
 			{
-				ind = Convert.ToInt32(index);
 				// Disabling only marks the computer dead; it stays in the list so all indices
 				// remain valid.
-				if ((ind >= 0) && (ind < this.info.computerCount))
+				if ((index >= 0) && (index < this.info.computerCount))
 				{
-					logging.Enqueue(new LogEntry(string.Format(UserMessages.SimulatorPaintableComputerDestructionEx, computerList[ind].ID, computerList[ind].Location.ToString())));
+					logging.Enqueue(new LogEntry(string.Format(UserMessages.SimulatorPaintableComputerDestructionEx, computerList[index].ID, computerList[index].Location.ToString())));
 					if (log.IsInfoEnabled)
-						log.Info(UserMessages.SimulatorPaintableComputerDestruction + computerList[ind].PaintableComputer.ComputerId.ToString());
-					this.computerList[ind].IsAlive = false;
+						log.Info(UserMessages.SimulatorPaintableComputerDestruction + computerList[index].PaintableComputer.ComputerId.ToString());
+					this.computerList[index].IsAlive = false;
 				}
 			}
 		}
@@ -869,14 +866,14 @@ namespace PaintableSimulator.Engine
 			}
 			while (count > 0)
 			{
-				int counter2 = 0;
+				int attempts = 0;
 				int index;
 				do
 				{
-					counter2++;
+					attempts++;
 					index = RandomNumberGenerator.GetRandomNumberRange(0, this.computerList.Count - 1);
-				} while ((this.computerList[index].IsAlive == false) && (counter2 < 100));
-				if (counter2 >= 100)
+				} while ((this.computerList[index].IsAlive == false) && (attempts < 100));
+				if (attempts >= 100)
 				{
 					index = -1;
 					for (int i = 0; i < computerList.Count; i++)

@@ -81,8 +81,8 @@ namespace PaintableSimulator.Engine
             blockedFunctionCalls.Add("System.IO.Directory", new List<string>());
             blockedFunctionCalls["System.IO.Directory"].Add("*");
 
-            FileInfo stationStubFi = new FileInfo(Assembly.GetExecutingAssembly().Location);
-            DirectoryInfo dirInfo = stationStubFi.Directory;
+            FileInfo engineAssemblyFile = new FileInfo(Assembly.GetExecutingAssembly().Location);
+            DirectoryInfo dirInfo = engineAssemblyFile.Directory;
 
             pluginsDirectory = new DirectoryInfo(dirInfo.FullName + PluginsDirectory);
 

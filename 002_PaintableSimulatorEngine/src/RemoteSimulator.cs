@@ -285,10 +285,10 @@ namespace PaintableSimulator.Engine
 				throw new ArgumentException("The computer doesn't have the right constructor: Constructor(Uint)");
 			}
 
-			Object i;
+			Object instance;
 			try
 			{
-				i = c.Invoke(new Object[] { simulationSettings.MaximumNeighbourCount });
+				instance = c.Invoke(new Object[] { simulationSettings.MaximumNeighbourCount });
 			}
 			catch
 			{
@@ -296,7 +296,7 @@ namespace PaintableSimulator.Engine
 			}
 
 			SimpleComputerInfo si = new SimpleComputerInfo();
-			PaintableComputerBase pc = (PaintableComputerBase)i;
+			PaintableComputerBase pc = (PaintableComputerBase)instance;
 			si.Location = location;
 			si.ID = pc.ComputerId;
 			si.CompleteNeighboursIndices = new List<int>();
@@ -310,58 +310,58 @@ namespace PaintableSimulator.Engine
 				computerList.Add(pc);
 				info.computerCount++;
 				// The last entry is the new computer itself, so it is left out.
-				for (int i2 = 0; i2 < (computerInfoList.Count - 1); i2++)
+				for (int other = 0; other < (computerInfoList.Count - 1); other++)
 				{
-					if (PointIsInRadius(si.Location, computerInfoList[i2].Location, simulationSettings.WirelessRadius))
+					if (PointIsInRadius(si.Location, computerInfoList[other].Location, simulationSettings.WirelessRadius))
 					{
-						si.CompleteNeighboursIndices.Add(i2);
+						si.CompleteNeighboursIndices.Add(other);
 					}
 				}
 
 				// Each existing neighbour also gains the new computer. Its complete list is then
 				// re-sorted by squared distance, nearest first, before its capped list is rebuilt.
-				for (int i3 = 0; i3 < si.CompleteNeighboursIndices.Count; i3++)
+				for (int n = 0; n < si.CompleteNeighboursIndices.Count; n++)
 				{
-					SimpleComputerInfo pc2 = computerInfoList[si.CompleteNeighboursIndices[i3]];
-					pc2.CompleteNeighboursIndices.Add(newIndex);
-					int numberOfNeighbours = pc2.CompleteNeighboursIndices.Count;
-					for (int i10 = 0; i10 < numberOfNeighbours; i10++)
+					SimpleComputerInfo neighbour = computerInfoList[si.CompleteNeighboursIndices[n]];
+					neighbour.CompleteNeighboursIndices.Add(newIndex);
+					int numberOfNeighbours = neighbour.CompleteNeighboursIndices.Count;
+					for (int a = 0; a < numberOfNeighbours; a++)
 					{
-						for (int i11 = (i10 + 1); i11 < numberOfNeighbours; i11++)
+						for (int b = (a + 1); b < numberOfNeighbours; b++)
 						{
-							Point pt1 = computerInfoList[pc2.CompleteNeighboursIndices[i11]].Location;
-							Point pt2 = computerInfoList[pc2.CompleteNeighboursIndices[i10]].Location;
-							if (ComputerDistance(pc2.Location, pt1) < ComputerDistance(pc2.Location, pt2))
+							Point pt1 = computerInfoList[neighbour.CompleteNeighboursIndices[b]].Location;
+							Point pt2 = computerInfoList[neighbour.CompleteNeighboursIndices[a]].Location;
+							if (ComputerDistance(neighbour.Location, pt1) < ComputerDistance(neighbour.Location, pt2))
 							{
-								int tmp = pc2.CompleteNeighboursIndices[i11];
-								pc2.CompleteNeighboursIndices[i11] = pc2.CompleteNeighboursIndices[i10];
-								pc2.CompleteNeighboursIndices[i10] = tmp;
+								int tmp = neighbour.CompleteNeighboursIndices[b];
+								neighbour.CompleteNeighboursIndices[b] = neighbour.CompleteNeighboursIndices[a];
+								neighbour.CompleteNeighboursIndices[a] = tmp;
 							}
 						}
 					}
-					pc2.NeighboursIndices.Clear();
-					uint i6 = Convert.ToUInt32(pc2.CompleteNeighboursIndices.Count);
-					if (i6 > simulationSettings.MaximumNeighbourCount)
+					neighbour.NeighboursIndices.Clear();
+					uint capped = Convert.ToUInt32(neighbour.CompleteNeighboursIndices.Count);
+					if (capped > simulationSettings.MaximumNeighbourCount)
 					{
-						i6 = simulationSettings.MaximumNeighbourCount;
+						capped = simulationSettings.MaximumNeighbourCount;
 					}
-					for (int i7 = 0; i7 < (int)i6; i7++)
+					for (int k = 0; k < (int)capped; k++)
 					{
-						pc2.NeighboursIndices.Add(pc2.CompleteNeighboursIndices[i7]);
+						neighbour.NeighboursIndices.Add(neighbour.CompleteNeighboursIndices[k]);
 					}
 				}
 
 				// Its own complete list is sorted nearest first too, so the cap keeps the nearest.
 				si.CompleteNeighboursIndices.Sort(delegate(int a, int b) { return ComputerDistance(si.Location, computerInfoList[a].Location).CompareTo(ComputerDistance(si.Location, computerInfoList[b].Location)); });
 				si.NeighboursIndices.Clear();
-				uint i4 = simulationSettings.MaximumNeighbourCount;
+				uint ownCapped = simulationSettings.MaximumNeighbourCount;
 				if (si.CompleteNeighboursIndices.Count <= simulationSettings.MaximumNeighbourCount)
 				{
-					i4 = Convert.ToUInt32(si.CompleteNeighboursIndices.Count);
+					ownCapped = Convert.ToUInt32(si.CompleteNeighboursIndices.Count);
 				}
-				for (int i5 = 0; i5 < i4; i5++)
+				for (int k = 0; k < ownCapped; k++)
 				{
-					si.NeighboursIndices.Add(si.CompleteNeighboursIndices[i5]);
+					si.NeighboursIndices.Add(si.CompleteNeighboursIndices[k]);
 				}
 
 				if (EngineLog.IsInfoEnabled)
@@ -910,7 +910,7 @@ namespace PaintableSimulator.Engine
 			if (info.Communication.pendingPacketCount > 0)
 			{
 				//Peek uzima prvo dostupan paket iz reda za cekanje i simulira kasnjenje radio veze
-				RadioPacket r = (RadioPacket)pendingRadioPackets.Peek();
+				RadioPacket r = pendingRadioPackets.Peek();
 				// Every packet gets SendAfterTick = tick + RadioLinkDelay, with a fixed delay and
 				// a rising tick. The queue is therefore ordered by send time, and it is enough to
 				// look at the front. A packet from tick t goes out at the start of tick t + delay,
@@ -946,7 +946,7 @@ namespace PaintableSimulator.Engine
 					{
 						break;
 					}						
-					r = (RadioPacket)pendingRadioPackets.Peek();
+					r = pendingRadioPackets.Peek();
 				}
 
 				info.Communication.pendingPacketCount = Convert.ToUInt32(pendingRadioPackets.Count);
@@ -1014,7 +1014,7 @@ namespace PaintableSimulator.Engine
 		///Za sad: Polumer oko svakog računara gledajući po susedima, a u buducnosti će se susedi porediti po polarnoj lokaciji za svaku lokaciju posebno
 		private uint DoCircle(SimpleComputerInfo pc, int[,] wallIndexMatrice, Point LeftRight, Size WallBoundaries, int size)
 		{
-			uint nsize = Convert.ToUInt32(pc.NeighboursIndices.Count);
+			uint previousCount = Convert.ToUInt32(pc.NeighboursIndices.Count);
 			// From here size is one less than the ring side, so each loop from start to start +
 			// size covers exactly one side.
 			size--;
@@ -1084,7 +1084,7 @@ namespace PaintableSimulator.Engine
 					}
 				}
 			}
-			return Convert.ToUInt32(pc.NeighboursIndices.Count)-nsize;
+			return Convert.ToUInt32(pc.NeighboursIndices.Count)-previousCount;
 		}
 
 		/// <summary>
@@ -1112,7 +1112,7 @@ namespace PaintableSimulator.Engine
 			Point p = new Point();
 			p.X = 0;
 			p.Y = 0;
-			uint j1=0;
+			uint totalNeighbours=0;
 
 			for (int i = 0; i < computerInfoList.Count; i++)
 			{
@@ -1146,9 +1146,9 @@ namespace PaintableSimulator.Engine
 					pc.NeighboursIndices.RemoveRange(Convert.ToInt32(SimulationSettings.MaximumNeighbourCount), Convert.ToInt32((pc.NeighboursIndices.Count - SimulationSettings.MaximumNeighbourCount)));
 				}
 				
-				j1 += Convert.ToUInt32(pc.NeighboursIndices.Count);
+				totalNeighbours += Convert.ToUInt32(pc.NeighboursIndices.Count);
 			}
-			return j1;
+			return totalNeighbours;
 		}
 		/// <summary>
 		/// Returns the paintable computer with the given index

@@ -88,7 +88,7 @@ namespace PaintableSimulator.Engine.PaintableComputers
 
 		#region constructors
 		public GenericPaintableComputer()
-			: this(16)
+			: this(DEFAULT_MAXIMUMNEIGHBOURCOUNT)
 		{
 		}
 
@@ -688,7 +688,7 @@ namespace PaintableSimulator.Engine.PaintableComputers
 			{
 				// 1700 ticks is 850 cycles, about 50 missed forced resends. Removal shifts the
 				// indices of later mirrors.
-				if( internalClock - mirroredHomepages[i].ArrivedOnTick > ( 17 * 100 ) )
+				if( internalClock - mirroredHomepages[i].ArrivedOnTick > ( homePageResendPeriod * 100 ) )
 				{
 					mirroredHomepages.RemoveAt( i );
 				}

@@ -47,9 +47,7 @@ namespace PaintableSimulator.Engine.PaintableComputers.Sensors
 			    Math.Sqrt(Math.Pow(lightSourceX - location.X, 2) +
 			              Math.Pow(lightSourceY - location.Y, 2));
 
-			double scorpionpressure = MAXIMUMPRESSURE / distance;
-
-			return scorpionpressure;
+			return MAXIMUMPRESSURE / distance;
 		}
 	}
 }

@@ -16,7 +16,7 @@ namespace PaintableSimulator.Engine.PaintableComputers.Sensors
 		readonly Type[] usesDataFeeders = new Type[1] { typeof(AntWalkerDataFeeder) };
 		private double pressure;
 		
-		public PressureSensorComputer() : this(16) {}
+		public PressureSensorComputer() : this(DEFAULT_MAXIMUMNEIGHBOURCOUNT) {}
 
 		/// <summary>
 		/// Default constructor

@@ -20,7 +20,7 @@ namespace PaintableSimulator.Engine.PaintableComputers.Sensors
 		/// <summary>
 		/// Default constructor
 		/// </summary>
-		public TemperatureSensorPaintableComputer() : base(16)
+		public TemperatureSensorPaintableComputer() : base(DEFAULT_MAXIMUMNEIGHBOURCOUNT)
 		{
 			// Both constructors register the entry, so the key is present before the first Cycle
 			// posts a reading.
