@@ -1,4 +1,3 @@
-using System.Collections;
 using PaintableSimulator.Engine.PaintableComputers.OperatingSystem;
 
 namespace PaintableSimulator.Programs
@@ -25,9 +24,9 @@ namespace PaintableSimulator.Programs
                     // Only entries with at least 16 items are read, and the colour is taken from
                     // index 15; the last matching entry wins.
                     if (homepage.KeyList[i] == processFragmentId &&
-                        ((ArrayList)homepage.DataList[i]).Count >= 16)
+                        homepage.DataList[i].Count >= 16)
                     {
-                        colorFromProgram = (System.Drawing.Color)((ArrayList)homepage.DataList[i])[15];
+                        colorFromProgram = (System.Drawing.Color)homepage.DataList[i][15];
                     }  // end if
                 }  // end for
             }

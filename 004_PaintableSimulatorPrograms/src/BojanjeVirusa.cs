@@ -1,4 +1,3 @@
-using System.Collections;
 using System.Drawing;
 using PaintableSimulator.Engine;
 using PaintableSimulator.Engine.PaintableComputers.OperatingSystem;
@@ -14,7 +13,7 @@ namespace PaintableSimulator.Programs
                 // Red for any node with a non-empty entry under this tag, green for every other
                 // node.
                 if (homepage.KeyList[pos] == MojVirus.MojVirus_Tag &&
-                    ((ArrayList)homepage.DataList[pos]).Count > 0)
+                    homepage.DataList[pos].Count > 0)
                 {
                     return System.Drawing.Color.Red;
                 }

@@ -1,5 +1,4 @@
 using System;
-using System.Collections;
 using System.Drawing;
 
 using PaintableSimulator.Engine.PaintableComputers.OperatingSystem;
@@ -21,9 +20,9 @@ namespace PaintableSimulator.Programs
             for (int pos = 0; pos < homepage.Count; pos++)
             {
                 if (homepage.KeyList[pos] == Breadcrumb.Breadcrumb_Tag &&
-                    ((ArrayList)homepage.DataList[pos]).Count > 0)
+                    homepage.DataList[pos].Count > 0)
                 {
-                    int breadcrumbNumber = (Int32)((ArrayList)homepage.DataList[pos])[0];
+                    int breadcrumbNumber = (Int32)homepage.DataList[pos][0];
                     
                     // A node that raises the maximum keeps its current colour for this call; it is
                     // shaded only once another node has matched or passed it.

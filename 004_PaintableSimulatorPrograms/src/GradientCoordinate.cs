@@ -48,7 +48,7 @@ namespace PaintableSimulator.Programs
 				// Only the homepage entry keyed by the coordinate tunnel id is coloured; any other
 				// homepage stays WhiteSmoke.
 				for(int i=0; i<homepage.Count; i++)
-					if(homepage.KeyList[i]==680590156)
+					if(homepage.KeyList[i]==CoordinateTunnel.GradientId)
 					{
 						double minDistance=Double.MaxValue;
 						int minPallete=0;
@@ -58,10 +58,10 @@ namespace PaintableSimulator.Programs
 						// Each post is the array written by CoordinateTunnel: index 3 is the
 						// averaged distance, and at most slots 0 to 2 (one per anchor) are
 						// inspected.
-						for(j=0; j<3 && j<((System.Collections.ArrayList)homepage.DataList[i]).Count; j++)
-							if(((System.Collections.ArrayList)homepage.DataList[i])[j]!=null)
+						for(j=0; j<3 && j<homepage.DataList[i].Count; j++)
+							if(homepage.DataList[i][j]!=null)
 							{
-								distance=((double[])((System.Collections.ArrayList)homepage.DataList[i])[j])[3];
+								distance=((double[])homepage.DataList[i][j])[3];
 								if(minDistance>distance)
 								{
 									minDistance=distance;

@@ -25,7 +25,7 @@ namespace PaintableSimulator.Programs
 		{
 			Color result=Color.WhiteSmoke;
 			for(int i=0; i<homepage.Count; i++)
-					if(homepage.KeyList[i]==680590158)
+					if(homepage.KeyList[i]==CoordinateSeeker.GradientId)
 					{
 						result=pallete[3];
 					}
@@ -141,36 +141,36 @@ namespace PaintableSimulator.Programs
 		/// </summary>
 		public override void Update(byte remainingTimeslots)
 		{
-			// Stays -1 unless a neighbour is at least as close to the target as this node, in
-			// which case nothing is queued.
-			int minimumDistance=-1;
+			// The neighbour to move to; it stays -1, and nothing is queued, unless a neighbour is
+			// at least as close to the target as this node.
+			int nearestNeighbour=-1;
 			// Closeness is the Manhattan distance between this node's calculated X and Y and the
 			// two target coordinates.
-			int minimumDistanceY=System.Convert.ToInt32(Math.Abs((int)Api.GetPost(CoordinateCalculator.GradientId, 0)-Coordinate1));
-			int minimumDistanceZ=System.Convert.ToInt32(Math.Abs((int)Api.GetPost(CoordinateCalculator.GradientId, 1)-Coordinate2));
+			int minimumDistance1=Math.Abs((int)Api.GetPost(CoordinateCalculator.GradientId, 0)-Coordinate1);
+			int minimumDistance2=Math.Abs((int)Api.GetPost(CoordinateCalculator.GradientId, 1)-Coordinate2);
 			int ioCount=Api.GetIOSpaceCount();
 			for(int i=0; i<ioCount; i++)
 			{
 				// Only neighbours with both X and Y posted are compared.
 				if(Api.GetIOPostCount(i, CoordinateCalculator.GradientId)==2)
 				{
-					int distanceY=System.Convert.ToInt32(Math.Abs((int)Api.GetIOPost(i, CoordinateCalculator.GradientId, 0)-Coordinate1));
-					int distanceZ=System.Convert.ToInt32(Math.Abs((int)Api.GetIOPost(i, CoordinateCalculator.GradientId, 1)-Coordinate2));
+					int distance1=Math.Abs((int)Api.GetIOPost(i, CoordinateCalculator.GradientId, 0)-Coordinate1);
+					int distance2=Math.Abs((int)Api.GetIOPost(i, CoordinateCalculator.GradientId, 1)-Coordinate2);
 					// Ties count as closer, so the seeker can move onto an equally distant
 					// neighbour. The minimum is updated even for a neighbour already queued,
 					// though only one not yet queued is chosen.
-					if(distanceY+distanceZ<=minimumDistanceY+minimumDistanceZ)
+					if(distance1+distance2<=minimumDistance1+minimumDistance2)
 					{
-						minimumDistanceY=distanceY;
-						minimumDistanceZ=distanceZ;
+						minimumDistance1=distance1;
+						minimumDistance2=distance2;
 						if(!Api.IsQueuedForTransfer(i))
-							minimumDistance=i;
+							nearestNeighbour=i;
 					}
 				}
 			}
 			
-			if(minimumDistance>-1)
-				Api.QueueTransfer(minimumDistance);
+			if(nearestNeighbour>-1)
+				Api.QueueTransfer(nearestNeighbour);
 		}
 	}
 }

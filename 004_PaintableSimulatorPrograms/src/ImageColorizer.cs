@@ -1,7 +1,6 @@
 namespace PaintableSimulator.Programs
 {
     using System;
-    using System.Collections;
     using System.Collections.Generic;
     using System.Drawing;
     using PaintableSimulator.Engine;
@@ -92,19 +91,19 @@ namespace PaintableSimulator.Programs
                     double distance = Double.MaxValue;
                     int selectedIndex = 0;
                     //Gradient PortalID
-                    if (((ArrayList)homepage.DataList[i]).Count > gradientsCount)
+                    if (homepage.DataList[i].Count > gradientsCount)
                     {
-                        gradientsCount = ((ArrayList)homepage.DataList[i]).Count;
+                        gradientsCount = homepage.DataList[i].Count;
                     }
                     while (maximumReachedDistances.Count < gradientsCount)
                     {
                         maximumReachedDistances.Add(0.0);
                     }
 
-                    for (int j = 0; j < ((ArrayList)homepage.DataList[i]).Count; j++)
+                    for (int j = 0; j < homepage.DataList[i].Count; j++)
                     {
                         //Begin with 0.
-                        ImagePost post = (ImagePost)((ArrayList)homepage.DataList[i])[j];
+                        ImagePost post = (ImagePost)homepage.DataList[i][j];
 
                         if (distance > post.Distance)
                         {

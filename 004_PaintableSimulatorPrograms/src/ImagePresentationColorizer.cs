@@ -1,6 +1,5 @@
 namespace PaintableSimulator.Programs
 {
-    using System.Collections;
     using System.Drawing;
     using PaintableSimulator.Engine;
     using PaintableSimulator.Engine.PaintableComputers;
@@ -22,9 +21,9 @@ namespace PaintableSimulator.Programs
             {
                 // The first list with more than four entries has to hold a Color at index 4, the
                 // slot where Image posts its pixel.
-                if (((ArrayList)homepage.DataList[i]).Count > 4)
+                if (homepage.DataList[i].Count > 4)
                 {
-                    return (Color)((ArrayList)homepage.DataList[i])[4];
+                    return (Color)homepage.DataList[i][4];
                 }
             }
             return Color.White;

@@ -1,5 +1,4 @@
 using System;
-using System.Collections;
 using System.Collections.Generic;
 using System.Drawing;
 
@@ -104,15 +103,15 @@ namespace PaintableSimulator.Programs
                     double distance = Double.MaxValue;
                     int selectedIndex = 0;
                     //Gradient PortalID
-                    if (((ArrayList)homepage.DataList[i]).Count > gradientsCount)
+                    if (homepage.DataList[i].Count > gradientsCount)
                     {
-                        gradientsCount = ((ArrayList)homepage.DataList[i]).Count;
+                        gradientsCount = homepage.DataList[i].Count;
                     }
 
-                    for (int j = 0; j < ((ArrayList)homepage.DataList[i]).Count; j++)
+                    for (int j = 0; j < homepage.DataList[i].Count; j++)
                     {
                         //Begin with 0.
-                        PrimeNumberPost post = (PrimeNumberPost)((ArrayList)homepage.DataList[i])[j];
+                        PrimeNumberPost post = (PrimeNumberPost)homepage.DataList[i][j];
 
                         //If there exists atleast 1 colored fragment we will return color of that fragment
                         if(post.bojaFragmenta!=Color.Black)

@@ -21,12 +21,12 @@ namespace PaintableSimulator.Programs
 
         /// <summary>
         /// Posts are addressed by these slots; slot 2 is never written, and the colorizer reads
-        /// slot 4 by its number.
+        /// the current round colour.
         /// </summary>
         private const int ACTION_KEY = 0;
         private const int PULSING_FROM_ZERO_KEY = 1;
         private const int CURRENT_ROUND_ID_KEY = 3;
-        private const int CURRENT_ROUND_COLOR_KEY = 4;
+        internal const int CURRENT_ROUND_COLOR_KEY = 4;
         private const int DELAY_TO_WAIT_SAVE_KEY = 5;
         private const int DELAY_TO_WAIT_KEY = 6;
         private const int LAST_ROUND_ID_KEY = 7;

@@ -16,8 +16,7 @@ namespace PaintableSimulator.Programs
                 if (homepage.KeyList[i] == Pulsator.PulsatorFingerprint
                     && homepage.DataList[i].Count > 0)
                 {
-                    // Index 4 is the current round color slot, matching CURRENT_ROUND_COLOR_KEY.
-                    return (Color)homepage.DataList[i][4];
+                    return (Color)homepage.DataList[i][Pulsator.CURRENT_ROUND_COLOR_KEY];
                 }
             }
             return Color.WhiteSmoke;

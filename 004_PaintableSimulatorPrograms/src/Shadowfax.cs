@@ -233,21 +233,21 @@ namespace PaintableSimulator.Programs
                 }
                 else if (state == ShadowFaxInitiatorState.enlightment)  // waiting for Brightness
                 {
-                    int width = (int)this.Api.GetPost(this.ProcessFragmentId, 6);
-                    width++;
-                    this.Api.PostEntry(this.ProcessFragmentId, 6, width);
+                    int ticks = (int)this.Api.GetPost(this.ProcessFragmentId, 6);
+                    ticks++;
+                    this.Api.PostEntry(this.ProcessFragmentId, 6, ticks);
 
                     // After TimeoutSearch ticks with no answer, the search is restarted from
                     // BrandNew; after more than RetriesCount restarts the initiator stops in Dead,
                     // which Update treats as an unknown state and uninstalls.
-                    if (width > TimeoutSearch)      // Waiting for Brightness
+                    if (ticks > TimeoutSearch)      // Waiting for Brightness
                     {
-                        int nothing = (int)this.Api.GetPost(this.ProcessFragmentId, 7);
-                        nothing++;
-                        this.Api.PostEntry(this.ProcessFragmentId, 7, nothing);
+                        int retries = (int)this.Api.GetPost(this.ProcessFragmentId, 7);
+                        retries++;
+                        this.Api.PostEntry(this.ProcessFragmentId, 7, retries);
                         
                         // too many repeating without seeing any Brightness
-                        if (nothing > RetriesCount)
+                        if (retries > RetriesCount)
                         {
                             this.Api.PostEntry(this.ProcessFragmentId, 1, "Initiator:Dead");
                             return;
@@ -328,22 +328,22 @@ namespace PaintableSimulator.Programs
                 }
                 else if (state == ShadowFaxInitiatorState.waiting)  // initiating Waiting
                 {
-                    int width = (int)this.Api.GetPost(this.ProcessFragmentId, 6);
-                    width++;
-                    this.Api.PostEntry(this.ProcessFragmentId, 6, width);
+                    int ticks = (int)this.Api.GetPost(this.ProcessFragmentId, 6);
+                    ticks++;
+                    this.Api.PostEntry(this.ProcessFragmentId, 6, ticks);
 
                     // After a timeout the initiator goes back to Brightness, which sends the
                     // message again under the next number.
-                    if (width > TimeoutSearch)
+                    if (ticks > TimeoutSearch)
                     {
                         state = ShadowFaxInitiatorState.brightness;
 
-                        int nothing = (int)this.Api.GetPost(this.ProcessFragmentId, 7);
-                        nothing++;
-                        this.Api.PostEntry(this.ProcessFragmentId, 7, nothing);
+                        int retries = (int)this.Api.GetPost(this.ProcessFragmentId, 7);
+                        retries++;
+                        this.Api.PostEntry(this.ProcessFragmentId, 7, retries);
                         
                         // too many repeating without seeing any more Answer
-                        if (nothing > RetriesCount)
+                        if (retries > RetriesCount)
                         {
                             this.Api.QueueUninstall();
                             return;
@@ -419,12 +419,12 @@ namespace PaintableSimulator.Programs
                 {
                     // Slot 6 starts at TimeoutWait; the listener leaves once it counts below zero
                     // without hearing its own name on any channel.
-                    int width = (int)this.Api.GetPost(this.ProcessFragmentId, 6);
-                    width--;
-                    this.Api.PostEntry(this.ProcessFragmentId, 6, width);
+                    int countdown = (int)this.Api.GetPost(this.ProcessFragmentId, 6);
+                    countdown--;
+                    this.Api.PostEntry(this.ProcessFragmentId, 6, countdown);
 
 
-                    if (width < 0)
+                    if (countdown < 0)
                     {
                         this.Api.QueueUninstall();
                         return;

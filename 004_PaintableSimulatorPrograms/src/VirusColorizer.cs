@@ -1,5 +1,4 @@
 using System.Drawing;
-using System.Collections;
 using PaintableSimulator.Engine.PaintableComputers.OperatingSystem;
 
 namespace PaintableSimulator.Programs
@@ -12,7 +11,7 @@ namespace PaintableSimulator.Programs
             for (int pos = 0; pos < homepage.Count; pos++)
             {
                 if (homepage.KeyList[pos] == Virus.Virus_Tag &&
-                    ((ArrayList)homepage.DataList[pos]).Count != 0)
+                    homepage.DataList[pos].Count != 0)
                 {
                     return System.Drawing.Color.Red;
                 }

@@ -27,25 +27,25 @@ namespace PaintableSimulator.Programs
 		{
 			Color result=Color.WhiteSmoke;
 			for(int i=0; i<homepage.Count; i++)
-					if(homepage.KeyList[i]==680590157)
+					if(homepage.KeyList[i]==CoordinateCalculator.GradientId)
 					{
 						// Post count shows progress: none yet, only X, or both X and Y posted by
 						// CoordinateCalculator.
-						switch(((System.Collections.ArrayList)homepage.DataList[i]).Count)
+						switch(homepage.DataList[i].Count)
 						{
 							case 0:
 								return Color.DarkBlue;
 							case 1:
 								return Color.LemonChiffon;
 							case 2:
-								int x=(int)((System.Collections.ArrayList)homepage.DataList[i])[0];
-								int y=(int)((System.Collections.ArrayList)homepage.DataList[i])[1];
+								int x=(int)homepage.DataList[i][0];
+								int y=(int)homepage.DataList[i][1];
 								// (-1, -1) is the value Trilaterate returns when every ordering
 								// fails.
 								if(x<0 || y<0) return Color.White;
 								// Diagonal bands: nodes with the same X + Y share a colour,
 								// cycling through the seven entries.
-								return pallete[System.Convert.ToInt32(Math.Abs((x+y)%pallete.Length))];
+								return pallete[Math.Abs((x+y)%pallete.Length)];
 							
 						}
 					}
@@ -98,7 +98,7 @@ namespace PaintableSimulator.Programs
 			return new Point(-1, -1);
 		}
 		
-		bool CalculatePoint(Point p1, double d1, Point p2, double d2, Point p3, double d3, ref Point eksvai)
+		bool CalculatePoint(Point p1, double d1, Point p2, double d2, Point p3, double d3, ref Point point)
 		{
 			double x, x1, x2, y, y1, y2;
 			double r, r1, r2;
@@ -193,8 +193,8 @@ namespace PaintableSimulator.Programs
 			// when the circles do not meet; that is reported as failure.
 			try
 			{
-				eksvai.X=Convert.ToInt32(ResponseX);
-				eksvai.Y=Convert.ToInt32(ResponseY);
+				point.X=Convert.ToInt32(ResponseX);
+				point.Y=Convert.ToInt32(ResponseY);
 				return true;
 			}
 			catch
@@ -213,22 +213,22 @@ namespace PaintableSimulator.Programs
 			
 			// Slot 5 of the tunnel posts holds the hop-to-coordinate ratio, turning each anchor's
 			// averaged hop distance into a radius.
-			double ioSpaceQuery=(double)Api.GetPost(680590156, 5);
+			double ratio=(double)Api.GetPost(CoordinateTunnel.GradientId, 5);
 
-			double d1 = ((double[])Api.GetPost(680590156, 0))[3] * ioSpaceQuery;
-			double d2 = ((double[])Api.GetPost(680590156, 1))[3] * ioSpaceQuery;
-			double d3 = ((double[])Api.GetPost(680590156, 2))[3] * ioSpaceQuery;
+			double d1 = ((double[])Api.GetPost(CoordinateTunnel.GradientId, 0))[3] * ratio;
+			double d2 = ((double[])Api.GetPost(CoordinateTunnel.GradientId, 1))[3] * ratio;
+			double d3 = ((double[])Api.GetPost(CoordinateTunnel.GradientId, 2))[3] * ratio;
 
-			double x1 = ((double[])Api.GetPost(680590156, 0))[4];
-			double y1 = ((double[])Api.GetPost(680590156, 0))[5];
+			double x1 = ((double[])Api.GetPost(CoordinateTunnel.GradientId, 0))[4];
+			double y1 = ((double[])Api.GetPost(CoordinateTunnel.GradientId, 0))[5];
             Point p1 = new Point(Convert.ToInt32(x1), Convert.ToInt32(y1));
 
-			double x2 = ((double[])Api.GetPost(680590156, 1))[4];
-			double y2 = ((double[])Api.GetPost(680590156, 1))[5];
+			double x2 = ((double[])Api.GetPost(CoordinateTunnel.GradientId, 1))[4];
+			double y2 = ((double[])Api.GetPost(CoordinateTunnel.GradientId, 1))[5];
 			Point p2 = new Point(Convert.ToInt32(x2), Convert.ToInt32(y2));
 
-			double x3 = ((double[])Api.GetPost(680590156, 2))[4];
-            double y3 = ((double[])Api.GetPost(680590156, 2))[5];
+			double x3 = ((double[])Api.GetPost(CoordinateTunnel.GradientId, 2))[4];
+            double y3 = ((double[])Api.GetPost(CoordinateTunnel.GradientId, 2))[5];
 			Point p3 = new Point(Convert.ToInt32(x3), Convert.ToInt32(y3));
 
 			Point result = Trilaterate(p1, d1, p2, d2, p3, d3);
