@@ -13,8 +13,8 @@ namespace PaintableSimulator.GUI.Standard
         public static uint GetFPS(ulong TickCount)
         {
             DateTime now = System.DateTime.Now;
-            // Seconds since the last renew, from 100 ns ticks.
-            float d = Convert.ToSingle((now.Ticks - LastUpdateTime.Ticks) / 10000000.0f);
+            // Seconds since the last renew.
+            float d = (now.Ticks - LastUpdateTime.Ticks) / (float)TimeSpan.TicksPerSecond;
 
             if (d >= 1)
             {
@@ -34,7 +34,7 @@ namespace PaintableSimulator.GUI.Standard
         public static bool SecondGone()
         {
             DateTime now = System.DateTime.Now;
-            float d = Convert.ToSingle((now.Ticks - LastUpdateTime.Ticks) / 10000000.0f);
+            float d = (now.Ticks - LastUpdateTime.Ticks) / (float)TimeSpan.TicksPerSecond;
 
             // Strictly over one second, while GetFPS renews at exactly one.
             return (d > 1);

@@ -33,7 +33,7 @@ namespace PaintableSimulator.GUI.Standard
         {
             try
             {
-                bool temp;
+                bool doWork;
                 do
                 {
                     // Clearing DoCallDelegate pauses refreshing while the loop keeps running.
@@ -48,10 +48,10 @@ namespace PaintableSimulator.GUI.Standard
                     }
                     // DoWork is read before the sleep, so clearing it still allows one more 20 ms
                     // pass.
-                    temp = info.DoWork;
+                    doWork = info.DoWork;
                     Thread.Sleep(20);
                 }
-                while (temp == true);
+                while (doWork == true);
             }
             catch (Exception)
             {

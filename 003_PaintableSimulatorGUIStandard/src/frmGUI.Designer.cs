@@ -1432,7 +1432,7 @@ namespace PaintableSimulator.GUI.Standard
             this.tabSensorInsertType.SelectedIndex = 0;
             this.tabSensorInsertType.Size = new System.Drawing.Size(288, 203);
             this.tabSensorInsertType.TabIndex = 6;
-            this.tabSensorInsertType.SelectedIndexChanged += new System.EventHandler(this.tabControl3_SelectedIndexChanged);
+            this.tabSensorInsertType.SelectedIndexChanged += new System.EventHandler(this.tabSensorInsertType_SelectedIndexChanged);
             // 
             // tabPage5
             // 

@@ -12,7 +12,6 @@ using PaintableSimulator.Engine.PaintableComputers;
 using PaintableSimulator.Engine.PaintableComputers.Sensors;
 using PaintableSimulator.Engine.PaintableComputers.OperatingSystem;
 using System.Reflection;
-using System.Collections;
 using System.IO;
 
 
@@ -81,8 +80,7 @@ namespace PaintableSimulator.GUI.Standard
         
         private void DrawAndPaint()
         {
-            List<Color> colorizedHomepages = null;
-            colorizedHomepages = simulator.ColorizeHomepages(internalColorizer);
+            List<Color> colorizedHomepages = simulator.ColorizeHomepages(internalColorizer);
             this.display.DoDraw(simulator.CustomComputerList, colorizedHomepages, internalForceDraw);
 
             if (internalForceDraw)
@@ -705,15 +703,15 @@ namespace PaintableSimulator.GUI.Standard
                 {
                     string strFormat = "ProcessFragment = {0}";
                     TreeNode tnChild = new TreeNode(string.Format(strFormat, hp.KeyList[i].ToString("X")));
-                    // Each homepage key maps to an ArrayList of POST values. The casts assume that
-                    // shape. Array values get one child node per element.
-                    for (int j = 0; j < ((ArrayList)hp[hp.KeyList[i]]).Count; j++)
+                    // Each homepage key maps to a list of POST values. Array values get one child
+                    // node per element.
+                    for (int j = 0; j < hp[hp.KeyList[i]].Count; j++)
                     {
                         strFormat = "POST_{0} = {1}";
                         string strTemp = null;
-                        if (((ArrayList)hp[hp.KeyList[i]])[j] != null)
+                        if (hp[hp.KeyList[i]][j] != null)
                         {
-                                strTemp = string.Format(strFormat, j, ((ArrayList)hp[hp.KeyList[i]])[j].ToString());
+                                strTemp = string.Format(strFormat, j, hp[hp.KeyList[i]][j].ToString());
                         }
                         else
                         {
@@ -721,11 +719,11 @@ namespace PaintableSimulator.GUI.Standard
                         }
 
                         TreeNode tnSubChild = new TreeNode(strTemp);
-                        if (((ArrayList)hp[hp.KeyList[i]])[j] != null)
+                        if (hp[hp.KeyList[i]][j] != null)
                         {                            
-                            if (((ArrayList)hp[hp.KeyList[i]])[j] is System.Array)
+                            if (hp[hp.KeyList[i]][j] is System.Array)
                             {
-                                System.Array aTmp = ((System.Array)(((ArrayList)hp[hp.KeyList[i]])[j]));
+                                System.Array aTmp = ((System.Array)(hp[hp.KeyList[i]][j]));
                                 for (int k = 0; k < aTmp.Length; k++)
                                 {
                                     tnSubChild.Nodes.Add(new TreeNode(aTmp.GetValue(k).ToString()));
@@ -739,11 +737,10 @@ namespace PaintableSimulator.GUI.Standard
             }
         }
         /// <summary>
-        /// Returns true when both trees have identical child texts at every depth. Despite the
-        /// name, true means the trees match. Differing child counts or any differing text give
-        /// false.
+        /// Returns true when both trees have identical child texts at every depth. Differing
+        /// child counts or any differing text give false.
         /// </summary>
-        private bool MustreRedraw(TreeNode node1, TreeNode node2)
+        private bool TreesMatch(TreeNode node1, TreeNode node2)
         {
             bool result = true;
             if (node1.GetNodeCount(false) == node2.GetNodeCount(false))
@@ -755,7 +752,7 @@ namespace PaintableSimulator.GUI.Standard
                         result = false;
                         break;
                     }
-                    if (!MustreRedraw(node1.Nodes[i], node2.Nodes[i]))
+                    if (!TreesMatch(node1.Nodes[i], node2.Nodes[i]))
                     {
                         result = false;
                         break;
@@ -812,7 +809,7 @@ namespace PaintableSimulator.GUI.Standard
             {
                 shown.Nodes.Add((TreeNode)node.Clone());
             }
-            if (!MustreRedraw(shown, nodes))
+            if (!TreesMatch(shown, nodes))
             {
                 tree.Nodes.Clear();
                 while (nodes.Nodes.Count > 0)
@@ -1119,9 +1116,7 @@ namespace PaintableSimulator.GUI.Standard
                     List<bool> poslijeBrisanja = new List<bool>();
                     for (int i = 0; i < simulator.CustomComputerList.Count; i++)
                     {
-                        bool tmpLogic = false;
-                        tmpLogic = simulator.CustomComputerList[i].IsAlive;
-                        poslijeBrisanja.Add(tmpLogic);
+                        poslijeBrisanja.Add(simulator.CustomComputerList[i].IsAlive);
                     }
                     listaStanja.Add(new UndoDeleteList(poslijeBrisanja));
                 }
@@ -1135,9 +1130,7 @@ namespace PaintableSimulator.GUI.Standard
                 List<bool> izbrisani = new List<bool>();
                 for (int i = 0; i < simulator.CustomComputerList.Count; i++)
                 {
-                    bool tmpLogic = false;
-                    tmpLogic = simulator.CustomComputerList[i].IsAlive;
-                    izbrisani.Add(tmpLogic);
+                    izbrisani.Add(simulator.CustomComputerList[i].IsAlive);
                 }
                 listaStanja.Add(new UndoDeleteList(izbrisani));
                 if (this.display != null)
@@ -1434,7 +1427,7 @@ namespace PaintableSimulator.GUI.Standard
 
         }
 
-        private void tabControl3_SelectedIndexChanged(object sender, EventArgs e)
+        private void tabSensorInsertType_SelectedIndexChanged(object sender, EventArgs e)
         {
             if (this.tabSensorInsertType.SelectedTab != this.tabRandomInsertSensors)
             {
