@@ -677,10 +677,10 @@ namespace PaintableSimulator.SmartClient
 
 
             // For example, 57 computers give (int)5.7, so 5 are removed.
-            int radius = (int)(completeComputerDataList.Count * 0.10);
+            int removeCount = (int)(completeComputerDataList.Count * 0.10);
 
             List<int> pronadjeni = new List<int>();
-            for (int cntr = 0; cntr < radius; cntr++)
+            for (int cntr = 0; cntr < removeCount; cntr++)
             {
                 // Next(Count) returns 0 to Count - 1, so any computer can be chosen.
                 int pronadjeni_broj=rnd.Next(completeComputerDataList.Count);
@@ -734,10 +734,10 @@ namespace PaintableSimulator.SmartClient
 
 
             // For example, 57 computers give (int)17.1, so 17 are removed.
-            int radius = (int)(completeComputerDataList.Count * 0.30);
+            int removeCount = (int)(completeComputerDataList.Count * 0.30);
 
             List<int> pronadjeni = new List<int>();
-            for (int cntr = 0; cntr < radius; cntr++)
+            for (int cntr = 0; cntr < removeCount; cntr++)
             {
                 int pronadjeni_broj=rnd.Next(completeComputerDataList.Count);
 
@@ -863,7 +863,7 @@ namespace PaintableSimulator.SmartClient
 
                 // pomjeraj u odnosu na donji lijevi cosak
                 int moveX = -displayInfo.DisplayOffset.X - (diffwidth / 2);
-                int moveY = -displayInfo.DisplayOffset.Y - (diffheight / 2); ;
+                int moveY = -displayInfo.DisplayOffset.Y - (diffheight / 2);
 
 
                 // Translate comes before scale, so the offset is in screen pixels and is not
@@ -1025,7 +1025,7 @@ namespace PaintableSimulator.SmartClient
 
             // pomjeraj u odnosu na donji lijevi cosak
             int moveX = -displayInfo.DisplayOffset.X - (diffwidth / 2);
-            int moveY = -displayInfo.DisplayOffset.Y - (diffheight / 2); ;
+            int moveY = -displayInfo.DisplayOffset.Y - (diffheight / 2);
 
 
             graphics.TranslateTransform(moveX, moveY);
@@ -1352,10 +1352,10 @@ namespace PaintableSimulator.SmartClient
                 roundSelectorCenterPoints.Add(center);
                 for (int l = 0; l < completeComputerDataList.Count; l++)
                 {
-                    Point mvalue = completeComputerDataList[l].Location;
+                    Point location = completeComputerDataList[l].Location;
 
                     // distance between the two points
-                    double distance = Math.Sqrt(Math.Pow(mvalue.X - center.X, 2) + Math.Pow(mvalue.Y - center.Y, 2));
+                    double distance = Math.Sqrt(Math.Pow(location.X - center.X, 2) + Math.Pow(location.Y - center.Y, 2));
 
                     // Distance is truncated before the comparison, so a computer 20.9 units away
                     // still counts for radius 20.
@@ -1440,17 +1440,17 @@ namespace PaintableSimulator.SmartClient
 
                     // Strict comparisons leave out computers exactly on an edge, and a drag of
                     // zero width or height selects nothing.
-                    bool x3 = ((squareSelectorStartPoint.X > selectorCurrentPoint.X) && (selectorCurrentPoint.X < pProvjere.X) && (pProvjere.X < squareSelectorStartPoint.X)) ||
+                    bool insideX = ((squareSelectorStartPoint.X > selectorCurrentPoint.X) && (selectorCurrentPoint.X < pProvjere.X) && (pProvjere.X < squareSelectorStartPoint.X)) ||
                               ((squareSelectorStartPoint.X < selectorCurrentPoint.X) && (squareSelectorStartPoint.X < pProvjere.X) && (pProvjere.X < selectorCurrentPoint.X));
 
-                    bool y4 = ((squareSelectorStartPoint.Y > selectorCurrentPoint.Y) && (selectorCurrentPoint.Y < pProvjere.Y) && (pProvjere.Y < squareSelectorStartPoint.Y)) ||
+                    bool insideY = ((squareSelectorStartPoint.Y > selectorCurrentPoint.Y) && (selectorCurrentPoint.Y < pProvjere.Y) && (pProvjere.Y < squareSelectorStartPoint.Y)) ||
                               ((squareSelectorStartPoint.Y < selectorCurrentPoint.Y) && (squareSelectorStartPoint.Y < pProvjere.Y) && (pProvjere.Y < selectorCurrentPoint.Y));
 
 
 
-                    if (x3)
+                    if (insideX)
                     {
-                        if (y4)
+                        if (insideY)
                         {
                             pronadjeni.Add(l);
 
@@ -1582,7 +1582,7 @@ namespace PaintableSimulator.SmartClient
         /// </summary>
         private bool PointInPoligon(Point p, List<Point> poly)
         {
-            int j = 0;
+            int crossings = 0;
 
             for (int i = 0; i < poly.Count; i++)
             {
@@ -1598,11 +1598,11 @@ namespace PaintableSimulator.SmartClient
                     // if the crossing lies to the right of p.
                     if (p.X < poly[i].X + vt * (poly[(i + 1) % poly.Count].X - poly[i].X))
                     {
-                        j++;
+                        crossings++;
                     }
                 }
             }
-            return j % 2 == 1;
+            return crossings % 2 == 1;
         }
 
 
