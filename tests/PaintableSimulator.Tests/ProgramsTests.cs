@@ -271,16 +271,18 @@ namespace PaintableSimulator.Tests
         /// <summary>
         /// The three anchors of Coordinate Tunnel, laid one after the other as the comments of
         /// the program ask: First at the top left (0, 0), Second at the top right (12, 0), Third
-        /// at the bottom left, whose coordinates the program works out. The Second is laid before
-        /// the First's field reaches it, so its updates fail until the field comes.
+        /// at the bottom left, whose coordinates the program works out. With no steps before the
+        /// Second, it is laid before the First's field reaches it, so its updates fail until the
+        /// field comes; after 100 steps the field has settled and the hops between them are the fewest.
         /// </summary>
-        static RemoteSimulator CoordinateTunnel(out int[] anchors)
+        static RemoteSimulator CoordinateTunnel(out int[] anchors, int stepsBeforeSecond)
         {
             RemoteSimulator wall = Wall.Remote(60);
             List<SimpleComputerInfo> computers = wall.ComputerList;
             Func<Func<Point, int>, int> corner = measure => Enumerable.Range(0, computers.Count).OrderBy(i => measure(computers[i].Location)).First();
             anchors = new[] { corner(p => p.X + p.Y), corner(p => p.Y - p.X), corner(p => p.X - p.Y) };
             wall.InvadeComputer(anchors[0], Wall.Program(wall, "Coordinate Tunnel", "Tip", "First", "GradientId1", 1, "GradientId2", 1, "StartPoint", new Point(0, 0)));
+            Wall.Steps(wall, stepsBeforeSecond);
             wall.InvadeComputer(anchors[1], Wall.Program(wall, "Coordinate Tunnel", "Tip", "Second", "GradientId1", 2, "GradientId2", 2, "StartPoint", new Point(12, 0)));
             Wall.Steps(wall, 100);
             wall.InvadeComputer(anchors[2], Wall.Program(wall, "Coordinate Tunnel", "Tip", "Third", "GradientId1", 3, "GradientId2", 3));
@@ -292,8 +294,12 @@ namespace PaintableSimulator.Tests
         public void CoordinateTunnelCountsHopsToEachAnchorAndScalesThemToCoordinates()
         {
             int[] anchors;
-            RemoteSimulator wall = CoordinateTunnel(out anchors);
+            RemoteSimulator wall = CoordinateTunnel(out anchors, 0);
             int[][] hops = anchors.Select(anchor => Hops(wall, anchor)).ToArray();
+            // The Second anchor posts the hops of the path by which the First anchor's field first
+            // reached it: never fewer than the fewest hops, and one more when a longer path came first.
+            double between = (double)Posts(wall, anchors[1], 680590156)[3];
+            Assert.InRange(between, hops[0][anchors[1]], hops[0][anchors[1]] + 1);
             for (int i = 0; i < wall.ComputerList.Count; i++)
             {
                 List<object> posts = Posts(wall, i, 680590156);
@@ -304,8 +310,8 @@ namespace PaintableSimulator.Tests
                     Assert.Equal(new double[] { anchor + 1, anchor + 1, hops[anchor][i] }, field.Take(3));
                 }
                 // The hops from the first anchor to the second, and coordinates per hop.
-                Assert.Equal((double)hops[0][anchors[1]], posts[3]);
-                Assert.Equal(12.0 / hops[0][anchors[1]], (double)posts[5], 6);
+                Assert.Equal(between, posts[3]);
+                Assert.Equal(12.0 / between, (double)posts[5], 6);
             }
         }
 
@@ -313,7 +319,7 @@ namespace PaintableSimulator.Tests
         public void CoordinateCalculatorTrilateratesTheCoordinatesOfEveryComputer()
         {
             int[] anchors;
-            RemoteSimulator wall = CoordinateTunnel(out anchors);
+            RemoteSimulator wall = CoordinateTunnel(out anchors, 100);
             wall.InvadeComputer(20, Wall.Program(wall, "Coordinate Calculator"));
             Wall.Steps(wall, 100);
 
@@ -336,17 +342,20 @@ namespace PaintableSimulator.Tests
         public void CoordinateSeekerMovesToTheComputerNearestItsTargetCoordinates()
         {
             int[] anchors;
-            RemoteSimulator wall = CoordinateTunnel(out anchors);
+            RemoteSimulator wall = CoordinateTunnel(out anchors, 100);
             wall.InvadeComputer(20, Wall.Program(wall, "Coordinate Calculator"));
             Wall.Steps(wall, 100);
-            wall.InvadeComputer(anchors[0], Wall.Program(wall, "Coordinate Seeker", "Coordinate1", 12, "Coordinate2", 0));
+            Func<int, int> offTarget = i => Math.Abs((int)Posts(wall, i, 680590157)[0] - 12) + Math.Abs((int)Posts(wall, i, 680590157)[1]);
+            // It starts where the calculated coordinates lie farthest from the target, so that it
+            // has a neighbour to go to: near an anchor they may bend and leave no nearer neighbour.
+            int start = Enumerable.Range(0, wall.ComputerList.Count).OrderByDescending(offTarget).First();
+            wall.InvadeComputer(start, Wall.Program(wall, "Coordinate Seeker", "Coordinate1", 12, "Coordinate2", 0));
             Wall.Steps(wall, 100);
 
-            Func<int, int> offTarget = i => Math.Abs((int)Posts(wall, i, 680590157)[0] - 12) + Math.Abs((int)Posts(wall, i, 680590157)[1]);
             List<int> visited = Enumerable.Range(0, wall.ComputerList.Count).Where(i => wall.GetComputer(i).LocalHomepage.ContainsKey(680590158)).ToList();
             // It steps to the neighbour nearest the target until none is nearer than where it is.
             int nearest = visited.OrderBy(offTarget).First();
-            Assert.True(offTarget(nearest) < offTarget(anchors[0]));
+            Assert.True(offTarget(nearest) < offTarget(start));
             Assert.All(wall.ComputerList[nearest].NeighboursIndices, i => Assert.True(offTarget(i) >= offTarget(nearest)));
             List<Color> colors = Colors(wall, "Coordinate Seeker");
             Assert.All(visited, i => Assert.Equal(Color.Yellow, colors[i]));
